@@ -61,7 +61,7 @@ namespace ClickEngine
 		{
 			get
 			{
-				return _path + @"\" + _fileName;
+				return _path + "/" + _fileName;
 			}
 		}
 		private System.Collections.ArrayList Data = new System.Collections.ArrayList();
