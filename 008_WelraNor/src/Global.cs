@@ -653,19 +653,19 @@ namespace WelraNor
         /// <summary>
         /// 保存别人发来的文件
         /// </summary>
-        public static string TransFileSavePath = CurrentAppPath + "\\getfile";
+        public static string TransFileSavePath = CurrentAppPath + "/getfile";
         /// <summary>
         /// 默认的保存别人发来的文件的目录
         /// </summary>
-        public static string DefTransFileSavePath = CurrentAppPath + "\\getfile";
+        public static string DefTransFileSavePath = CurrentAppPath + "/getfile";
         /// <summary>
         /// 保存消息文件的目录
         /// </summary>
-        public static string MsgLogFilePath = CurrentAppPath + "\\msg";
+        public static string MsgLogFilePath = CurrentAppPath + "/msg";
         /// <summary>
         /// 默认的消息文件的目录
         /// </summary>
-        public static string DefMsgLogFilePath = CurrentAppPath + "\\msg";
+        public static string DefMsgLogFilePath = CurrentAppPath + "/msg";
         /// <summary>
         /// 消息配置文件名
         /// </summary>
@@ -1150,8 +1150,8 @@ namespace WelraNor
 
                 // The click engine is bound to the language pair current at this moment. SourceLan
                 // and TargetLan must be set before InitApp, otherwise it is built for -1 and -1.
-                clickEngine = new ClickEngine.ClickEngine(CurrentAppPath + "\\data\\click", SourceLan, TargetLan);
-                string wcfg = CurrentAppPath + "\\" + AppMainConfigFile;
+                clickEngine = new ClickEngine.ClickEngine(CurrentAppPath + "/data/click", SourceLan, TargetLan);
+                string wcfg = CurrentAppPath + "/" + AppMainConfigFile;
                 // Later reads and writes of the main config should use this full path.
                 WholeConfigFileName = wcfg;
 
@@ -1162,8 +1162,8 @@ namespace WelraNor
                 CompanyWebAddress = cfgEngine.GetStrValue(wcfg, "CompanyWebAddress", CompanyWebAddress);
                 // The defaults are assigned first so they serve as the fallback values for the
                 // reads below.
-                SysDataPath = CurrentAppPath + "\\sdata";
-                DataPath = CurrentAppPath + "\\data";
+                SysDataPath = CurrentAppPath + "/sdata";
+                DataPath = CurrentAppPath + "/data";
                 string c = cfgEngine.GetStrValue(wcfg, "SysDataPath", SysDataPath);
                 // An override is taken only when its trimmed value is longer than one character,
                 // so a one-character value such as "." keeps the default.
@@ -1259,7 +1259,7 @@ namespace WelraNor
 
                 // Rebuilt here because the field initializers ran while CurrentAppPath was still
                 // empty, giving just "\getfile".
-                DefTransFileSavePath = CurrentAppPath + "\\GetFile";
+                DefTransFileSavePath = CurrentAppPath + "/GetFile";
                 TransFileSavePath = cfgEngine.GetStrValue(wcfg, "TransFileSavePath", DefTransFileSavePath);
                 // A configured folder that no longer exists falls back to the default. The default
                 // folder itself is neither checked nor created here.
@@ -1272,8 +1272,8 @@ namespace WelraNor
                 LoadSearchInTimeConfig();
                 SetWordBoxSearchInTime();
                 //消息文件路径
-                string defMsgLogFile = CurrentAppPath + "\\msg\\" + MsgLogFile;
-                DefMsgLogFilePath = CurrentAppPath + "\\msg";
+                string defMsgLogFile = CurrentAppPath + "/msg/" + MsgLogFile;
+                DefMsgLogFilePath = CurrentAppPath + "/msg";
                 // The key is per user. With UserId 12 it is "12_MsgLogFilePath" in msg\msg.ini, so
                 // UserId must be set before InitApp.
                 string b = UserId + "_MsgLogFilePath";
@@ -1476,7 +1476,7 @@ namespace WelraNor
 
                 object missing = System.Reflection.Missing.Value;
                 //加载宏
-                string p = CurrentAppPath + "\\macro\\";
+                string p = CurrentAppPath + "/macro/";
                 string f = "PowerTrans.dot";
                 string fileName = p + f;
 
@@ -1614,9 +1614,9 @@ namespace WelraNor
             {
                 int count = 0;
                 object obj = System.Reflection.Missing.Value;
-                string p = CurrentAppPath + "\\macro\\";
+                string p = CurrentAppPath + "/macro/";
                 #region 适应临时文件夹
-                string tempMacroFilePath = CurrentAppPath + "\\tempmarco\\";
+                string tempMacroFilePath = CurrentAppPath + "/tempmarco/";
                 // The temporary copy is used whenever that folder exists. Its name must stay
                 // identical to the one in CreateTempTemplateFile.
                 if (System.IO.Directory.Exists(tempMacroFilePath))
@@ -1738,8 +1738,8 @@ namespace WelraNor
         /// </summary>
         public static void CreateTempTemplateFile()
         {
-            string p = CurrentAppPath + "\\macro\\";
-            string tempMacroFilePath = CurrentAppPath + "\\tempmarco\\";
+            string p = CurrentAppPath + "/macro/";
+            string tempMacroFilePath = CurrentAppPath + "/tempmarco/";
             // Files are copied only on the run that creates the folder. If the folder already
             // exists, the method returns at once without checking its contents, so a file that
             // failed to copy then is not retried.
@@ -2382,8 +2382,8 @@ namespace WelraNor
                 if (!System.IO.Directory.Exists(p))
                     return;
                 string api = "PdfTextGrasp.api";
-                string pluginFileName = p + "\\" + api;
-                string pluginSource = CurrentAppPath + "\\plugin\\" + api;
+                string pluginFileName = p + "/" + api;
+                string pluginSource = CurrentAppPath + "/plugin/" + api;
                 if (!System.IO.File.Exists(pluginSource))
                     return;
                 //判断是否存在
@@ -2416,26 +2416,26 @@ namespace WelraNor
             bool rt = false;
             try
             {
-                string Default_did = CurrentAppPath + "\\data\\dict\\Default.did";
-                string Default_tmd = CurrentAppPath + "\\data\\term\\Default.tmd";
-                string Default_mem = CurrentAppPath + "\\data\\mem\\Default.mem";
+                string Default_did = CurrentAppPath + "/data/dict/Default.did";
+                string Default_tmd = CurrentAppPath + "/data/term/Default.tmd";
+                string Default_mem = CurrentAppPath + "/data/mem/Default.mem";
 
                 // The template folder supplies all three default files and colsent.mem.
-                string Default_did_TP = CurrentAppPath + "\\template";
+                string Default_did_TP = CurrentAppPath + "/template";
 
                 // Target folders are not created. If a folder such as data\dict is missing, Copy
                 // throws, the outer catch skips the remaining files, and the result is false.
                 if (!System.IO.File.Exists(Default_did))
                 {
-                    System.IO.File.Copy(Default_did_TP + "\\Default.did", Default_did, true);
+                    System.IO.File.Copy(Default_did_TP + "/Default.did", Default_did, true);
                 }
                 if (!System.IO.File.Exists(Default_tmd))
                 {
-                    System.IO.File.Copy(Default_did_TP + "\\Default.tmd", Default_tmd, true);
+                    System.IO.File.Copy(Default_did_TP + "/Default.tmd", Default_tmd, true);
                 }
                 if (!System.IO.File.Exists(Default_mem))
                 {
-                    System.IO.File.Copy(Default_did_TP + "\\Default.mem", Default_mem, true);
+                    System.IO.File.Copy(Default_did_TP + "/Default.mem", Default_mem, true);
                 }
 
                 bool b1 = System.IO.File.Exists(Default_did);
@@ -2449,10 +2449,10 @@ namespace WelraNor
                 try
                 {
                     //复制base句库文件
-                    string colFile = CurrentAppPath + "\\data\\collect\\colsent.mem";
+                    string colFile = CurrentAppPath + "/data/collect/colsent.mem";
                     if (!System.IO.File.Exists(colFile))
                     {
-                        System.IO.File.Copy(Default_did_TP + "\\colsent.mem", colFile, true);
+                        System.IO.File.Copy(Default_did_TP + "/colsent.mem", colFile, true);
                     }
                 }
                 catch
@@ -2477,14 +2477,14 @@ namespace WelraNor
                 // A null userName is caught and gives false.
                 userName = userName.Trim();
                 //路径
-                string msgPath = CurrentAppPath + "\\msg";
-                string msgFile = msgPath + "\\msglog.dat";
+                string msgPath = CurrentAppPath + "/msg";
+                string msgFile = msgPath + "/msglog.dat";
                 //用户存放历史消息的目录
                 string usrMsgPath = MsgLogFilePath;
                 // This file name must match the one InitApp gives MsgLogEngine. The default
                 // message file is copied from msg\msglog.dat in the program folder, even when
                 // MsgLogFilePath points elsewhere.
-                string usrMsgFile = usrMsgPath + "\\" + userName + "msglog.dat";
+                string usrMsgFile = usrMsgPath + "/" + userName + "msglog.dat";
                 //判断文件是否已经存在
                 if (!System.IO.File.Exists(usrMsgFile))
                 {
@@ -2523,7 +2523,7 @@ namespace WelraNor
             }
             try
             {
-                string dafFile = CurrentAppPath + "\\TransData.dll";
+                string dafFile = CurrentAppPath + "/TransData.dll";
                 // The quotes keep a path containing spaces as one argument. /s registers without
                 // dialogs.
                 dafFile = "\"" + dafFile + "\"";
@@ -2545,7 +2545,7 @@ namespace WelraNor
         {
             try
             {
-                string dafFile = CurrentAppPath + "\\TransData.dll";
+                string dafFile = CurrentAppPath + "/TransData.dll";
                 dafFile = "\"" + dafFile + "\"";
                 string FileName = "regsvr.exe";
                 // /u unregisters, again without dialogs.
@@ -2686,7 +2686,7 @@ namespace WelraNor
         {
             try
             {
-                string wcfg = CurrentAppPath + "\\" + AppMainConfigFile;
+                string wcfg = CurrentAppPath + "/" + AppMainConfigFile;
                 try
                 {
                     // The keys are per user. With UserId 7 this is "7_lastgetmessagedate". A
@@ -2732,7 +2732,7 @@ namespace WelraNor
         {
             try
             {
-                string wcfg = CurrentAppPath + "\\" + AppMainConfigFile;
+                string wcfg = CurrentAppPath + "/" + AppMainConfigFile;
                 // These key names must match those read in LoadIMConfig.
                 cfgEngine.SetStrValue(wcfg, UserId + "_lastgetmessagedate", LastGetMessageDate.ToString());
                 System.Threading.Thread.Sleep(10);
@@ -2751,7 +2751,7 @@ namespace WelraNor
         {
             try
             {
-                string wcfg = CurrentAppPath + "\\" + AppMainConfigFile;
+                string wcfg = CurrentAppPath + "/" + AppMainConfigFile;
                 IsNoteMe = cfgEngine.GetBoolValue(wcfg, UserId + "_" + "IsNoteMe", IsNoteMe);
                 IsNoteReportInTime = cfgEngine.GetBoolValue(wcfg, UserId + "_" + "IsNoteReportInTime", IsNoteReportInTime);
                 IsNoteReportOnExit = cfgEngine.GetBoolValue(wcfg, UserId + "_" + "IsNoteReportOnExit", IsNoteReportOnExit);
@@ -2776,7 +2776,7 @@ namespace WelraNor
         {
             try
             {
-                string wcfg = CurrentAppPath + "\\" + AppMainConfigFile;
+                string wcfg = CurrentAppPath + "/" + AppMainConfigFile;
                 // These key names must match those read in LoadReportNoteConfig.
                 cfgEngine.SetBoolValue(wcfg, UserId + "_" + "IsNoteMe", IsNoteMe);
                 System.Threading.Thread.Sleep(10);
@@ -2797,7 +2797,7 @@ namespace WelraNor
         {
             try
             {
-                string wcfg = CurrentAppPath + "\\" + AppMainConfigFile;
+                string wcfg = CurrentAppPath + "/" + AppMainConfigFile;
                 IsSearchLocalDictInTime = cfgEngine.GetBoolValue(wcfg, "IsSearchLocalDictInTime", IsSearchLocalDictInTime);
                 IsSearchLocalTermInTime = cfgEngine.GetBoolValue(wcfg, "IsSearchLocalTermInTime", IsSearchLocalTermInTime);
                 IsSearchLocalSentInTime = cfgEngine.GetBoolValue(wcfg, "IsSearchLocalSentInTime", IsSearchLocalSentInTime);
@@ -2818,7 +2818,7 @@ namespace WelraNor
         {
             try
             {
-                string wcfg = CurrentAppPath + "\\" + AppMainConfigFile;
+                string wcfg = CurrentAppPath + "/" + AppMainConfigFile;
                 // All eight flags are written under the same keys LoadSearchInTimeConfig reads.
                 cfgEngine.SetBoolValue(wcfg, "IsSearchLocalDictInTime", IsSearchLocalDictInTime);
                 System.Threading.Thread.Sleep(10);
@@ -3030,9 +3030,9 @@ namespace WelraNor
         {
             try
             {
-                string wcfg = CurrentAppPath + "\\" + AppMainConfigFile;
+                string wcfg = CurrentAppPath + "/" + AppMainConfigFile;
                 CompanyWebAddress = cfgEngine.GetStrValue(wcfg, "CompanyWebAddress", CompanyWebAddress);
-                DataPath = CurrentAppPath + "\\data";
+                DataPath = CurrentAppPath + "/data";
                 string c = cfgEngine.GetStrValue(wcfg, "DataPath", DataPath);
                 // The same rule as in InitApp applies: an override must be longer than one
                 // character after trimming.
@@ -3050,7 +3050,7 @@ namespace WelraNor
                 {
                     // The app database always lives under CurrentAppPath\data\app, whatever
                     // DataPath says.
-                    appEngine = new AppEngine.AppEngine(CurrentAppPath + "\\data\\app", "app.dat");
+                    appEngine = new AppEngine.AppEngine(CurrentAppPath + "/data/app", "app.dat");
                 }
             }
             catch
@@ -3069,7 +3069,7 @@ namespace WelraNor
         {
             if (appEngine == null)
             {
-                appEngine = new AppEngine.AppEngine(CurrentAppPath + "\\data\\app", "app.dat");
+                appEngine = new AppEngine.AppEngine(CurrentAppPath + "/data/app", "app.dat");
             }
         }
         /// <summary>
@@ -3083,7 +3083,7 @@ namespace WelraNor
                 if (Languages.Length > 0) return;
                 if (appEngine == null)
                 {
-                    appEngine = new AppEngine.AppEngine(CurrentAppPath + "\\data\\app", "app.dat");
+                    appEngine = new AppEngine.AppEngine(CurrentAppPath + "/data/app", "app.dat");
                 }
 
                 // This tests IsDBmanagerNetVer, whereas LoadLanguages tests isAppNetVer.
@@ -3107,7 +3107,7 @@ namespace WelraNor
             {
                 if (appEngine == null)
                 {
-                    appEngine = new AppEngine.AppEngine(CurrentAppPath + "\\data\\app", "app.dat");
+                    appEngine = new AppEngine.AppEngine(CurrentAppPath + "/data/app", "app.dat");
                 }
 
                 if (IsDBmanagerNetVer)
@@ -3268,7 +3268,7 @@ namespace WelraNor
 
                 if (appEngine == null)
                 {
-                    appEngine = new AppEngine.AppEngine(CurrentAppPath + "\\data\\app", "app.dat");
+                    appEngine = new AppEngine.AppEngine(CurrentAppPath + "/data/app", "app.dat");
                 }
 
                 if (IsDBmanagerNetVer)
@@ -3318,7 +3318,7 @@ namespace WelraNor
 
                 if (appEngine == null)
                 {
-                    appEngine = new AppEngine.AppEngine(CurrentAppPath + "\\data\\app", "app.dat");
+                    appEngine = new AppEngine.AppEngine(CurrentAppPath + "/data/app", "app.dat");
                 }
 
                 // Both sources depend on IsEnableMaintainDBContent. When it is false, the list

@@ -49,11 +49,11 @@ namespace WelraNor {
 			string mDataPath = Global.DataPath;
 
 			//翻译引擎
-			dictEngines.Init(mDataPath + "\\dict");
-			termEngines.Init(mDataPath + "\\term");
-			memEngines.Init(Global.LanguageInfoList, mDataPath + "\\mem");
+			dictEngines.Init(mDataPath + "/dict");
+			termEngines.Init(mDataPath + "/term");
+			memEngines.Init(Global.LanguageInfoList, mDataPath + "/mem");
 			try {
-				colEngine = new ColEngine.ColEngine(Global.LanguageInfoList, Global.DataPath + "\\collect\\colsent.mem", false, true);
+				colEngine = new ColEngine.ColEngine(Global.LanguageInfoList, Global.DataPath + "/collect/colsent.mem", false, true);
 				colEngines.AddEngine(colEngine);
 			} catch {}
 		}
@@ -84,12 +84,12 @@ namespace WelraNor {
 		public static void InitSysEngines() {
 			try {
 				sysDictEngines.Destroy();//关闭系统词典
-				sysDictEngines.Init(Global.SysDataPath + "\\dict");//系统词典
+				sysDictEngines.Init(Global.SysDataPath + "/dict");//系统词典
 			} catch {}
 			
 			try {
 				sysSentEngines.Destroy();//关闭系统句库
-				sysSentEngines.Init(Global.LanguageInfoList, Global.SysDataPath + "\\sent");//系统句库
+				sysSentEngines.Init(Global.LanguageInfoList, Global.SysDataPath + "/sent");//系统句库
 			} catch {}
 		}
 		

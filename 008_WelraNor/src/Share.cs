@@ -404,7 +404,7 @@ namespace WelraNor
 			if(fileName.Length < 1) return "" ;
 
 			string result = "" ;
-			int index = fileName.LastIndexOf("\\") ;
+			int index = fileName.LastIndexOfAny(new char[] { '\\', '/' }) ;
 			// With index > 0, a name whose only backslash is at the start gives "". The returned
 			// path never ends with a backslash. Example: "C:\a\b.tmx" gives "C:\a".
 			if(index > 0)
@@ -424,7 +424,7 @@ namespace WelraNor
 			string result = name ;
 			if(name == null) return "" ;
 
-			int index = name.LastIndexOf("\\") ;
+			int index = name.LastIndexOfAny(new char[] { '\\', '/' }) ;
 			// No backslash, or one only at the start, returns the name unchanged.
 			if(index <= 0) return name ;
 			result = name.Substring(index+1) ;
@@ -443,7 +443,7 @@ namespace WelraNor
 			if(fileName.Length < 1) return "" ;
 
 			string result = "" ;
-			int index = fileName.LastIndexOf("\\") ;
+			int index = fileName.LastIndexOfAny(new char[] { '\\', '/' }) ;
 			if(index > 0)
 			{
 				result = fileName.Substring(0, index) ;
@@ -463,7 +463,7 @@ namespace WelraNor
 			if(fileName.Length < 1) return "" ;
 
 			string result = fileName ;
-			int index = fileName.LastIndexOf("\\") ;
+			int index = fileName.LastIndexOfAny(new char[] { '\\', '/' }) ;
 			if(index >= 0)
 			{
 				result = fileName.Substring(index+1) ;
@@ -1708,7 +1708,7 @@ namespace WelraNor
 
 					// The value name is only the executable's file name. Two copies with the same
 					// file name in different folders therefore share one entry.
-					string appName = appPathAndName.Substring(appPathAndName.LastIndexOf("\\") + 1) ; 
+					string appName = appPathAndName.Substring(appPathAndName.LastIndexOfAny(new char[] { '\\', '/' }) + 1) ; 
 					// The entry lives under HKEY_LOCAL_MACHINE, so writing it needs administrative
 					// rights. Any failure, including access denied, is swallowed.
 					key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run", true) ;
@@ -1776,7 +1776,7 @@ namespace WelraNor
 
 			try
 			{
-				string appName = appPathAndName.Substring(appPathAndName.LastIndexOf("\\") + 1) ; 
+				string appName = appPathAndName.Substring(appPathAndName.LastIndexOfAny(new char[] { '\\', '/' }) + 1) ; 
 				// Even this read opens the Run key for writing and creates it if it is absent.
 				key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run", true) ;
 				if(key == null)
@@ -2284,19 +2284,19 @@ namespace WelraNor
 				if(toPath.EndsWith("\\")) toPath = toPath.Substring(0, toPath.Length-1) ;
 				if(!Directory.Exists(toPath)) return ;
 
-				string tmxPath = Global.CurrentAppPath + "\\tmx" ;
-				string fromFile1 = tmxPath + "\\tmx11.dtd" ;
-				string fromFile2 = tmxPath + "\\tmx12.dtd" ;
-				string fromFile3 = tmxPath + "\\tmx13.dtd" ;
-				string fromFile4 = tmxPath + "\\tmx14.dtd" ;
-				string fromFile5 = tmxPath + "\\tmx15.dtd" ;
+				string tmxPath = Global.CurrentAppPath + "/tmx" ;
+				string fromFile1 = tmxPath + "/tmx11.dtd" ;
+				string fromFile2 = tmxPath + "/tmx12.dtd" ;
+				string fromFile3 = tmxPath + "/tmx13.dtd" ;
+				string fromFile4 = tmxPath + "/tmx14.dtd" ;
+				string fromFile5 = tmxPath + "/tmx15.dtd" ;
 
 				string _toPath = toPath ;
-				string toFile1 = _toPath + "\\tmx11.dtd" ;
-				string toFile2 = _toPath + "\\tmx12.dtd" ;
-				string toFile3 = _toPath + "\\tmx13.dtd" ;
-				string toFile4 = _toPath + "\\tmx14.dtd" ;
-				string toFile5 = _toPath + "\\tmx15.dtd" ;
+				string toFile1 = _toPath + "/tmx11.dtd" ;
+				string toFile2 = _toPath + "/tmx12.dtd" ;
+				string toFile3 = _toPath + "/tmx13.dtd" ;
+				string toFile4 = _toPath + "/tmx14.dtd" ;
+				string toFile5 = _toPath + "/tmx15.dtd" ;
 
 				//避免占用
 				if(File.Exists(fromFile1))
@@ -2338,11 +2338,11 @@ namespace WelraNor
 				if(!Directory.Exists(path)) return ;
 
 				string tmxPath = path ;
-				string file1 = tmxPath + "\\tmx11.dtd" ;
-				string file2 = tmxPath + "\\tmx12.dtd" ;
-				string file3 = tmxPath + "\\tmx13.dtd" ;
-				string file4 = tmxPath + "\\tmx14.dtd" ;
-				string file5 = tmxPath + "\\tmx15.dtd" ;
+				string file1 = tmxPath + "/tmx11.dtd" ;
+				string file2 = tmxPath + "/tmx12.dtd" ;
+				string file3 = tmxPath + "/tmx13.dtd" ;
+				string file4 = tmxPath + "/tmx14.dtd" ;
+				string file5 = tmxPath + "/tmx15.dtd" ;
 
 				//避免占用
 				if(File.Exists(file1))

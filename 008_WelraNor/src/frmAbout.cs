@@ -226,7 +226,7 @@ namespace WelraNor
 		private void frmAbout_Load(object sender, System.EventArgs e)
 		{
 			#region 总配置文件参数处理
-			string path = Global.CurrentAppPath + "\\"+ Global.AppMainConfigFile;
+			string path = Global.CurrentAppPath + "/"+ Global.AppMainConfigFile;
 
 			string title = Global.cfgEngine.GetStrValue (path,"AppTitle","").Trim();
 			string cmpy  = Global.cfgEngine.GetStrValue (path,"CompanyName","").Trim();

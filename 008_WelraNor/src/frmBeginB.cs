@@ -349,7 +349,7 @@ namespace WelraNor
 
         private void InitLanguageWay()
         {
-            string strConFile = Global.CurrentAppPath + "\\" + Global.AppMainConfigFile;
+            string strConFile = Global.CurrentAppPath + "/" + Global.AppMainConfigFile;
 
             model.Language[] lans = Global.Languages;
             
@@ -463,7 +463,7 @@ namespace WelraNor
             this.Refresh();
 
             //读取程序启动设置
-            string cfgMainFileName = Global.CurrentAppPath + "\\" + Global.AppMainConfigFile;
+            string cfgMainFileName = Global.CurrentAppPath + "/" + Global.AppMainConfigFile;
 
             string strTFS = "TransFormStyle";
             string strTDT = "TransDocType";
@@ -701,7 +701,7 @@ namespace WelraNor
             }
 
             //把程序启动参数写入文件
-            string cfgMainFileName = Global.CurrentAppPath + "\\" + Global.AppMainConfigFile;
+            string cfgMainFileName = Global.CurrentAppPath + "/" + Global.AppMainConfigFile;
 
             string strTFS = "TransFormStyle";
             string strTDT = "TransDocType";

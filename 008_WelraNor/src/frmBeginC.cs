@@ -173,7 +173,7 @@ namespace WelraNor
 
 		private void InitLanguageWay()
 		{
-			string appStartFile = Global.CurrentAppPath + "\\" + Global.AppMainConfigFile;
+			string appStartFile = Global.CurrentAppPath + "/" + Global.AppMainConfigFile;
 			Language[] lans = Global.Languages;
 
 			AddLanguagesToComboBox(lans, cbxSourceLan);
@@ -315,7 +315,7 @@ namespace WelraNor
 
 		private void btnOk_Click(object sender, System.EventArgs e)
 		{
-			string appStartFile = Global.CurrentAppPath + "\\" + Global.AppMainConfigFile;
+			string appStartFile = Global.CurrentAppPath + "/" + Global.AppMainConfigFile;
 			int sourceLanId = this.GetSelectLanId(cbxSourceLan);
 			int targetLanId = this.GetSelectLanId(cbxTargetLan);
 

@@ -818,7 +818,7 @@ namespace WelraNor
 			if(MsApp == null)	return;
 			MsApp.OpenFile(edtSource.Text.Trim());
 
-			string macroPath = Global.CurrentAppPath + "\\macro\\"; 
+			string macroPath = Global.CurrentAppPath + "/macro/"; 
 			string macroName = "PowerTrans2.dot"; 
 			// The template is attached before the RunMacro calls below.
 			MsApp.AddTemplateFile(macroPath+macroName);

@@ -364,7 +364,7 @@ namespace WelraNor
 			if (MsApp==null) return;
 			// The add-in is loaded before the file is opened. The start macros then run, and the
 			// rest of the run is driven by WndProc messages.
-			string cur=Global.CurrentAppPath+"\\macro\\";
+			string cur=Global.CurrentAppPath+"/macro/";
 			string target="PowerTrans2.ppa";
 			MsApp.AddTemplateFile(cur+target);
 			System.Threading.Thread.Sleep(100);
@@ -392,7 +392,7 @@ namespace WelraNor
 					string fileName=WelraNor.Share.GetFileNameFromWholeName(name);
 					string fileName2=WelraNor.Share.GetPurePureNameFromFileName(fileName)+"_T";
 					string ext=WelraNor.Share.GetFileExtName(name);
-					this.edtTarget.Text=path+"\\"+fileName2+"."+ext;
+					this.edtTarget.Text=path+"/"+fileName2+"."+ext;
 				}
 			}
 		}

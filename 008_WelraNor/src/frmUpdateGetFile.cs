@@ -85,7 +85,7 @@ namespace WelraNor
             if (XTransFileName == "-1")
                 return;
 
-            string FileName = filePath + "\\" + fileName;
+            string FileName = filePath + "/" + fileName;
             this.SaveToFileName = FileName;
 
 			//启动下载 

@@ -107,7 +107,7 @@ namespace WelraNor.DataTransFile
 		public void Act_GetFile(string filePath,string fileName,bool bCheckFileExists)
 		{			
 			if (XTransFileName=="-1") return;
-			string filePathName=filePath+"\\"+fileName;
+			string filePathName=filePath+"/"+fileName;
 
 			if (bCheckFileExists)
 			{

@@ -379,10 +379,10 @@ namespace WelraNor.DictManager
                 if (!Global.IsDBmanagerNetVer)
                 {//单机版，直接拷贝模版文件到指定目录下
                     //source file
-                    string sf_tpl_path = Global.CurrentAppPath + "\\template\\";
+                    string sf_tpl_path = Global.CurrentAppPath + "/template/";
                     string sf_fname = "template" + ext;
                     //destinate file
-                    string df_dict_path = Global.CurrentAppPath +"\\data\\dict\\";
+                    string df_dict_path = Global.CurrentAppPath +"/data/dict/";
 
                     //拷贝
                     try

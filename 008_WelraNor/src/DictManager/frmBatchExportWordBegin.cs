@@ -640,7 +640,7 @@ namespace WelraNor.DictManager
 			// gets the language pair stamped on it.
 			if(!fileExists)
 			{
-				s=Global.CurrentAppPath+"\\template\\Template.did";
+				s=Global.CurrentAppPath+"/template/Template.did";
 				File.Copy(s,toFileName,true);
 			}
 			DictEngine.DictEngine de = new DictEngine.DictEngine(toFileName,false);
@@ -672,7 +672,7 @@ namespace WelraNor.DictManager
 					// file.
 					if(!isAppend)
 					{
-						s=Global.CurrentAppPath+"\\template\\Template.did";
+						s=Global.CurrentAppPath+"/template/Template.did";
 						File.Copy(s,toFileName,true);
 						de = new DictEngine.DictEngine(toFileName,false);
 						de.SetSourceLanguage(SourceLan);

@@ -172,7 +172,7 @@ namespace WelraNor.DictManager
                 sDestFile+=".did";
             }
             string subPath;
-            subPath = Global.CurrentAppPath + "\\data\\dict\\";
+            subPath = Global.CurrentAppPath + "/data/dict/";
             // The duplicate check runs before copying, because the copy overwrites any existing
             // file of that name.
             if (GlobalEngines.dictEngines.GetEngineByName(sDestFile) != null)

@@ -579,7 +579,7 @@ namespace WelraNor.DictManager
       // The index file sits beside the dictionary and shares its name with the last four
       // characters swapped for ".dix": "abc.did" in C:\d gives C:\d\abc.dix. Substring throws if
       // Name is shorter than four characters.
-      string ixFileName = engine.Path + "\\" +engine.Name.Substring(0,engine.Name.Length-4)+".dix";
+      string ixFileName = engine.Path + "/" +engine.Name.Substring(0,engine.Name.Length-4)+".dix";
       if(System.IO.File.Exists(fileName)) System.IO.File.Delete(fileName);
       if(System.IO.File.Exists(ixFileName)) System.IO.File.Delete(ixFileName);
       GlobalEngines.dictEngines.RemoveEngineByName(engine.Name);
@@ -611,11 +611,11 @@ namespace WelraNor.DictManager
         {
           fileName = fileName + ".did";
         }
-        string path = Global.CurrentAppPath + "\\data\\dict\\";
+        string path = Global.CurrentAppPath + "/data/dict/";
         // Keeps the trailing backslash so it matches the form of path: "C:\App\data\dict\x.did"
         // gives "C:\App\data\dict\". The comparison ignores case, and copying into the
         // application's own dictionary folder is refused.
-        string secPath = fileName.Substring(0,fileName.LastIndexOf('\\') + 1);
+        string secPath = fileName.Substring(0,fileName.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
         if(secPath.ToLower() == path.ToLower())
         {
           MessageBox.Show("不能备份到指定路径下！","提示信息",MessageBoxButtons.OK,MessageBoxIcon.Warning);

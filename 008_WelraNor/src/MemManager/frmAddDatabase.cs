@@ -338,9 +338,9 @@ namespace WelraNor.MemManager
 			if(!Global.IsDBmanagerNetVer)
 			{
 			
-				string sourceDir=Global.CurrentAppPath+"\\template\\";
+				string sourceDir=Global.CurrentAppPath+"/template/";
 				string sourceName="template"+DBEnd;
-				string destDir=Global.CurrentAppPath+"\\data\\mem\\";
+				string destDir=Global.CurrentAppPath+"/data/mem/";
 				try
 				{
 					// Passing true lets the copy replace a file already at the destination path.

@@ -228,7 +228,7 @@ namespace WelraNor.MemManager
 				this.edtName.Text = ext;
 				string filename=openFileDialog1.FileName;
 				// With no backslash pos is -1, and the whole string becomes the default name.
-				int pos=filename.LastIndexOf('\\');
+				int pos=filename.LastIndexOfAny(new char[] { '\\', '/' });
 				filename=filename.Substring(pos+1);
 				this.edtNewName.Text = filename;
 			}
@@ -274,11 +274,11 @@ namespace WelraNor.MemManager
 			{
 				newName = newName + ".mem";
 			}
-			string basePath = Global.CurrentAppPath + @"\data\mem\";
+			string basePath = Global.CurrentAppPath + "/data/mem/";
 			// Folder part of the chosen path, trailing backslash included, e.g.
 			// "C:\x\data\mem\a.mem" gives "C:\x\data\mem\"; it is compared case-insensitively so
 			// files already in the memory folder are refused.
-			string path = filename.Substring(0,filename.LastIndexOf('\\')+1);
+			string path = filename.Substring(0,filename.LastIndexOfAny(new char[] { '\\', '/' })+1);
 			if(path.ToLower() == basePath.ToLower())
 			{
 				MessageBox.Show("不能选择该路径下的库文件！", "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);

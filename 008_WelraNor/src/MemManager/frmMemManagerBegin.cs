@@ -495,7 +495,7 @@ namespace WelraNor.MemManager
                 // The index file sits beside the database and shares its name minus the last four
                 // characters. For example, Path "C:\tm" and Name "law.mem" give "C:\tm\law.dix".
                 // Name must be at least four characters long, or Substring throws.
-                string pathIndexFile = memEngine.Path + "\\" + memEngine.Name.Substring(0, memEngine.Name.Length - 4) + ".dix";
+                string pathIndexFile = memEngine.Path + "/" + memEngine.Name.Substring(0, memEngine.Name.Length - 4) + ".dix";
                 if (System.IO.File.Exists(pathFile)) System.IO.File.Delete(pathFile);
                 if (System.IO.File.Exists(pathIndexFile)) System.IO.File.Delete(pathIndexFile);
 
@@ -536,11 +536,11 @@ namespace WelraNor.MemManager
 					saveFile += ".mem" ;
 				}
 
-				string strAppPath = Global.CurrentAppPath + "\\data\\term\\";
+				string strAppPath = Global.CurrentAppPath + "/data/term/";
 				// Keeps everything up to and including the last backslash. For example,
 				// "D:\App\data\term\x.mem" gives "D:\App\data\term\", which matches the
 				// application's own term folder and is refused. The comparison ignores case.
-				string strDir  = saveFile.Substring(0, saveFile.LastIndexOf('\\')+1) ;
+				string strDir  = saveFile.Substring(0, saveFile.LastIndexOfAny(new char[] { '\\', '/' })+1) ;
 				if(strDir.ToLower()==strAppPath.ToLower())
 				{
 					MessageBox.Show("不能复制到指定路径下！","提示信息",MessageBoxButtons.OK,MessageBoxIcon.Warning);

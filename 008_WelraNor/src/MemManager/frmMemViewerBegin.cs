@@ -500,7 +500,7 @@ namespace WelraNor.MemManager
 			// The companion file shares the database's base name: the last four characters (the
 			// extension) are cut off and ".dix" is added, so "law.mem" in folder P gives
 			// "P\law.dix". A name shorter than four characters throws here.
-			string fileName = engine.Path + @"\" + engine.Name.Substring(0, engine.Name.Length-4) + ".dix";
+			string fileName = engine.Path + "/" + engine.Name.Substring(0, engine.Name.Length-4) + ".dix";
             
 			// Each file is deleted only if it exists, so the database is still removed from the
 			// collection and the list even when one of the files is already gone.
@@ -547,8 +547,8 @@ namespace WelraNor.MemManager
 				// Both sides keep their trailing backslash, so only a copy placed directly in the
 				// application's data\term folder is refused; subfolders are accepted. The
 				// comparison ignores case.
-				string appDataPath = Global.CurrentAppPath + @"\data\term\";
-				string currentPath = copyFileName.Substring(0,copyFileName.LastIndexOf('\\')+1);
+				string appDataPath = Global.CurrentAppPath + "/data/term/";
+				string currentPath = copyFileName.Substring(0,copyFileName.LastIndexOfAny(new char[] { '\\', '/' })+1);
 				if(currentPath.ToLower() == appDataPath.ToLower())
 				{					
 					MessageBox.Show("不能备份到指定路径下！","提示信息",MessageBoxButtons.OK,MessageBoxIcon.Warning);

@@ -172,7 +172,7 @@ namespace WelraNor.TermMamager
 			}
 
             //设置保存路径
-			string NewPath=Global.CurrentAppPath+"\\data\\term\\";
+			string NewPath=Global.CurrentAppPath+"/data/term/";
 
 
             //判断是否存在有同名的库

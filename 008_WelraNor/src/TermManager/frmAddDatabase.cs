@@ -341,9 +341,9 @@ namespace WelraNor.TermManager
 			//2.自动拷贝模板库到term文件夹下
 			if (!WelraNor.TermManager.Global.IsDBmanagerNetVer)
 			{
-				string sourceDir = WelraNor.TermManager.Global.CurrentAppPath + "\\template\\";
+				string sourceDir = WelraNor.TermManager.Global.CurrentAppPath + "/template/";
 				string sourceDictName = "template" + dictNewEx;
-				string destDir = WelraNor.TermManager.Global.CurrentAppPath + "\\data\\term\\";
+				string destDir = WelraNor.TermManager.Global.CurrentAppPath + "/data/term/";
 				
 				try
 				{

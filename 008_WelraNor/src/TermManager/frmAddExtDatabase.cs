@@ -216,7 +216,7 @@ namespace WelraNor.TermManager
 				this.edtName.Text = this.openFileDialog1.FileName;
 				string s = this.openFileDialog1.FileName;
 				// With no backslash, i is -1 and the whole string is kept.
-				int i = s.LastIndexOf('\\');
+				int i = s.LastIndexOfAny(new char[] { '\\', '/' });
 				s = s.Substring(i+1);
 				this.edtNewName.Text = s;
 			}
@@ -260,10 +260,10 @@ namespace WelraNor.TermManager
 			{
 				strSheetName+=".tmd";
 			}
-			string sToFile = Global.CurrentAppPath+"\\data\\term\\";
+			string sToFile = Global.CurrentAppPath+"/data/term/";
 			// A file already in the term folder is refused, because copying it there would target
 			// itself or another base's file. Paths are compared case-insensitively.
-			string orgPath = sFile.Substring(0,sFile.LastIndexOf('\\')+1);
+			string orgPath = sFile.Substring(0,sFile.LastIndexOfAny(new char[] { '\\', '/' })+1);
 			if(orgPath.ToLower() == sToFile.ToLower())
 			{
 				MessageBox.Show("不能选择该路径下的库文件！","提示信息",MessageBoxButtons.OK,MessageBoxIcon.Warning);

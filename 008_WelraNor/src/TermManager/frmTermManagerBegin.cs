@@ -485,7 +485,7 @@ namespace WelraNor.TermManager
                 // Assumes the engine name ends in a four-character extension, so "abc.tmd" gives
                 // the index file "abc.dix" in the same folder. A name shorter than four characters
                 // makes Substring throw.
-                string indexPath = db.Path + "\\" + db.Name.Substring(0, db.Name.Length - 4) + ".dix";
+                string indexPath = db.Path + "/" + db.Name.Substring(0, db.Name.Length - 4) + ".dix";
 
                 #region 删除库文件和索引文件
                 // The files are deleted before the engine is unregistered and its row removed. If
@@ -526,11 +526,11 @@ namespace WelraNor.TermManager
                     path += ".tmd";
                 }
 
-                string curPath = Global.CurrentAppPath + "\\data\\term\\";
+                string curPath = Global.CurrentAppPath + "/data/term/";
                 // Keeps everything up to and including the last backslash, so "D:\x\a.tmd" gives
                 // "D:\x\". The app's term folder is also built with a trailing backslash, so the
                 // two compare like for like.
-                string tarPath = path.Substring(0, path.LastIndexOf('\\') + 1);
+                string tarPath = path.Substring(0, path.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
 
                 // The comparison ignores case, so a copy into the app's own data\term folder is
                 // refused however the path is typed.
