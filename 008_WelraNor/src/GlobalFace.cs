@@ -21,7 +21,7 @@ namespace WelraNor
 	{
 		//Global public vars
 
-		public static WordBox wordBox = new WordBox();
+		public static com.WordBox wordBox = new com.WordBox();
 		public static frmWordSelect frmWordMeaningSelect = new frmWordSelect();
 		public static RichTextBox edtMeaningContent = null;
 		public static frmWordShow WordShowForm = new frmWordShow();
@@ -45,6 +45,8 @@ namespace WelraNor
 		public static frmSpecialChar SpecialCharForm = new frmSpecialChar();
 
 		public static frmFloatTrans frmFloatMain = null;
+
+		public static frmFixedTrans frmFixedMain = null;
 
 		public static int mainFormHandle = 0;
 
@@ -448,7 +450,7 @@ namespace WelraNor
 		/// <param name="wordBox"></param>
 		/// <param name="meaning"></param>
 		/// <returns></returns>
-		public static bool CheckTerm(WordBox wordBox,string meaning)
+		public static bool CheckTerm(com.WordBox wordBox,string meaning)
 		{
 			bool isOK=false;
 			// Null input, empty meaning or no source words count as passing, so the check never

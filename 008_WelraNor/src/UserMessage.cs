@@ -57,6 +57,8 @@ namespace WelraNor
 
 		public const int MEMMANAGE = USER + 33;
 
+		public const int LANGUAGESETUP = USER + 48;
+
 		public const int DATASETUP = USER + 49;
 
 		public const int SYSSETUP = USER + 50;
@@ -75,6 +77,12 @@ namespace WelraNor
 
 		public const int PRETRANSLATE = USER + 59;
 
+		public const int DOCCHECKER = USER + 61;
+
+		public const int PREANALYZE = USER + 69;
+
+		public const int GETTERM = USER + 70;
+
 		public const int REGISTER = USER + 98;
 
 		public const int BUY = USER + 99;
@@ -86,6 +94,10 @@ namespace WelraNor
 		public const int WEBSOURCE = USER + 200;
 
 		public const int EXITAPP = USER + 1000;
+
+		public const int STOPTRANSLATION = USER + 900;
+
+		public const int STARTTRANSLATION = USER + 901;
 
 		public const int CHANGETRANSFORMSTYLE = USER + 500;
 

@@ -131,7 +131,7 @@ namespace WelraNor
             // btnCancel
             // 
             this.btnCancel.AdjustImageLocation = new System.Drawing.Point(0, 0);
-            this.btnCancel.BtnShape = MyXPButton.emunType.BtnShape.Rectang;
+            this.btnCancel.BtnShape = MyXPButton.emunType.BtnShape.Rectangle;
             this.btnCancel.BtnStyle = MyXPButton.emunType.XPStyle.Normal;
             this.btnCancel.ForeColor = System.Drawing.SystemColors.ActiveCaption;
             this.btnCancel.Location = new System.Drawing.Point(347, 250);
@@ -144,7 +144,7 @@ namespace WelraNor
             // btnOk
             // 
             this.btnOk.AdjustImageLocation = new System.Drawing.Point(0, 0);
-            this.btnOk.BtnShape = MyXPButton.emunType.BtnShape.Rectang;
+            this.btnOk.BtnShape = MyXPButton.emunType.BtnShape.Rectangle;
             this.btnOk.BtnStyle = MyXPButton.emunType.XPStyle.Normal;
             this.btnOk.ForeColor = System.Drawing.SystemColors.ActiveCaption;
             this.btnOk.Location = new System.Drawing.Point(255, 250);

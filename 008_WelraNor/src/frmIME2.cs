@@ -13,6 +13,7 @@ using Excel=Microsoft.Office.Interop.Excel;
 using WordBox;
 using AppEngine;
 using System.Collections.Generic;
+using com;
 
 namespace WelraNor
 {

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Resources;
 using model;
+using com;
 namespace WelraNor
 {
 	public class frmQuickAddSent : System.Windows.Forms.Form

@@ -6,6 +6,7 @@ using System.Text;
 using System.Windows.Forms;
 using Helper;
 using model;
+using com;
 
 namespace WelraNor
 {
