@@ -64,10 +64,13 @@ namespace model
 		public string remark = "";
 	}
 
+	/// <summary>
+	/// 语种（语种、领域、词性用属性，以便列表框按 name 显示）
+	/// </summary>
 	public class Language
 	{
-		public int id;
-		public string name = "";
+		public int id { get; set; }
+		public string name { get; set; } = "";
 	}
 
 	/// <summary>
@@ -83,9 +86,9 @@ namespace model
 
 	public class Domain
 	{
-		public int id;
-		public string name = "";
-		public string shortName = "";
+		public int id { get; set; }
+		public string name { get; set; } = "";
+		public string shortName { get; set; } = "";
 	}
 
 	/// <summary>
@@ -93,7 +96,7 @@ namespace model
 	/// </summary>
 	public class Speech
 	{
-		public int id;
-		public string name = "";
+		public int id { get; set; }
+		public string name { get; set; } = "";
 	}
 }
