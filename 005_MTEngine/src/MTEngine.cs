@@ -48,6 +48,11 @@ namespace MTEngine
         /// </summary>
         public frmWebBrowser webBrowser = null;
 
+        /// <summary>
+        /// 翻译网站地址（如 http://127.0.0.1:8095），Init 时交给各适配器；为空时用代码中的网站
+        /// </summary>
+        public string siteAddress = "";
+
         #endregion
 
         #region constructor function
@@ -85,6 +90,9 @@ namespace MTEngine
             this.mtGoogle.webBrowser = this.webBrowser;
             this.mtYahoo.webBrowser = this.webBrowser;
             this.mtMicrosoft.webBrowser = this.webBrowser;
+            this.mtGoogle.siteAddress = this.siteAddress;
+            this.mtYahoo.siteAddress = this.siteAddress;
+            this.mtMicrosoft.siteAddress = this.siteAddress;
 
             try
             {
@@ -217,7 +225,7 @@ namespace MTEngine
         public void TestNet()
         {
             // Loads a page in the hidden browser; there is no result, and any error is ignored.
-            this.TestNet("http://www.testsite.example");
+            this.TestNet(Share.SiteUrl("http://www.testsite.example", this.siteAddress));
         }
 
         /// <summary>

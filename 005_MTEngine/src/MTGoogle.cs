@@ -98,6 +98,11 @@ namespace MTEngine
         /// 是否用浏览器来得到翻译结果
         /// </summary>
         public bool GetTransByWebBrowser = false;
+
+        /// <summary>
+        /// 翻译网站地址，为空时用代码中的网站
+        /// </summary>
+        public string siteAddress = "";
    
         #endregion
 
@@ -294,7 +299,7 @@ namespace MTEngine
             }
             string rText = text;
 
-            string url = "http://translate.google.cn/#";
+            string url = Share.SiteUrl("http://translate.google.cn/#", this.siteAddress);
 
             string dText = "hl=en&sl={0}&tl={1}&text={2}";
             // Only the text is URL-encoded, as UTF-8, so "a b" is sent as text=a+b. sLan and tLan
@@ -417,7 +422,7 @@ namespace MTEngine
             }
             
 
-            string url = "http://translate.google.com/translate_t?";
+            string url = Share.SiteUrl("http://translate.google.com/translate_t?", this.siteAddress);
 
             string dText = "sl={0}&tl={1}&text={2}";
             dText = string.Format(dText, sLan, tLan, HttpUtility.UrlEncode(text, System.Text.Encoding.UTF8));
@@ -679,7 +684,7 @@ namespace MTEngine
             {
                 // A GET request. The text is UTF-8 URL-encoded, and the pair is joined by an
                 // encoded bar, so en and de give langpair=en%7Cde.
-                WebRequest request = (HttpWebRequest)WebRequest.Create("http://ajax.googleapis.com/ajax/services/language/translate?v=1.0&q=" + HttpUtility.UrlEncode(text, System.Text.Encoding.UTF8) + "&langpair=" + sLan + "%7C" + tLan);
+                WebRequest request = (HttpWebRequest)WebRequest.Create(Share.SiteUrl("http://ajax.googleapis.com/ajax/services/language/translate?v=1.0&q=", this.siteAddress) + HttpUtility.UrlEncode(text, System.Text.Encoding.UTF8) + "&langpair=" + sLan + "%7C" + tLan);
 
                 // Sends the current Windows user's credentials if the server asks for them.
                 request.Credentials = CredentialCache.DefaultCredentials;

@@ -79,6 +79,11 @@ namespace MTEngine
         /// 是否用浏览器来得到翻译结果
         /// </summary>
         public bool GetTransByWebBrowser = true;
+
+        /// <summary>
+        /// 翻译网站地址，为空时用代码中的网站
+        /// </summary>
+        public string siteAddress = "";
         
         #endregion
 
@@ -203,7 +208,7 @@ namespace MTEngine
 
             Application.DoEvents();
 
-            string url = "http://www.microsofttranslator.com/Default.aspx?";
+            string url = Share.SiteUrl("http://www.microsofttranslator.com/Default.aspx?", this.siteAddress);
 
             string dText = "from={0}&to={1}&text={2}";
             dText = string.Format(dText, sLan, tLan, HttpUtility.UrlEncode(text, System.Text.Encoding.UTF8));
@@ -329,7 +334,7 @@ namespace MTEngine
                 return rText;
             }
 
-            string url = "http://www.microsofttranslator.com/Default.aspx?";
+            string url = Share.SiteUrl("http://www.microsofttranslator.com/Default.aspx?", this.siteAddress);
 
             string dText = "from={0}&to={1}&text={2}";
             dText = string.Format(dText, sLan, tLan, HttpUtility.UrlEncode(text, System.Text.Encoding.UTF8));

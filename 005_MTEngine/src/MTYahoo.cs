@@ -21,6 +21,11 @@ namespace MTEngine
 
         public frmWebBrowser webBrowser = null; 
 
+        /// <summary>
+        /// 翻译网站地址，为空时用代码中的网站
+        /// </summary>
+        public string siteAddress = "";
+
         #region LanNames
 
         /// <summary>
@@ -121,7 +126,7 @@ namespace MTEngine
 
             string resultText = text;
 
-            string url = "http://fanyi.cn.yahoo.com/translate_txt?";
+            string url = Share.SiteUrl("http://fanyi.cn.yahoo.com/translate_txt?", this.siteAddress);
 
             string formData = "lp={0}_{1}&trtext={2}";
 
@@ -231,7 +236,7 @@ namespace MTEngine
             if (this.webBrowser == null)
                 return resultText;
 
-            string url = "http://fanyi.cn.yahoo.com/translate_txt?";
+            string url = Share.SiteUrl("http://fanyi.cn.yahoo.com/translate_txt?", this.siteAddress);
 
             string formData = "lp={0}_{1}&trtext={2}";
 

@@ -48,5 +48,16 @@ namespace MTEngine
             return split2;
         }
 
+        // 网站地址不为空时，把 url 的 "http://主机" 换成它，路径和参数不变
+        public static string SiteUrl(string url, string siteAddress)
+        {
+            if (siteAddress == null || siteAddress.Trim().Length < 1)
+                return url;
+
+            int iPath = url.IndexOf('/', url.IndexOf("//") + 2);
+
+            return siteAddress.Trim().TrimEnd('/') + (iPath < 0 ? "/" : url.Substring(iPath));
+        }
+
     }
 }

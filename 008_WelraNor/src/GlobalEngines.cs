@@ -31,6 +31,7 @@ namespace WelraNor {
 				if (mtEngine == null) {
 					mtEngine = new MTEngine.MTEngine();
 				}
+				mtEngine.siteAddress = Global.cfgEngine.GetStrValue(Global.WholeConfigFileName, "MTSiteAddress", "");//翻译网站地址，为空时用引擎中的网站
 				mtEngine.Init();
 				mtEngine.user = "abc";
 				mtEngine.checkstring = "123456";
