@@ -1173,5 +1173,73 @@ namespace NetEngine.WebService {
             object[] results = this.EndInvoke(asyncResult);
             return ((bool)(results[0]));
         }
+        
+        // 以下为 NetEngine 的文件、查询与邮件操作
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.services.example/webservices/FindForString", RequestNamespace="http://www.services.example/webservices/", ResponseNamespace="http://www.services.example/webservices/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public string FindForString(int userId, string sql, string tableName, string checkString) {
+            object[] results = this.Invoke("FindForString", new object[] {
+                        userId,
+                        sql,
+                        tableName,
+                        checkString});
+            return ((string)(results[0]));
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.services.example/webservices/FindForStrings", RequestNamespace="http://www.services.example/webservices/", ResponseNamespace="http://www.services.example/webservices/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public string[] FindForStrings(int userId, string sql, string tableName, string checkString) {
+            object[] results = this.Invoke("FindForStrings", new object[] {
+                        userId,
+                        sql,
+                        tableName,
+                        checkString});
+            return ((string[])(results[0]));
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.services.example/webservices/CreateDir", RequestNamespace="http://www.services.example/webservices/", ResponseNamespace="http://www.services.example/webservices/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public bool CreateDir(int userId, string path, string checkString) {
+            object[] results = this.Invoke("CreateDir", new object[] {
+                        userId,
+                        path,
+                        checkString});
+            return ((bool)(results[0]));
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.services.example/webservices/CopyFile", RequestNamespace="http://www.services.example/webservices/", ResponseNamespace="http://www.services.example/webservices/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public bool CopyFile(int userId, string fileName, string fromDir, string toDir, string checkString) {
+            object[] results = this.Invoke("CopyFile", new object[] {
+                        userId,
+                        fileName,
+                        fromDir,
+                        toDir,
+                        checkString});
+            return ((bool)(results[0]));
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.services.example/webservices/DeleteFile", RequestNamespace="http://www.services.example/webservices/", ResponseNamespace="http://www.services.example/webservices/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public bool DeleteFile(int userId, string dir, string fileName, string checkString) {
+            object[] results = this.Invoke("DeleteFile", new object[] {
+                        userId,
+                        dir,
+                        fileName,
+                        checkString});
+            return ((bool)(results[0]));
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.services.example/webservices/SendMail", RequestNamespace="http://www.services.example/webservices/", ResponseNamespace="http://www.services.example/webservices/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public bool SendMail(int userId, string to, string subject, string body, string checkString) {
+            object[] results = this.Invoke("SendMail", new object[] {
+                        userId,
+                        to,
+                        subject,
+                        body,
+                        checkString});
+            return ((bool)(results[0]));
+        }
     }
 }

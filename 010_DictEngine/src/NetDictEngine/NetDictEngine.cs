@@ -178,6 +178,22 @@ namespace NetDictEngine
 		}
 
 		/// <summary>
+		/// 选中的网络系统词典集
+		/// </summary>
+		public string SysDictDBNames
+		{
+			get
+			{
+				return _sysDictDBNames;
+			}
+			set
+			{
+				_sysDictDBNames = value;
+			}
+		}
+		private string _sysDictDBNames = "-1";
+
+		/// <summary>
 		/// 主词典数据库名
 		/// </summary>
 		public string DictMainDBName
