@@ -1,0 +1,40 @@
+-- 替身 TransServer 的起始数据：主库 main.db 的表与几条记录；"-- lib 库名" 之后的语句写入该库文件的表 data
+create table users (id INTEGER PRIMARY KEY, name TEXT, password TEXT, trueName TEXT, email TEXT, types INTEGER default 0, mustTransWithProject INTEGER default 0);
+create table rights (userId INTEGER, rightCode TEXT, rightValue INTEGER);
+create table session (userId INTEGER PRIMARY KEY, checkString TEXT);
+create table online (userId INTEGER PRIMARY KEY, loginDate TEXT);
+create table log (id INTEGER PRIMARY KEY, userId INTEGER, action TEXT, createDate TEXT);
+create table mail (id INTEGER PRIMARY KEY, fromUserId INTEGER, toAddress TEXT, subject TEXT, body TEXT, createDate TEXT);
+create table settings (key TEXT PRIMARY KEY, value TEXT);
+create table language (id INTEGER PRIMARY KEY, name TEXT);
+create table domain (id INTEGER PRIMARY KEY, name TEXT, shortName TEXT);
+create table speech (id INTEGER PRIMARY KEY, name TEXT);
+create table languageinfo (Id INTEGER PRIMARY KEY, IsSpacedLanguage INTEGER, WordSplitPatten TEXT);
+create table company (id INTEGER, code TEXT, name TEXT, shortName TEXT);
+create table dbs (name TEXT PRIMARY KEY, kind INTEGER, Description TEXT default '', SourceLanguage INTEGER default 0, TargetLanguage INTEGER default 0, createDate TEXT default '', createUser TEXT default '', remark TEXT default '', enabled INTEGER default 1);
+create table project (id INTEGER PRIMARY KEY, name TEXT, code TEXT, state INTEGER default 0, members TEXT default '', projectManager TEXT default '', sourceLanguage INTEGER, targetLanguage INTEGER, beginDate TEXT default '', proEndDate TEXT default '', exIntJ INTEGER default 0, Customer TEXT default '');
+create table prostate (id INTEGER PRIMARY KEY, projectId INTEGER, userId INTEGER, userName TEXT, projectCode TEXT, proBeginDate TEXT, proEndDate TEXT, createDate TEXT, endDate TEXT, selfProEndDate TEXT, beginDate TEXT, state INTEGER, workType TEXT, workCount INTEGER, price REAL, totalPrice REAL, paidPrice REAL, payState TEXT, remark TEXT, desc TEXT, exStringA TEXT, exIntA INTEGER, exStringB TEXT, finishRate INTEGER, exint INTEGER default 0);
+create table promark (id INTEGER PRIMARY KEY, projectId INTEGER, projectCode TEXT, userId INTEGER, userName TEXT, extMark INTEGER, sourceMark INTEGER, languageMark INTEGER, termMark INTEGER, dptMark INTEGER, remark TEXT, exString TEXT, createDate TEXT);
+create table prodatabase (id INTEGER PRIMARY KEY, projectId INTEGER, dicts TEXT, terms TEXT, mems TEXT, mainDict TEXT, mainTerm TEXT, mainMem TEXT, isUseAllDict INTEGER, isUseAllTerm INTEGER, isUseAllMem INTEGER);
+create table profeedback (id INTEGER PRIMARY KEY, projectCode TEXT);
+create table document (id INTEGER PRIMARY KEY, docName TEXT, docSize INTEGER, docPosition TEXT, docAddUser TEXT, docAddDate TEXT, userName TEXT, projectId INTEGER, remark TEXT, exInfo TEXT, exString TEXT, docType INTEGER default 1);
+
+insert into users (id, name, password, trueName, email, types) values (1, 'admin', 'admin', '管理员', 'admin@localhost', 1), (2, 'user1', 'user1', '译员一', 'user1@localhost', 0), (3, 'user2', 'user2', '译员二', 'user2@localhost', 0);
+insert into rights values (1, '9001', 1), (1, '9002', 1), (1, '9004', 1), (1, '9005', 1), (1, '2001', 1), (1, '2002', 1), (1, '3001', 1), (1, '3002', 1), (1, '4001', 1), (1, '4002', 1), (2, '2001', 1), (2, '3001', 1), (2, '4001', 1);
+insert into settings values ('MaxOnlineUserNumber', '10'), ('DictDBSource', 'ACCESS'), ('IsMustDistributeTask', '0');
+insert into language values (1, '英语'), (2, '简体中文');
+insert into domain values (0, '通用', 'TY'), (1, '计算机', 'JSJ');
+insert into speech values (0, '未知'), (1, '名词'), (2, '动词');
+insert into languageinfo values (1, 1, '[ ,.;:!?]'), (2, 0, '');
+insert into company values (0, '10001', '本公司', 'BGS');
+insert into dbs (name, kind, Description, SourceLanguage, TargetLanguage, createUser) values ('Default.did', 1, '网络词典', 1, 2, 'admin'), ('Default.tmd', 2, '网络术语库', 1, 2, 'admin'), ('Default.mem', 3, '网络记忆库', 1, 2, 'admin');
+insert into project (id, name, code, projectManager, sourceLanguage, targetLanguage, Customer) values (1, '示例项目', 'P0001', 'admin', 1, 2, '1');
+insert into prostate (id, projectId, userId, userName, projectCode, state, workType, exint) values (1, 1, 2, 'user1', 'P0001', 0, '翻译', 0);
+insert into prodatabase (id, projectId, dicts, terms, mems, mainDict, mainTerm, mainMem) values (1, 1, 'Default.did', 'Default.tmd', 'Default.mem', 'Default.did', 'Default.tmd', 'Default.mem');
+
+-- lib Default.did
+insert into data (Name, Meaning, SourceLanguage, TargetLanguage, Types) values ('computer', '计算机', 1, 2, 1), ('network', '网络', 1, 2, 1);
+-- lib Default.tmd
+insert into data (Name, Meaning, SourceLanguage, TargetLanguage, Types) values ('translation memory', '翻译记忆', 1, 2, 2);
+-- lib Default.mem
+insert into data (Source, Meaning, SourceLanguage, TargetLanguage) values ('The network is down.', '网络断了。', 1, 2);
