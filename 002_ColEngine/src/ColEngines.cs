@@ -42,9 +42,9 @@ namespace ColEngine
 			this.UnLoadEngines();
 			if(path==null)return;
 			if(path.Length<1)return;
-			// A single trailing backslash is dropped so that names joined with "\\" later do not
+			// A single trailing separator is dropped so that names joined with "/" later do not
 			// get a doubled separator.
-			if(path.EndsWith("\\"))path = path.Substring(0,path.Length-1);
+			if(path.EndsWith("\\") || path.EndsWith("/"))path = path.Substring(0,path.Length-1);
 			if(!Directory.Exists(path))return;
 			_path = path;
 
@@ -56,7 +56,7 @@ namespace ColEngine
 			this.UnLoadEngines();
 			if(path==null)return;
 			if(path.Length<1)return;
-			if(path.EndsWith("\\"))path = path.Substring(0,path.Length-1);
+			if(path.EndsWith("\\") || path.EndsWith("/"))path = path.Substring(0,path.Length-1);
 			if(!Directory.Exists(path))return;
 			_path = path;
 
@@ -84,7 +84,7 @@ namespace ColEngine
 			this.UnLoadEngines();
 			if(path==null)return;
 			if(path.Length<1)return;
-			if(path.EndsWith("\\"))path = path.Substring(0,path.Length-1);
+			if(path.EndsWith("\\") || path.EndsWith("/"))path = path.Substring(0,path.Length-1);
 			if(!Directory.Exists(path))return;
 			_path = path;
 			// The manager counts as initialised once the folder exists, even if it holds no data
@@ -100,9 +100,9 @@ namespace ColEngine
 				string fullName = engineNames[i];
 				fullName = this.GetFileNameFromWholeName(fullName);
 				// Files are reopened through Path rather than the searched name so every engine
-				// gets the folder without a trailing backslash. Only engines that report IsInited
+				// gets the folder without a trailing separator. Only engines that report IsInited
 				// are kept.
-				ColEngine engine = new ColEngine(languageInfos,(Path+"\\"+fullName),loadIndex,loadInfo);
+				ColEngine engine = this.NewEngine(languageInfos,(Path+"/"+fullName),loadIndex,loadInfo);
 				if(engine.IsInited)this.AddEngine(engine);
 			}
 
@@ -120,6 +120,14 @@ namespace ColEngine
 					this.DefaultEngineName = "";
 				}
 			}
+		}
+
+		/// <summary>
+		/// 由库文件生成引擎；记忆库等在此生成自己的引擎
+		/// </summary>
+		protected virtual ColEngine NewEngine(ArrayList languageInfos,string wholeName,bool loadIndex,bool loadInfo)
+		{
+			return new ColEngine(languageInfos,wholeName,loadIndex,loadInfo);
 		}
 
 		public void UnLoadEngines()
@@ -415,9 +423,9 @@ namespace ColEngine
 		{
 			string retStr = name;
 			if(name==null)return "";
-			int fileNameStartPos = name.LastIndexOf("\\");
-			// A position of 0 (a name starting with a backslash) is returned unchanged, the same
-			// as no backslash.
+			int fileNameStartPos = name.LastIndexOfAny(new char[]{'\\','/'});
+			// A position of 0 (a name starting with a separator) is returned unchanged, the same
+			// as no separator.
 			if(fileNameStartPos <=0)return name;
 			retStr = name.Substring(fileNameStartPos + 1);
 			return retStr;

@@ -636,11 +636,11 @@ namespace WelraNor.DictManager
 			}
 			bool fileExists = File.Exists(toFileName);
 			string s;
-			// A new file starts as a copy of Template.did from the application folder and then
+			// A new file starts as a copy of template.did from the application folder and then
 			// gets the language pair stamped on it.
 			if(!fileExists)
 			{
-				s=Global.CurrentAppPath+"/template/Template.did";
+				s=Global.CurrentAppPath+"/template/template.did";
 				File.Copy(s,toFileName,true);
 			}
 			DictEngine.DictEngine de = new DictEngine.DictEngine(toFileName,false);
@@ -672,7 +672,7 @@ namespace WelraNor.DictManager
 					// file.
 					if(!isAppend)
 					{
-						s=Global.CurrentAppPath+"/template/Template.did";
+						s=Global.CurrentAppPath+"/template/template.did";
 						File.Copy(s,toFileName,true);
 						de = new DictEngine.DictEngine(toFileName,false);
 						de.SetSourceLanguage(SourceLan);

@@ -723,7 +723,7 @@ namespace WelraNor.MemManager
 
 			if(!isFile)
 			{
-				string sF = Global.CurrentAppPath + @"\template\Template.mem";
+				string sF = Global.CurrentAppPath + @"/template/template.mem";
 				System.IO.File.Copy(sF, toFileName, true);
 			}
 			MemEngine.MemEngine me = new MemEngine.MemEngine(Global.LanguageInfoList,toFileName,false);
@@ -758,7 +758,7 @@ namespace WelraNor.MemManager
 			{
 				if(!isAppend)
 				{
-					string sF = Global.CurrentAppPath + @"\template\Template.mem";
+					string sF = Global.CurrentAppPath + @"/template/template.mem";
 					System.IO.File.Copy(sF, toFileName, true);
 
 					me = new MemEngine.MemEngine(Global.LanguageInfoList,toFileName,false);

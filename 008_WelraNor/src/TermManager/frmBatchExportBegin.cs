@@ -674,7 +674,7 @@ namespace WelraNor.TermManager
             {
                 // A missing target is created by copying the template from the application's
                 // template folder; it is then stamped with the language pair once opened.
-                string aDictFile = Global.CurrentAppPath + "/template/Template.tmd";
+                string aDictFile = Global.CurrentAppPath + "/template/template.tmd";
                 System.IO.File.Copy(aDictFile, toFileName, true);
             }
             TermEngine.TermEngine aEngine = new TermEngine.TermEngine(toFileName,false);
@@ -706,7 +706,7 @@ namespace WelraNor.TermManager
                     // engine, so the file restarts from the template with the current pair.
                     if (!isAppend)
                     {
-                        string aDictFile = Global.CurrentAppPath + "/template/Template.tmd";
+                        string aDictFile = Global.CurrentAppPath + "/template/template.tmd";
                         System.IO.File.Copy(aDictFile, toFileName, true);
                         aEngine = new TermEngine.TermEngine(toFileName,false);
                         aEngine.SetSourceLanguage(SourceLan);
