@@ -34,7 +34,69 @@ namespace com
 		/// Returns without waiting for the target window, unlike SendMessage.
 		/// </summary>
 		[DllImport("user32.dll", EntryPoint="PostMessage")]
-		public static extern int PostMessage(int hWnd,int wMsg,int wParam,int lParam);
+		static extern int user32PostMessage(int hWnd,int wMsg,int wParam,int lParam);
+		[DllImport("user32.dll", EntryPoint="GetActiveWindow")]
+		static extern int user32GetActiveWindow();
+		[DllImport("user32.dll", EntryPoint="SetActiveWindow")]
+		static extern int user32SetActiveWindow(int hWnd);
+
+		/// <summary>
+		/// Windows 上直接调用 user32；Mono 的 Windows Forms 没有 user32，改用它自己的消息队列和窗体
+		/// </summary>
+		static readonly bool isWin32 = Environment.OSVersion.Platform == PlatformID.Win32NT;
+
+		public static int PostMessage(int hWnd,int wMsg,int wParam,int lParam)
+		{
+			if(isWin32) return user32PostMessage(hWnd, wMsg, wParam, lParam);
+			// Mono：System.Windows.Forms.XplatUI.PostMessage 把消息放入目标窗口所在线程的队列，由其 WndProc 处理
+			Type xplatui = typeof(System.Windows.Forms.Control).Assembly.GetType("System.Windows.Forms.XplatUI");
+			Type msg = typeof(System.Windows.Forms.Control).Assembly.GetType("System.Windows.Forms.Msg");
+			System.Reflection.MethodInfo post = xplatui.GetMethod("PostMessage", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, new Type[] { typeof(IntPtr), msg, typeof(IntPtr), typeof(IntPtr) }, null);
+			bool ok = (bool)post.Invoke(null, new object[] { new IntPtr(hWnd), Enum.ToObject(msg, wMsg), new IntPtr(wParam), new IntPtr(lParam) });
+			return ok ? 1 : 0;
+		}
+
+		/// <summary>
+		/// 当前活动窗口的句柄，没有时为 0
+		/// </summary>
+		public static int GetActiveWindow()
+		{
+			if(isWin32) return user32GetActiveWindow();
+			System.Windows.Forms.Form f = System.Windows.Forms.Form.ActiveForm;
+			return f == null ? 0 : f.Handle.ToInt32();
+		}
+
+		/// <summary>
+		/// 激活窗口，返回原来的活动窗口；hWnd 为 0 时把焦点交给下一个打开的窗口
+		/// </summary>
+		public static int SetActiveWindow(int hWnd)
+		{
+			if(isWin32) return user32SetActiveWindow(hWnd);
+			int old = GetActiveWindow();
+			System.Windows.Forms.Form f = null;
+			if(hWnd != 0)
+			{
+				f = System.Windows.Forms.Control.FromHandle(new IntPtr(hWnd)) as System.Windows.Forms.Form;
+			}
+			else
+			{
+				System.Windows.Forms.FormCollection forms = System.Windows.Forms.Application.OpenForms;
+				for(int i = forms.Count - 1; i >= 0 && f == null; i--)
+				{
+					if(forms[i].Visible && forms[i] != System.Windows.Forms.Form.ActiveForm) f = forms[i];
+				}
+			}
+			if(f != null) f.Activate();
+			return old;
+		}
+
+		/// <summary>
+		/// 向活动窗口发送拷贝命令 (Ctrl+C)，让其中选中的文字进入剪贴板
+		/// </summary>
+		public static void SendCopyCmd()
+		{
+			System.Windows.Forms.SendKeys.SendWait("^c");
+		}
 		/// <summary>
 		/// 判断某键是否按下
 		/// </summary>
@@ -44,6 +106,14 @@ namespace com
 		{
 			// GetKeyState returns a short widened to int, so a held key sets the sign bit and
 			// reads negative.
+			if(!isWin32)
+			{
+				// Mono 没有 GetKeyState，只能知道 Shift、Ctrl、Alt 是否按下
+				System.Windows.Forms.Keys k = System.Windows.Forms.Control.ModifierKeys;
+				return keyCode == VK_SHIFT && (k & System.Windows.Forms.Keys.Shift) != 0
+					|| keyCode == VK_CONTROL && (k & System.Windows.Forms.Keys.Control) != 0
+					|| keyCode == VK_MENU && (k & System.Windows.Forms.Keys.Alt) != 0;
+			}
 			int iResult = GetKeyState(keyCode);
 			// A result of 0 or 1 means only the toggle bit is set, as with CAPS LOCK on but not
 			// pressed, and is reported as not down.
