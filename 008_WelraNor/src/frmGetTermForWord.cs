@@ -7,6 +7,7 @@ using System.IO;
 using System.Text;
 using System.Data.OleDb;
 using World.Data;
+using Word = Microsoft.Office.Interop.Word;
 
 
 namespace WelraNor

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using WelraNor;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace DocumentBusiness
 {
