@@ -1,5 +1,9 @@
 using System;
 using System.Collections.Generic;
+using Word = Microsoft.Office.Interop.Word;
+using Excel = Microsoft.Office.Interop.Excel;
+using PowerPoint = Microsoft.Office.Interop.PowerPoint;
+using Office = Microsoft.Office.Core;
 
 
 namespace WelraNor

@@ -334,7 +334,7 @@ namespace WelraNor
 				return;
 			}
 
-			model.Word word = new WelraNor.model.Word();
+			model.Word word = new model.Word();
 			word.Name = edtName.Text.Trim();
 
 			word.Meaning = edtMeaning.Text.Trim();

@@ -483,9 +483,9 @@ namespace WelraNor
 				sents[i] = 0;
 			}
 
-			for(int i=0;i<words.Length;i++)
+			for(int i=0;i<this.words.Length;i++)
 			{
-				words[i] = 0;
+				this.words[i] = 0;
 			}
 			terms.Clear();
 			

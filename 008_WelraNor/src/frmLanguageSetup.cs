@@ -6,7 +6,6 @@ namespace WelraNor
 	using System.ComponentModel;
 	using System.Windows.Forms;
 	using Microsoft.Office.Interop;
-	using MyXPButton;
 
 	/// <summary>
 	/// Dialog that sets the global source and target language and rebuilds the settings and engines

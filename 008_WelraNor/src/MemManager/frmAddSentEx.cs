@@ -394,7 +394,7 @@ namespace WelraNor.MemManager
 				_sent = sent;
 			}
 
-			public WelraNor.model.Sent Sent
+			public model.Sent Sent
 			{
 				get
 				{

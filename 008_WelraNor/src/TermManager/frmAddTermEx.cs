@@ -397,7 +397,7 @@ namespace WelraNor.TermManager
             // database is set. With no database, nothing is saved and no message is shown.
             if (this.DB == null) return;
 
-            model.Word newWord = new WelraNor.model.Word();
+            model.Word newWord = new model.Word();
 
             newWord.Name = edtName.Text.Trim();
             newWord.Meaning = edtMeaning.Text.Trim();

@@ -1,0 +1,25 @@
+using System;
+using System.Windows.Forms;
+
+namespace WelraNor
+{
+	/// <summary>
+	/// 程序入口：初始化语种，显示启动选项，加载设置和数据库引擎，然后运行主窗体
+	/// </summary>
+	public class AppMain
+	{
+		[STAThread]
+		static void Main(string[] args)
+		{
+			Application.EnableVisualStyles();
+			Global.CurrentAppPath = Application.StartupPath;
+			Global.InitLanguage();
+			if (new frmBeginB().ShowDialog() != DialogResult.OK) return;
+			Global.InitApp();
+			Global.InitAppLocal();
+			GlobalEngines.InitDataEngines();
+			Global.GetLocalDeWayEngineNames(Global.UserName, Global.SourceLan, Global.TargetLan);
+			Application.Run(new frmMain());
+		}
+	}
+}

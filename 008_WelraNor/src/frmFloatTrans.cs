@@ -1,0 +1,19 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace WelraNor
+{
+	/// <summary>
+	/// 浮动式翻译窗口：与固定式翻译窗口相同的翻译功能，窗口较小、浮在文档之上，可随意移动
+	/// </summary>
+	public class frmFloatTrans : frmFixedTrans
+	{
+		public frmFloatTrans()
+		{
+			this.FormBorderStyle = FormBorderStyle.SizableToolWindow;
+			this.TopMost = true;
+			this.Size = new Size(640, 320);
+			this.Location = new Point(Screen.PrimaryScreen.WorkingArea.Width - 660, Screen.PrimaryScreen.WorkingArea.Height - 340);
+		}
+	}
+}
