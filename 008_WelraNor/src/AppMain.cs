@@ -12,14 +12,25 @@ namespace WelraNor
 		static void Main(string[] args)
 		{
 			Application.EnableVisualStyles();
-			Global.CurrentAppPath = Application.StartupPath;
+			if (Start(Application.StartupPath))
+			{
+				Application.Run(new frmMain());
+			}
+		}
+
+		/// <summary>
+		/// 启动过程，在启动选项中取消时返回 false
+		/// </summary>
+		public static bool Start(string appPath)
+		{
+			Global.CurrentAppPath = appPath;
 			Global.InitLanguage();
-			if (new frmBeginB().ShowDialog() != DialogResult.OK) return;
+			if (new frmBeginB().ShowDialog() != DialogResult.OK) return false;
 			Global.InitApp();
 			Global.InitAppLocal();
 			GlobalEngines.InitDataEngines();
 			Global.GetLocalDeWayEngineNames(Global.UserName, Global.SourceLan, Global.TargetLan);
-			Application.Run(new frmMain());
+			return true;
 		}
 	}
 }
