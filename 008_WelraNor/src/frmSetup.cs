@@ -37,7 +37,6 @@ namespace WelraNor
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
 			this.StartPosition = FormStartPosition.CenterScreen;
-			this.ClientSize = new Size(340, 90 + BoolKeys.Length * 24);
 			int top = 12;
 			for (int i = 0; i < BoolKeys.Length; i++)
 			{
@@ -58,6 +57,7 @@ namespace WelraNor
 			btnCancel.Text = "取消";
 			btnCancel.Location = new Point(245, top + 6);
 			btnCancel.DialogResult = DialogResult.Cancel;
+			this.ClientSize = new Size(340, top + 40);
 			this.Controls.Add(btnOk);
 			this.Controls.Add(btnCancel);
 			this.AcceptButton = btnOk;
