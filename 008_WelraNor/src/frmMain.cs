@@ -26,6 +26,7 @@ namespace WelraNor
 			AddItem(mi, "字典查询", UserMessage.DICTQUERY);
 			AddItem(mi, "例句搜索", UserMessage.SEGSEARCH);
 			AddItem(mi, "匹配查询", UserMessage.MEMQUERY);
+			mi.MenuItems.Add("例句库浏览", new EventHandler(this.mnuMemViewer_Click));
 			AddItem(mi, "屏幕取词开关", UserMessage.SWITCHGRASP);
 			mi = AddMenu(menu, "增加(&A)");
 			AddItem(mi, "增加词条", UserMessage.ADDWORD);
@@ -201,6 +202,26 @@ namespace WelraNor
 					GlobalFace.QuickAddSentForm.SetTipText();
 					ShowForm(GlobalFace.QuickAddSentForm);
 					break;
+				case UserMessage.ADDSENT:
+					Check.frmAddSentEx addSent = new Check.frmAddSentEx();
+					if (TransForm != null) { addSent.Source = Global.ShareWordName; addSent.Meaning = Global.ShareWordMeaning; }
+					ShowForm(addSent);
+					break;
+				case UserMessage.DICTMANAGE:
+					DictManager.frmDictManagerBegin dictBegin = new DictManager.frmDictManagerBegin();
+					dictBegin.SelectFinished += new DictManager.frmDictManagerBegin.SelectHandle(DictManager.frmDictManager.Open);
+					dictBegin.ShowDialog();
+					break;
+				case UserMessage.TERMMANAGE:
+					TermManager.frmTermManagerBegin termBegin = new TermManager.frmTermManagerBegin();
+					termBegin.SelectFinished += new TermManager.frmTermManagerBegin.SelectHandle(TermManager.frmTermManager.Open);
+					termBegin.ShowDialog();
+					break;
+				case UserMessage.MEMMANAGE:
+					MemManager.frmMemManagerBegin memBegin = new MemManager.frmMemManagerBegin();
+					memBegin.SelectFinished += new MemManager.frmMemManagerBegin.SelectHandle(MemManager.frmMemManager.Open);
+					memBegin.ShowDialog();
+					break;
 				case UserMessage.DATASETUP:
 					new frmDatabaseSelect().ShowDialog();
 					break;
@@ -235,6 +256,22 @@ namespace WelraNor
 					return false;
 			}
 			return true;
+		}
+
+		/// <summary>
+		/// 例句库浏览：选择一个记忆库，在例句浏览窗口中显示它
+		/// </summary>
+		private void mnuMemViewer_Click(object sender, EventArgs e)
+		{
+			MemManager.frmMemViewerBegin frm = new MemManager.frmMemViewerBegin();
+			frm.SelectFinished += delegate(object s, MemManager.frmMemViewerBegin.SelectEventArgs a)
+			{
+				if (a.Engine == null) return;
+				MemManager.frmMemViewer viewer = new MemManager.frmMemViewer();
+				viewer.SetEngine(a.Engine);
+				viewer.Show();
+			};
+			frm.ShowDialog();
 		}
 
 		protected override void OnFormClosed(FormClosedEventArgs e)

@@ -198,7 +198,7 @@ namespace WelraNor.DictManager
 			DictEngine.DictEngine dictEngine=null;
 			if(!Global.IsDBmanagerNetVer)
 			{
-				dictEngine=GlobalEngines.dictEngines.GetEngineByName(DB.name);
+				dictEngine=this.GetEngine(DB.name);
 				if(dictEngine==null)
 					return;
 			}
@@ -257,7 +257,7 @@ namespace WelraNor.DictManager
 					}
 					else
 					{
-						GlobalNetEngines.netDictEngine.AddWord((model.Word)w,DB.name);
+						this.AddNetWord((model.Word)w,DB.name);
 					}
 				}
 				Refresh();
@@ -278,6 +278,22 @@ namespace WelraNor.DictManager
 				// cancellation.
 				Close();
 			}
+		}
+
+		/// <summary>
+		/// 导入到的本地库（词典）
+		/// </summary>
+		protected virtual DictEngine.DictEngine GetEngine(string name)
+		{
+			return GlobalEngines.dictEngines.GetEngineByName(name);
+		}
+
+		/// <summary>
+		/// 把一个词条写入服务器上的库（词典）
+		/// </summary>
+		protected virtual void AddNetWord(model.Word w,string dbName)
+		{
+			GlobalNetEngines.netDictEngine.AddWord(w,dbName);
 		}
 
 		delegate void SetUIState(int doWithRecordNum);

@@ -554,13 +554,21 @@ namespace WelraNor.DictManager
 		}
 
 		/// <summary>
+		/// 写入库的进度窗口（词典）
+		/// </summary>
+		protected virtual frmBatchImportProgress NewProgressForm()
+		{
+			return new frmBatchImportProgress();
+		}
+
+		/// <summary>
 		/// This passes this form's Words, DB, SourceLan, TargetLan and Domain fields, not its
 		/// parameters, so they must be set first. ShowDialog blocks until the progress window
 		/// closes.
 		/// </summary>
 		private void ImportWordsToDB(Word[] words ,Database db,int domain)
 		{
-			frmBatchImportProgress frm=new frmBatchImportProgress();
+			frmBatchImportProgress frm=this.NewProgressForm();
 			frm.SetWords(this.Words);
 			frm.SetDB(this.DB);
 			frm.SourceLan=this.SourceLan;

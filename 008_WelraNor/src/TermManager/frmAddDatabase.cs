@@ -39,7 +39,7 @@ namespace WelraNor.TermManager
 		/// Holds the list most recently passed to SetLanguages; both combo boxes are filled from
 		/// that same list.
 		/// </summary>
-		public model.Language[] Languages =WelraNor.TermManager.Global.Languages;
+		public model.Language[] Languages =WelraNor.Global.Languages;
 
 		public frmAddDatabase()
 		{
@@ -267,16 +267,16 @@ namespace WelraNor.TermManager
 			#region 检查权限
 			// Only the networked edition checks rights; a user named "admin" in any letter case
 			// passes, and everyone else must hold right "9001" on the server.
-			if (WelraNor.TermManager.Global.IsDBmanagerNetVer)
+			if (WelraNor.Global.IsDBmanagerNetVer)
 			{
 				bool bRight = false;
-				if (WelraNor.TermManager.Global.UserName.ToLower() == "admin")
+				if (WelraNor.Global.UserName.ToLower() == "admin")
 				{
 					bRight = true;
 				}
 				else
 				{
-					bRight = WelraNor.TermManager.GlobalNetEngines.netUserEngine.IsUserHasRight(WelraNor.TermManager.Global.UserId, "9001");
+					bRight = WelraNor.GlobalNetEngines.netUserEngine.IsUserHasRight(WelraNor.Global.UserId, "9001");
 				}
 
 				if (!bRight)
@@ -316,22 +316,22 @@ namespace WelraNor.TermManager
 			db.SourceLanguage = this.GetSelectLanId(this.cbxSourceLan);
 			db.TargetLanguage = this.GetSelectLanId(this.cbxTargetLan);
             db.Description = this.edtDesc.Text.Trim();
-            db.createUser = WelraNor.TermManager.Global.UserName;
+            db.createUser = WelraNor.Global.UserName;
             // This string is also written into the file's info as CreateDate, so both places hold
             // the same timestamp.
             db.createDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
 
             bool IsExists = false;
 			//1.看库是否已经存在
-			if (!WelraNor.TermManager.Global.IsDBmanagerNetVer)
+			if (!WelraNor.Global.IsDBmanagerNetVer)
 			{
 				// Locally, a name counts as taken only if an engine with that name is already
 				// registered. A file on disk that is not registered does not count.
-				IsExists = WelraNor.TermManager.GlobalEngines.termEngines.GetEngineByName(dictName) != null;
+				IsExists = WelraNor.GlobalEngines.termEngines.GetEngineByName(dictName) != null;
 			}
 			else
 			{
-				IsExists = WelraNor.TermManager.GlobalNetEngines.netDictEngine.IsTermDBExists(dictName);
+				IsExists = WelraNor.GlobalNetEngines.netDictEngine.IsTermDBExists(dictName);
 			}
 			if (IsExists)
 			{
@@ -339,11 +339,11 @@ namespace WelraNor.TermManager
 				return;
 			}
 			//2.自动拷贝模板库到term文件夹下
-			if (!WelraNor.TermManager.Global.IsDBmanagerNetVer)
+			if (!WelraNor.Global.IsDBmanagerNetVer)
 			{
-				string sourceDir = WelraNor.TermManager.Global.CurrentAppPath + "/template/";
+				string sourceDir = WelraNor.Global.CurrentAppPath + "/template/";
 				string sourceDictName = "template" + dictNewEx;
-				string destDir = WelraNor.TermManager.Global.CurrentAppPath + "/data/term/";
+				string destDir = WelraNor.Global.CurrentAppPath + "/data/term/";
 				
 				try
 				{
@@ -367,12 +367,12 @@ namespace WelraNor.TermManager
 				dictEngine.SetSourceLanguage(db.SourceLanguage);
 				dictEngine.SetTargetLanguage(db.TargetLanguage);
 				dictEngine.SetDescription(db.Description);
-				dictEngine.SetInfoValue("CreateUser",WelraNor.TermManager.Global.UserName);
+				dictEngine.SetInfoValue("CreateUser",WelraNor.Global.UserName);
 				dictEngine.SetInfoValue("CreateDate",db.createDate);
 
 				// Registering the engine makes it findable by name, so a second add with the same
 				// name fails the duplicate check.
-				WelraNor.TermManager.GlobalEngines.termEngines.AddEngine(dictEngine);
+				WelraNor.GlobalEngines.termEngines.AddEngine(dictEngine);
 				
 				#region 设置新建库的启用状态
 				try
@@ -383,25 +383,25 @@ namespace WelraNor.TermManager
 					// ";"-separated list and saved under key "1-2_Term". A database 2→1 goes to
 					// the reverse list under key "2-1_Term". Any other pair is left unselected,
 					// and any error here is ignored.
-					if (dictEngine.SourceLanguage == WelraNor.TermManager.Global.SourceLan && dictEngine.TargetLanguage == WelraNor.TermManager.Global.TargetLan)
+					if (dictEngine.SourceLanguage == WelraNor.Global.SourceLan && dictEngine.TargetLanguage == WelraNor.Global.TargetLan)
 					{
-						WelraNor.TermManager.Global.SelectedTermEngineNames = WelraNor.TermManager.Global.SelectedTermEngineNames + ";" + dictEngine.Name;
-                        WelraNor.TermManager.GlobalEngines.termEngines.SelectedEngineNames = WelraNor.TermManager.Global.SelectedTermEngineNames;
+						WelraNor.Global.SelectedTermEngineNames = WelraNor.Global.SelectedTermEngineNames + ";" + dictEngine.Name;
+                        WelraNor.GlobalEngines.termEngines.SelectedEngineNames = WelraNor.Global.SelectedTermEngineNames;
 						
-						string waySection = WelraNor.TermManager.Global.SourceLan.ToString() + "-" + WelraNor.TermManager.Global.TargetLan.ToString() + "_";
+						string waySection = WelraNor.Global.SourceLan.ToString() + "-" + WelraNor.Global.TargetLan.ToString() + "_";
 						string waySectionKey = waySection + cfgKey;
 
-						WelraNor.TermManager.Global.appEngine.SetSettingValue(waySectionKey,WelraNor.TermManager.Global.SelectedTermEngineNames);
+						WelraNor.Global.appEngine.SetSettingValue(waySectionKey,WelraNor.Global.SelectedTermEngineNames);
 
 					}
-					else if (dictEngine.SourceLanguage == WelraNor.TermManager.Global.TargetLan && dictEngine.TargetLanguage == WelraNor.TermManager.Global.SourceLan)
+					else if (dictEngine.SourceLanguage == WelraNor.Global.TargetLan && dictEngine.TargetLanguage == WelraNor.Global.SourceLan)
 					{
 						// Unlike the forward branch, this branch does not push the list to
 						// termEngines.SelectedEngineNames.
-						WelraNor.TermManager.Global.DeWaySelectedTermEngineNames = WelraNor.TermManager.Global.DeWaySelectedTermEngineNames + ";" + dictEngine.Name;
-						string waySection = WelraNor.TermManager.Global.TargetLan.ToString() + "-" + WelraNor.TermManager.Global.SourceLan.ToString() + "_";
+						WelraNor.Global.DeWaySelectedTermEngineNames = WelraNor.Global.DeWaySelectedTermEngineNames + ";" + dictEngine.Name;
+						string waySection = WelraNor.Global.TargetLan.ToString() + "-" + WelraNor.Global.SourceLan.ToString() + "_";
 						string waySectionKey = waySection + cfgKey;
-						WelraNor.TermManager.Global.appEngine.SetSettingValue(waySectionKey,WelraNor.TermManager.Global.DeWaySelectedTermEngineNames);
+						WelraNor.Global.appEngine.SetSettingValue(waySectionKey,WelraNor.Global.DeWaySelectedTermEngineNames);
 					}
 				}
 				catch{}
@@ -411,7 +411,7 @@ namespace WelraNor.TermManager
 			{
                 // In the networked edition the server does all the creation. On failure the dialog
                 // stays open and no event is raised.
-                if (!WelraNor.TermManager.GlobalNetEngines.netDictEngine.AddTermDB(db))
+                if (!WelraNor.GlobalNetEngines.netDictEngine.AddTermDB(db))
                 {
                     MessageBox.Show("创建库失败！", "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;
@@ -483,8 +483,8 @@ namespace WelraNor.TermManager
 			this.Languages = languages;
 			this.AddLanguagesToComboBox(languages,this.cbxSourceLan);
 			this.AddLanguagesToComboBox(languages,this.cbxTargetLan);
-			this.SelectLanguageItemByLanId(cbxSourceLan,WelraNor.TermManager.Global.SourceLan);
-			this.SelectLanguageItemByLanId(cbxTargetLan,WelraNor.TermManager.Global.TargetLan);
+			this.SelectLanguageItemByLanId(cbxSourceLan,WelraNor.Global.SourceLan);
+			this.SelectLanguageItemByLanId(cbxTargetLan,WelraNor.Global.TargetLan);
 		}
 		#endregion
 
@@ -492,7 +492,7 @@ namespace WelraNor.TermManager
 		{
             // Runs on Load, so the list from Global.Languages replaces any list passed to
             // SetLanguages before the form was shown.
-            this.SetLanguages(WelraNor.TermManager.Global.Languages);
+            this.SetLanguages(WelraNor.Global.Languages);
 		}
 	}
 }

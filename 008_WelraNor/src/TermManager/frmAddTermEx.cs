@@ -431,7 +431,7 @@ namespace WelraNor.TermManager
             newWord.ExString = edtSubDomain.Text.Trim();
 
             // If the sub-domain check fails, the entry is not saved.
-            if (!WelraNor.TermManager.Share.CheckSubDomain(newWord.ExString, true))
+            if (!WelraNor.Share.CheckSubDomain(newWord.ExString, true))
             {
 
                 return;

@@ -535,7 +535,7 @@ namespace WelraNor.TermManager
 				li.Tag = w;
 				li.SubItems.Add(w.Name);
 				li.SubItems.Add(w.Meaning);
-				li.SubItems.Add(WelraNor.WelteTia.Global.GetDomainNameById(w.Domain));
+				li.SubItems.Add(WelraNor.Global.GetDomainNameById(w.Domain));
 
 				// Stops once row number top has been added. With top 100, the loop breaks after i
 				// = 99, so a 5000-word file shows 100 rows.
@@ -582,13 +582,13 @@ namespace WelraNor.TermManager
 		/// </summary>
 		private void InitLanguageAndDomain()
 		{
-			model.Language[] lans = WelraNor.WelteTia.Global.Languages;
-			model.Domain[] doms = WelraNor.WelteTia.Global.Domains;
+			model.Language[] lans = WelraNor.Global.Languages;
+			model.Domain[] doms = WelraNor.Global.Domains;
 
-			model.Language sel = WelraNor.WelteTia.Global.GetLanguageById(this.SourceEngineSourceLan);
-			model.Language selTarget = WelraNor.WelteTia.Global.GetLanguageById(this.SourceEngineTargetLan);
-			model.Language selLan = WelraNor.WelteTia.Global.GetLanguageById(this.SourceLan);
-			model.Language selTargetLan = WelraNor.WelteTia.Global.GetLanguageById(this.TargetLan);
+			model.Language sel = WelraNor.Global.GetLanguageById(this.SourceEngineSourceLan);
+			model.Language selTarget = WelraNor.Global.GetLanguageById(this.SourceEngineTargetLan);
+			model.Language selLan = WelraNor.Global.GetLanguageById(this.SourceLan);
+			model.Language selTargetLan = WelraNor.Global.GetLanguageById(this.TargetLan);
 			this.AddLanguagesToComboBox(lans, this.cbxSourceEngineSourceLan, true);
 			this.AddLanguagesToComboBox(lans, this.cbxSourceEngineTargetLan, true);
 			this.SelectLanguageItemByLanId(this.cbxSourceEngineSourceLan, this.SourceEngineSourceLan);

@@ -290,19 +290,7 @@ namespace WelraNor.TermManager
 				{
 					bool r =false;
 					string val = edtDesc.Text.Trim();
-					if (Global.IsDBmanagerNetVer)
-					{
-						r= GlobalNetEngines.netDictEngine.SetTermDBInfoValue(this.DB.name,"Description",val);						
-					}
-					else
-					{
-						TermEngine.TermEngine engine=GlobalEngines.termEngines.GetEngineByName(this.DB.name);
-						if (engine!=null)
-						{
-							r = true;
-							engine.SetDescription(val);
-						}
-					}
+					r = this.SetDescription(val);
 					// The in-memory description is updated only after a successful write. In the
 					// local branch, finding an engine counts as success.
 					if (r)
@@ -416,15 +404,45 @@ namespace WelraNor.TermManager
 				// swallowed, and Load then shows 未知 for fields that stay empty.
 				if (Global.IsDBmanagerNetVer )
 				{
-					try
-					{
-						db.createUser = GlobalNetEngines.netDBEngine.GetTermDBInfoValue(db.name,"createuser");
-						db.createDate = GlobalNetEngines.netDBEngine.GetTermDBInfoValue(db.name,"createdate");				
-					}
-					catch
-					{}
+					this.ReadNetCreateInfo(db);
 				}
 			}
+		}
+
+		/// <summary>
+		/// 从服务器读取库的创建者和创建日期（术语库）
+		/// </summary>
+		protected virtual void ReadNetCreateInfo(model.Database db)
+		{
+			try
+			{
+				db.createUser = GlobalNetEngines.netDBEngine.GetTermDBInfoValue(db.name,"createuser");
+				db.createDate = GlobalNetEngines.netDBEngine.GetTermDBInfoValue(db.name,"createdate");				
+			}
+			catch
+			{}
+		}
+
+		/// <summary>
+		/// 写入库的说明，成功返回 true（术语库）
+		/// </summary>
+		protected virtual bool SetDescription(string val)
+		{
+			bool r = false;
+			if (Global.IsDBmanagerNetVer)
+			{
+				r= GlobalNetEngines.netDictEngine.SetTermDBInfoValue(this.DB.name,"Description",val);						
+			}
+			else
+			{
+				TermEngine.TermEngine engine=GlobalEngines.termEngines.GetEngineByName(this.DB.name);
+				if (engine!=null)
+				{
+					r = true;
+					engine.SetDescription(val);
+				}
+			}
+			return r;
 		}
 		#endregion
 

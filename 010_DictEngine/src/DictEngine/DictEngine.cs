@@ -59,6 +59,14 @@ namespace DictEngine
 			return Update(word.Id,Columns,word);
 		}
 
+		/// <summary>
+		/// 按编号删除词条
+		/// </summary>
+		public bool DeleteWord(model.Word word)
+		{
+			return Delete(word.Id);
+		}
+
 		public model.Word[] GetWordsByCondition(string sqlWhere)
 		{
 			return SelectWords(sqlWhere,-1);

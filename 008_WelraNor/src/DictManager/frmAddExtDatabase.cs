@@ -1,0 +1,154 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+
+namespace WelraNor.DictManager
+{
+	/// <summary>
+	/// 增加库：把一个已存在的外部词典文件(.did)复制到词典目录并加入词典引擎组
+	/// </summary>
+	public class frmAddExtDatabase : System.Windows.Forms.Form
+	{
+		private TextBox edtName = new TextBox();
+		private TextBox edtNewName = new TextBox();
+		private OpenFileDialog openFileDialog1 = new OpenFileDialog();
+
+		public class AddEventArgs : EventArgs
+		{
+			private DictEngine.DictEngine _engine;
+			public AddEventArgs(DictEngine.DictEngine engine)
+			{
+				this._engine = engine;
+			}
+			public DictEngine.DictEngine Engine
+			{
+				get { return this._engine; }
+			}
+		}
+		public delegate void AddHandle(object sender, AddEventArgs e);
+		/// <summary>
+		/// 增加成功后、窗口关闭前激发
+		/// </summary>
+		public event AddHandle AddFinished;
+
+		public frmAddExtDatabase()
+		{
+			this.Text = "增加库";
+			this.Font = new Font("宋体", 9F);
+			this.FormBorderStyle = FormBorderStyle.FixedDialog;
+			this.MaximizeBox = false;
+			this.MinimizeBox = false;
+			this.StartPosition = FormStartPosition.CenterScreen;
+			this.ClientSize = new Size(402, 191);
+			GroupBox gbxMain = new GroupBox();
+			gbxMain.Text = "选择";
+			gbxMain.SetBounds(18, 16, 366, 117);
+			AddLabel(gbxMain, "库文件", 37);
+			AddLabel(gbxMain, "重命名", 78);
+			edtName.SetBounds(72, 35, 224, 21);
+			edtNewName.SetBounds(72, 77, 224, 21);
+			Button btnSel = new Button();
+			btnSel.Text = "浏览";
+			btnSel.SetBounds(306, 34, 48, 23);
+			btnSel.Click += new EventHandler(this.btnSel_Click);
+			gbxMain.Controls.AddRange(new Control[] { edtName, edtNewName, btnSel });
+			Label lblNote = new Label();
+			lblNote.Text = "添加一个已存在的外部库";
+			lblNote.SetBounds(43, 153, 150, 17);
+			Button btnOk = new Button();
+			btnOk.Text = "确定";
+			btnOk.SetBounds(209, 149, 75, 23);
+			btnOk.Click += new EventHandler(this.btnOk_Click);
+			Button btnCancel = new Button();
+			btnCancel.Text = "取消";
+			btnCancel.SetBounds(309, 149, 75, 23);
+			btnCancel.Click += delegate { this.Close(); };
+			this.Controls.AddRange(new Control[] { gbxMain, lblNote, btnOk, btnCancel });
+			openFileDialog1.DefaultExt = "did";
+			openFileDialog1.Filter = "词典库文件(*.did)|*.did";
+		}
+
+		private static void AddLabel(Control parent, string text, int y)
+		{
+			Label lbl = new Label();
+			lbl.Text = text;
+			lbl.SetBounds(26, y, 44, 17);
+			parent.Controls.Add(lbl);
+		}
+
+		private void btnSel_Click(object sender, EventArgs e)
+		{
+			if (openFileDialog1.ShowDialog() != DialogResult.OK) return;
+			edtName.Text = openFileDialog1.FileName;
+			edtNewName.Text = Path.GetFileName(openFileDialog1.FileName);
+		}
+
+		private void btnOk_Click(object sender, EventArgs e)
+		{
+			string fileName = edtName.Text.Trim();
+			string newName = edtNewName.Text.Trim();
+			string message = null;
+			if (fileName.Length < 1) message = "必须选择一个库。";
+			else if (!File.Exists(fileName)) message = "库文件不存在,请检查！。";
+			else if (newName.Length < 1) message = "库名称不能为空,请检查！";
+			// 带点的名称须以 ".did" 结尾，不带点的补上
+			else if (newName.IndexOf(".") < 0) newName += ".did";
+			else if (!newName.ToLower().EndsWith(".did")) message = "库文件名称后缀必须为\".did\",请检查！";
+			string dictPath = Global.CurrentAppPath + "/data/dict/";
+			// 词典目录中的文件不能再增加
+			if (message == null && Path.GetDirectoryName(Path.GetFullPath(fileName)).ToLower() == Path.GetFullPath(dictPath).TrimEnd('/').ToLower())
+			{
+				message = "不能选择该路径下的库文件！";
+			}
+			if (message != null)
+			{
+				MessageBox.Show(message, "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				return;
+			}
+			bool overwrite = GlobalEngines.dictEngines.GetEngineByName(newName) != null;
+			if (overwrite && MessageBox.Show("已存在一个相同名称的库,是否将其覆盖？", "提示信息", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+			{
+				return;
+			}
+			try
+			{
+				File.Copy(fileName, dictPath + newName, true);
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message, "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
+			}
+			DictEngine.DictEngine engine = new DictEngine.DictEngine(dictPath + newName, false);
+			if (!engine.IsInited)
+			{
+				MessageBox.Show("增加库失败！", "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				return;
+			}
+			if (overwrite) GlobalEngines.dictEngines.RemoveEngineByName(newName);
+			GlobalEngines.dictEngines.AddEngine(engine);
+			engine.MakeIndex();
+			// 语言对与当前方向相同或相反的库加入选择，记在 "源-目标_Dict" 设置中
+			try
+			{
+				if (engine.SourceLanguage == Global.SourceLan && engine.TargetLanguage == Global.TargetLan)
+				{
+					Global.SelectedDictEngineNames += ";" + engine.Name;
+					GlobalEngines.dictEngines.SelectedEngineNames = Global.SelectedDictEngineNames;
+					Global.appEngine.SetSettingValue(Global.SourceLan + "-" + Global.TargetLan + "_Dict", Global.SelectedDictEngineNames);
+				}
+				else if (engine.SourceLanguage == Global.TargetLan && engine.TargetLanguage == Global.SourceLan)
+				{
+					Global.DeWaySelectedDictEngineNames += ";" + engine.Name;
+					Global.appEngine.SetSettingValue(Global.TargetLan + "-" + Global.SourceLan + "_Dict", Global.DeWaySelectedDictEngineNames);
+				}
+			}
+			catch
+			{}
+			if (AddFinished != null) AddFinished(this, new AddEventArgs(engine));
+			this.DialogResult = DialogResult.OK;
+			this.Close();
+		}
+	}
+}
