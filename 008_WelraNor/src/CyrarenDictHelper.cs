@@ -1,6 +1,6 @@
 using System;
 using System.Data;
-using System.Data.OleDb;
+using System.Data.Odbc;
 
 namespace WelraNor
 {
@@ -25,12 +25,11 @@ namespace WelraNor
         /// <returns>雅信术语库中的记录个数</returns>
         public static int ReadRecordCount(string fileName)
         {
-            string conn_string = "Provider=Microsoft.Jet.OLEDB.4.0;" +
-                "Data Source={0};" +
-                "Persist Security Info=False";
+            string conn_string = "Driver={{MDBTools}};" +
+                "DBQ={0};";
             conn_string = string.Format(conn_string, fileName);
 
-            OleDbConnection conn = new OleDbConnection(conn_string);
+            OdbcConnection conn = new OdbcConnection(conn_string);
             try
             {
                 string table = "MainDict";
@@ -40,7 +39,7 @@ namespace WelraNor
                 conn.Open();
 
                 DataSet ds = new DataSet();
-                OleDbDataAdapter da = new OleDbDataAdapter(sql, conn);
+                OdbcDataAdapter da = new OdbcDataAdapter(sql, conn);
                 da.Fill(ds, "data");
 
                 string s = ds.Tables[0].Rows[0][0].ToString();
@@ -63,12 +62,11 @@ namespace WelraNor
         /// <param name="top">前几行数据，top=0表示全部数据</param>
         public static DataSet ReadToDataSet(string fileName, int top)
         {
-            string conn_string = "Provider=Microsoft.Jet.OLEDB.4.0;" +
-                "Data Source={0};" +
-                "Persist Security Info=False";
+            string conn_string = "Driver={{MDBTools}};" +
+                "DBQ={0};";
             conn_string = string.Format(conn_string, fileName);
 
-            OleDbConnection conn = new OleDbConnection(conn_string);
+            OdbcConnection conn = new OdbcConnection(conn_string);
             try
             {
                 string table = "MainDict";
@@ -86,7 +84,7 @@ namespace WelraNor
                 conn.Open();
 
                 DataSet ds = new DataSet();
-                OleDbDataAdapter da = new OleDbDataAdapter(sql, conn);
+                OdbcDataAdapter da = new OdbcDataAdapter(sql, conn);
                 da.Fill(ds, "data");
 
                 return ds;

@@ -1,5 +1,5 @@
 using System;
-using System.Data.OleDb;
+using System.Data.Odbc;
 using System.Data;
 
 namespace WelraNor
@@ -25,11 +25,10 @@ namespace WelraNor
         /// </summary>
         public static int ReadRecordCount(string fileName)
         {
-            string connectString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source={0};"
-                      + "Persist Security Info=False";
+            string connectString = "Driver={{MDBTools}};DBQ={0};";
             connectString = string.Format(connectString, fileName);
 
-            OleDbConnection odcn = new OleDbConnection(connectString);
+            OdbcConnection odcn = new OdbcConnection(connectString);
 
             try
             {
@@ -40,7 +39,7 @@ namespace WelraNor
                 odcn.Open();
 
                 DataSet dataSet = new DataSet();
-                OleDbDataAdapter adapter = new OleDbDataAdapter(sqlstr, odcn);
+                OdbcDataAdapter adapter = new OdbcDataAdapter(sqlstr, odcn);
                 adapter.Fill(dataSet, "data");
                 string cnt =dataSet.Tables[0].Rows[0][0].ToString();
                 return int.Parse(cnt);
@@ -63,11 +62,10 @@ namespace WelraNor
         /// </summary>
         public static DataSet ReadToDataSet(string fileName, int top)
         {
-            string connectString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source={0};"
-                    + "Persist Security Info=False";
+            string connectString = "Driver={{MDBTools}};DBQ={0};";
             connectString = string.Format(connectString, fileName);
 
-            OleDbConnection odcn = new OleDbConnection(connectString);
+            OdbcConnection odcn = new OdbcConnection(connectString);
 
             try
             {
@@ -85,7 +83,7 @@ namespace WelraNor
                 odcn.Open();
 
                 DataSet dataSet = new DataSet();
-                OleDbDataAdapter adapter = new OleDbDataAdapter(sqlstr, odcn);
+                OdbcDataAdapter adapter = new OdbcDataAdapter(sqlstr, odcn);
                 adapter.Fill(dataSet, "data");
                 return dataSet;
             }
