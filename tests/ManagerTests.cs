@@ -66,12 +66,19 @@ namespace Tests
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
                 {
                     if (f.GetType().Name != "MessageBoxForm" || !f.Visible) continue;
-                    Texts.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
-                    Button ok = f.Controls.OfType<Button>().FirstOrDefault(b => b.DialogResult == DialogResult.OK || b.DialogResult == DialogResult.Yes);
-                    if (ok != null) ok.PerformClick(); else f.Close();
+                    Texts.Add((string)Mono(f, "msgbox_text"));
+                    MessageBoxButtons buttons = (MessageBoxButtons)Mono(f, "msgbox_buttons");
+                    string click = buttons == MessageBoxButtons.YesNo || buttons == MessageBoxButtons.YesNoCancel ? "YesClick" : "OkClick";
+                    f.GetType().GetMethod(click, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { f, EventArgs.Empty });
                 }
             };
             timer.Start();
+        }
+
+        // Mono 的 MessageBox.MessageBoxForm 的字段
+        static object Mono(Form f, string field)
+        {
+            return f.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
         }
 
         public void Dispose()
@@ -141,13 +148,46 @@ namespace Tests
             Assert.NotNull(ManagerApp.Dir);
         }
 
+        /// <summary>
+        /// 经新建库窗口建一个英语→中文的库，返回其库信息
+        /// </summary>
+        static Database NewLibrary(Form frmAddDatabase, string name)
+        {
+            frmAddDatabase.SetText("edtName", name);
+            frmAddDatabase.Press();
+            frmAddDatabase.Close();
+            return new Database { name = name, SourceLanguage = 1, TargetLanguage = 2 };
+        }
+
         static Database NewDict(string name)
         {
-            var frm = new WelraNor.DictManager.frmAddDatabase();
-            frm.SetText("edtName", name);
-            frm.Press();
-            frm.Close();
-            return new Database { name = name + ".did", SourceLanguage = 1, TargetLanguage = 2 };
+            return NewLibrary(new WelraNor.DictManager.frmAddDatabase(), name + ".did");
+        }
+
+        static Database NewTerm(string name)
+        {
+            return NewLibrary(new WelraNor.TermManager.frmAddDatabase(), name + ".tmd");
+        }
+
+        static Database NewMem(string name)
+        {
+            return NewLibrary(new WelraNor.MemManager.frmAddDatabase(), name + ".mem");
+        }
+
+        static string Unique(string prefix)
+        {
+            return prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
+        }
+
+        /// <summary>
+        /// 导入窗口的"导成为"：英语→中文、第一个专业
+        /// </summary>
+        static void ChooseTarget(Form import)
+        {
+            if (!import.Visible) { import.Show(); Application.DoEvents(); }
+            import.SelectId("cbxSourceLan", 1);
+            import.SelectId("cbxTargetLan", 2);
+            import.Get<ComboBox>("cbxDomain").SelectedIndex = 0;
         }
 
         [Fact]
@@ -171,6 +211,377 @@ namespace Tests
             Assert.Equal(2, de.TargetLanguage);
             Assert.Equal(1, GlobalEngines.termEngines.GetEngineByName("newterm.tmd").SourceLanguage);
             Assert.NotNull(GlobalEngines.memEngines.GetEngineByName("newmem.mem"));
+        }
+
+        [Fact]
+        public void ExistingDictionaryFileIsCopiedIntoTheDictionaryFolderAndRegistered()
+        {
+            string outside = ManagerApp.NewFile("glossary.did");
+            File.Copy(ManagerApp.Dir + "/template/template.did", outside);
+            new DictEngine.DictEngine(outside, false).AddyWord(new Word { Name = "court", Meaning = "法院" });
+            var frm = new WelraNor.DictManager.frmAddExtDatabase();
+            frm.SetText("edtName", outside);
+            string name = Unique("ext");
+            frm.SetText("edtNewName", name);
+            frm.Press();
+
+            DictEngine.DictEngine engine = GlobalEngines.dictEngines.GetEngineByName(name + ".did");
+            Assert.Equal(ManagerApp.Dir + "/data/dict/" + name + ".did", engine.WholeName);
+            Assert.Equal("法院", engine.SearchWord("court", 0, 0)[0].Meaning);
+
+            // 词典目录里的库不能再增加
+            var again = new WelraNor.DictManager.frmAddExtDatabase();
+            again.SetText("edtName", engine.WholeName);
+            again.SetText("edtNewName", Unique("copy"));
+            using (var boxes = new MessageBoxes())
+            {
+                again.Press();
+                Assert.Equal(new[] { "不能选择该路径下的库文件！" }, boxes.Texts);
+            }
+            Assert.Equal(GlobalEngines.dictEngines.GetAllEngineNames().Length, GlobalEngines.dictEngines.GetEnginesCount());
+        }
+
+        [Fact]
+        public void PropertiesDialogWritesTheDescriptionIntoTheDictionaryAndTheMemory()
+        {
+            Database dict = NewDict(Unique("prop"));
+            Database mem = NewMem(Unique("prop"));
+            var fd = new WelraNor.DictManager.frmModifyDatabase();
+            fd.SetDB(dict);
+            fd.Show();
+            fd.SetText("edtDesc", "合同用语");
+            fd.Press();
+            var fm = new WelraNor.MemManager.frmModifyDatabase();
+            fm.SetDB(mem);
+            fm.Show();
+            fm.SetText("edtDesc", "判决书");
+            fm.Press();
+
+            Assert.Equal("合同用语", GlobalEngines.dictEngines.GetEngineByName(dict.name).Description);
+            Assert.Equal("合同用语", new DictEngine.DictEngine(ManagerApp.Dir + "/data/dict/" + dict.name, false).Description);
+            Assert.Equal("判决书", GlobalEngines.memEngines.GetEngineByName(mem.name).GetInfoValue("Description"));
+        }
+
+        [Fact]
+        public void WordAddedAndEditedThroughTheManagerFormsIsListedByTheManager()
+        {
+            Database db = NewDict(Unique("words"));
+            var add = new WelraNor.DictManager.frmAddWordEx();
+            add.DB = db;
+            add.SetText("edtName", "contract");
+            add.SetText("edtMeaning", "合同");
+            using (new MessageBoxes()) add.Press();
+
+            var manager = new WelraNor.DictManager.frmDictManager();
+            manager.SetDB(db);
+            Word word = (Word)manager.PageItems.Single();
+            var modify = new WelraNor.DictManager.frmModifyWordEx();
+            modify.DB = db;
+            modify.Word = word;
+            modify.Show();
+            modify.SetText("edtMeaning", "契约");
+            using (new MessageBoxes()) modify.Press();
+            manager.RefreshItems();
+
+            Word listed = (Word)manager.PageItems.Single();
+            Assert.Equal("contract", listed.Name);
+            Assert.Equal("契约", listed.Meaning);
+            Assert.Equal(1, listed.SourceLanguage);
+            Assert.Equal(2, listed.TargetLanguage);
+        }
+
+        [Fact]
+        public void TermAddedAndEditedThroughTheManagerFormsIsListedByTheManager()
+        {
+            Database db = NewTerm(Unique("terms"));
+            var add = new WelraNor.TermManager.frmAddTermEx();
+            add.DB = db;
+            add.Show();
+            add.SetText("edtName", "due diligence");
+            add.SetText("edtMeaning", "尽职调查");
+            using (new MessageBoxes()) add.Press();
+
+            var manager = new WelraNor.TermManager.frmTermManager();
+            manager.SetDB(db);
+            var modify = new WelraNor.TermManager.frmModifyTermEx();
+            modify.DB = db;
+            modify.Word = (Word)manager.PageItems.Single();
+            modify.Show();
+            modify.SetText("edtMeaning", "审慎调查");
+            using (new MessageBoxes()) modify.Press();
+            manager.RefreshItems();
+
+            Word listed = (Word)manager.PageItems.Single();
+            Assert.Equal("审慎调查", listed.Meaning);
+            Assert.Equal(2, GlobalEngines.termEngines.GetEngineByName(db.name).GetTopWordsByCondition("1=1", 1)[0].Types);
+        }
+
+        [Fact]
+        public void SentenceAddedAndEditedThroughTheManagerFormsIsListedByTheManager()
+        {
+            Database db = NewMem(Unique("sents"));
+            var add = new WelraNor.MemManager.frmAddSentEx();
+            add.DB = db;
+            add.Show();
+            add.SetText("edtName", "The contract is void.");
+            add.SetText("edtMeaning", "合同无效。");
+            using (new MessageBoxes()) add.Press();
+
+            var manager = new WelraNor.MemManager.frmMemManager();
+            manager.SetDB(db);
+            var modify = new WelraNor.MemManager.frmModifySentEx();
+            modify.DB = db;
+            modify.Sent = (Sent)manager.PageItems.Single();
+            modify.Show();
+            modify.SetText("edtMeaning", "该合同无效。");
+            using (new MessageBoxes()) modify.Press();
+            manager.RefreshItems();
+
+            Sent listed = (Sent)manager.PageItems.Single();
+            Assert.Equal("The contract is void.", listed.Source);
+            Assert.Equal("该合同无效。", listed.Meaning);
+        }
+
+        [Fact]
+        public void ManagerPagesEntriesAndHandsTheExportFormThePageAndTheSelection()
+        {
+            Database db = NewDict(Unique("pages"));
+            DictEngine.DictEngine engine = GlobalEngines.dictEngines.GetEngineByName(db.name);
+            for (int i = 0; i < 250; i++) engine.AddyWord(new Word { Name = "w" + i, Meaning = "词" + i });
+            var manager = new WelraNor.DictManager.frmDictManager();
+            manager.SetDB(db);
+            manager.Show();
+            Assert.Equal(3, manager.PageCount);
+            manager.ShowPage(5);
+            Assert.Equal(2, manager.PageIndex);
+            Assert.Equal("w200", ((Word)manager.PageItems[0]).Name);
+            Assert.Equal(50, manager.PageItems.Length);
+
+            ListView lv = manager.Get<ListView>("lvItems");
+            lv.Items[1].Selected = true;
+            var export = new WelraNor.DictManager.frmBatchExportWordBegin();
+            export.Shown += delegate { export.Close(); };
+            manager.Call("ShowWithLibrary", export, "Words", manager.PageItems.Cast<Word>().ToArray());
+            Assert.Same(db, export.DB);
+            Assert.Equal(50, export.Words.Length);
+            Assert.Equal(50, export.NowPageRecordCount);
+            Assert.Equal(250, export.AllPageRecordCount);
+            Assert.Equal("w201", ((Word)export.SelectedItems.Single().Tag).Name);
+
+            // 删除选中的词条
+            using (new MessageBoxes()) manager.Call("DeleteSelected");
+            Assert.Equal(249, engine.GetWordsCountByCondition("1=1"));
+            Assert.Empty(engine.GetWordsByCondition("name='w201'"));
+        }
+
+        [Fact]
+        public void ReverseDirectionLibrarySwapsSourceAndMeaningOfEachKind()
+        {
+            Database dict = NewDict(Unique("fwd"));
+            DictEngine.DictEngine de = GlobalEngines.dictEngines.GetEngineByName(dict.name);
+            de.AddyWord(new Word { Name = "apple", Meaning = "苹果", SourceLanguage = 1, TargetLanguage = 2 });
+            var fd = new WelraNor.DictManager.frmCreateDeWayBase();
+            fd.Engine = de;
+            string dictRev = Unique("rev");
+            fd.SetText("edtNewName", dictRev);
+            using (new MessageBoxes()) fd.Press();
+
+            Database mem = NewMem(Unique("fwd"));
+            MemEngine.MemEngine me = GlobalEngines.memEngines.GetEngineByName(mem.name);
+            me.AddySent(new Sent { Source = "Good morning.", Meaning = "早上好。", SourceLanguage = 1, TargetLanguage = 2 });
+            var fm = new WelraNor.MemMamager.frmCreateDeWayBase();
+            fm.Engine = me;
+            string memRev = Unique("rev");
+            fm.SetText("edtNewName", memRev);
+            using (new MessageBoxes()) fm.Press();
+
+            DictEngine.DictEngine reversed = GlobalEngines.dictEngines.GetEngineByName(dictRev + ".did");
+            Assert.Equal(2, reversed.SourceLanguage);
+            Assert.Equal(1, reversed.TargetLanguage);
+            Word w = reversed.SearchWord("苹果", 2, 1).Single();
+            Assert.Equal("apple", w.Meaning);
+            Sent s = GlobalEngines.memEngines.GetEngineByName(memRev + ".mem").GetSentsByCondition("1=1").Single();
+            Assert.Equal("早上好。", s.Source);
+            Assert.Equal("Good morning.", s.Meaning);
+            Assert.Equal(2, s.SourceLanguage);
+        }
+
+        [Fact]
+        public void TextImportSplitsOnTheChosenSeparatorAndSkipsEmptyLines()
+        {
+            Database db = NewDict(Unique("text"));
+            string file = ManagerApp.NewFile("words.txt", "apple\t苹果\n\n  \nbook\t书\nno separator here\nbook\t书\n");
+            var frm = new WelraNor.DictManager.frmBatchImportWordForText { FileName = file, DB = db, SourceLan = 1, TargetLan = 2 };
+            ChooseTarget(frm);
+            frm.Get<RadioButton>("rbtnTab").Checked = true;
+            frm.Call("button1_Click", frm, EventArgs.Empty);
+            using (var boxes = new MessageBoxes())
+            {
+                frm.Press();
+                Assert.Contains("导入完毕！", boxes.Texts);
+            }
+            Word[] words = GlobalEngines.dictEngines.GetEngineByName(db.name).GetWordsByCondition("1=1");
+            Assert.Equal(new[] { "apple:苹果", "book:书", "book:书" }, words.Select(w => w.Name + ":" + w.Meaning));
+            Assert.All(words, w => Assert.Equal(1, w.Domain));
+        }
+
+        [Fact]
+        public void ExportedWordsReadBackFromTextExcelAndDictionaryFile()
+        {
+            Word[] words = { new Word { Name = "apple", Meaning = "苹果" }, new Word { Name = "law", Meaning = "法律", Remark = "n." } };
+            var export = new WelraNor.DictManager.frmBatchExportWordBegin { SourceLan = 1, TargetLan = 2 };
+            export.Show();
+            string text = ManagerApp.NewFile("out.txt");
+            Assert.True((bool)export.Call("ExportWordsToText", words, text, 0, '\t', '|', false));
+            Assert.Equal(new[] { "apple\t苹果", "law\t法律|n." }, File.ReadAllLines(text).Where(l => l.Length > 0));
+
+            string xlsx = ManagerApp.NewFile("out.xlsx");
+            Assert.True((bool)export.Call("ExportWordsToExcel", words, xlsx, false));
+            System.Data.DataTable sheet = ExcelHelper.ReadExceToDataSet(xlsx, "Sheet1", 0).Tables[0];
+            Assert.Equal("苹果", sheet.Rows.Cast<System.Data.DataRow>().First(r => r[0].ToString() == "apple")[1]);
+
+            string did = ManagerApp.NewFile("out.did");
+            using (new MessageBoxes()) Assert.True((bool)export.Call("ExportWordsToDict", words, did, false));
+            DictEngine.DictEngine back = new DictEngine.DictEngine(did, false);
+            Assert.Equal(1, back.SourceLanguage);
+            Assert.Equal("法律", back.SearchWord("law", 1, 2).Single().Meaning);
+        }
+
+        [Fact]
+        public void ExcelImportIntoATermBaseReadsTheChosenColumns()
+        {
+            Database db = NewTerm(Unique("xls"));
+            string xlsx = ManagerApp.NewFile("terms.xlsx");
+            ExcelHelper eh = new ExcelHelper(false);
+            // 第一行是列名
+            eh.SetCellValue(1, 1, "英文");
+            eh.SetCellValue(1, 2, "中文");
+            eh.SetCellValue(2, 1, "plaintiff");
+            eh.SetCellValue(2, 2, "原告");
+            eh.SetCellValue(3, 1, "defendant");
+            eh.SetCellValue(3, 2, "被告");
+            eh.SaveToFile(xlsx);
+            eh.Dispose();
+            var frm = new WelraNor.TermManager.frmBatchImportForExcel { FileName = xlsx, DB = db, SourceLan = 1, TargetLan = 2, ExcelObj = new ExcelHelper(xlsx, false) };
+            ChooseTarget(frm);
+            using (var boxes = new MessageBoxes())
+            {
+                frm.Press();
+                Assert.Contains("导入完毕！", boxes.Texts);
+            }
+            Word[] terms = GlobalEngines.termEngines.GetEngineByName(db.name).GetWordsByCondition("1=1");
+            Assert.Contains(terms, t => t.Name == "plaintiff" && t.Meaning == "原告");
+            Assert.Contains(terms, t => t.Name == "defendant" && t.Meaning == "被告");
+        }
+
+        [Fact]
+        public void LibraryFileImportCopiesTheWordsOfTheChosenLanguagePair()
+        {
+            string source = ManagerApp.NewFile("source.did");
+            File.Copy(ManagerApp.Dir + "/template/template.did", source);
+            var se = new DictEngine.DictEngine(source, false);
+            se.AddyWord(new Word { Name = "judge", Meaning = "法官", SourceLanguage = 1, TargetLanguage = 2 });
+            se.AddyWord(new Word { Name = "juge", Meaning = "法官", SourceLanguage = 4, TargetLanguage = 2 });
+            Database db = NewDict(Unique("base"));
+            var frm = new WelraNor.DictManager.frmBatchImportWordForBase { FileName = source, DB = db, SourceEngine = se, SourceEngineSourceLan = 1, SourceEngineTargetLan = 2, SourceLan = 1, TargetLan = 2 };
+            frm.Show();
+            Application.DoEvents();
+            frm.SelectId("cbxSourceEngineSourceLan", 1);
+            frm.SelectId("cbxSourceEngineTargetLan", 2);
+            frm.Call("btnPreview_Click", frm, EventArgs.Empty);
+            frm.SelectId("cbxSourceLan", 1);
+            frm.SelectId("cbxTargetLan", 2);
+            using (new MessageBoxes()) frm.Press();
+            Assert.Equal(new[] { "judge" }, GlobalEngines.dictEngines.GetEngineByName(db.name).GetWordsByCondition("1=1").Select(w => w.Name));
+        }
+
+        [Fact]
+        public void TmxImportAndExportRoundTrip()
+        {
+            Database db = NewMem(Unique("tmx"));
+            Sent[] sents = { new Sent { Source = "Hello.", Meaning = "你好。", SourceLanguage = 1, TargetLanguage = 2 }, new Sent { Source = "Bye & see you.", Meaning = "再见。", SourceLanguage = 1, TargetLanguage = 2 } };
+            var export = new WelraNor.MemManager.frmBatchExportBegin { DB = db, SourceLan = 1, TargetLan = 2 };
+            export.Show();
+            string tmx = ManagerApp.NewFile("out.tmx");
+            Assert.True((bool)export.Call("ExportSentsToTMX", sents, tmx, false));
+
+            var frm = new WelraNor.MemManager.frmBatchImportForTMX { FileName = tmx, DB = db, SourceLan = 1, TargetLan = 2 };
+            ChooseTarget(frm);
+            using (var boxes = new MessageBoxes())
+            {
+                frm.Press();
+                Assert.Contains("导入完毕！", boxes.Texts);
+            }
+            Sent[] back = GlobalEngines.memEngines.GetEngineByName(db.name).GetSentsByCondition("1=1");
+            Assert.Equal(new[] { "Hello.=你好。", "Bye & see you.=再见。" }, back.Select(s => System.Net.WebUtility.HtmlDecode(s.Source) + "=" + s.Meaning));
+        }
+
+        [Fact]
+        public void AlignedFilesPairTheirLinesIntoSentences()
+        {
+            Database db = NewMem(Unique("align"));
+            string source = ManagerApp.NewFile("en.txt", "First line.\nSecond line.\n");
+            string target = ManagerApp.NewFile("zh.txt", "第一行。\n第二行。\n");
+            var frm = new WelraNor.MemManager.frmBatchImportForAlignFile { DB = db, SourceLan = 1, TargetLan = 2 };
+            ChooseTarget(frm);
+            frm.SetText("edtSourceFileName", source);
+            frm.SetText("edtTargetFileName", target);
+            frm.Call("btnPreView_Click", frm, EventArgs.Empty);
+            using (new MessageBoxes()) frm.Press();
+            Sent[] back = GlobalEngines.memEngines.GetEngineByName(db.name).GetSentsByCondition("1=1");
+            Assert.Equal(new[] { "First line.=第一行。", "Second line.=第二行。" }, back.Select(s => s.Source + "=" + s.Meaning));
+        }
+
+        [Fact]
+        public void Yaxin25FilesImportIntoDictionaryTermBaseAndMemory()
+        {
+            string saw = ManagerApp.NewFile("dict.saw", "contract^vt]合同|契约^x\nbroken line without fields\n");
+            Database dict = NewDict(Unique("y25"));
+            var fd = new WelraNor.DictManager.frmBatchImportWordForCyraren25 { FileName = saw, DB = dict, SourceLan = 1, TargetLan = 2 };
+            ChooseTarget(fd);
+            using (new MessageBoxes()) fd.Press();
+            Database term = NewTerm(Unique("y25"));
+            var ft = new WelraNor.TermManager.frmBatchImportForCyraren25 { FileName = saw, DB = term, SourceLan = 1, TargetLan = 2 };
+            ChooseTarget(ft);
+            using (new MessageBoxes()) ft.Press();
+            string rf0 = ManagerApp.NewFile("mem.rf0", "1 The court adjourned.^法庭休庭。\n");
+            Database mem = NewMem(Unique("y25"));
+            var fm = new WelraNor.MemManager.frmBatchImportForCyraren25 { FileName = rf0, DB = mem, SourceLan = 1, TargetLan = 2 };
+            ChooseTarget(fm);
+            using (new MessageBoxes()) fm.Press();
+
+            Assert.Equal(new[] { "合同", "契约" }, GlobalEngines.dictEngines.GetEngineByName(dict.name).SearchWord("contract", 1, 2).Select(w => w.Meaning));
+            Assert.Equal(2, GlobalEngines.termEngines.GetEngineByName(term.name).GetWordsCountByCondition("1=1"));
+            Assert.Empty(GlobalEngines.dictEngines.GetEngineByName(dict.name).GetWordsByCondition("1=1").Where(w => w.Name.StartsWith("broken")));
+            Sent s = GlobalEngines.memEngines.GetEngineByName(mem.name).GetSentsByCondition("1=1").Single();
+            Assert.Equal("The court adjourned.", s.Source);
+            Assert.Equal("法庭休庭。", s.Meaning);
+        }
+
+        [Fact]
+        public void Yaxin35ReaderGivesNothingForAFileThatIsNoAccessDatabase()
+        {
+            string notMdb = ManagerApp.NewFile("dict.yxd", "not an access file");
+            Assert.Equal(0, CyrarenDictHelper.ReadRecordCount(notMdb));
+            Assert.Null(CyrarenDictHelper.ReadToDataSet(notMdb, 10));
+            Assert.Equal(0, CyrarenMemHelper.ReadRecordCount(notMdb));
+        }
+
+        [Fact]
+        public void MainFormOpensTheDictionaryManagerForTheChosenLibrary()
+        {
+            Database db = NewDict(Unique("main"));
+            var begin = new WelraNor.DictManager.frmDictManagerBegin();
+            begin.SelectFinished += new WelraNor.DictManager.frmDictManagerBegin.SelectHandle(WelraNor.DictManager.frmDictManager.Open);
+            begin.Show();
+            Application.DoEvents();
+            ListView lv = begin.Get<ListView>("lvDict");
+            lv.Items.Cast<ListViewItem>().First(i => i.Text == db.name).Selected = true;
+            begin.Press();
+            var manager = Application.OpenForms.OfType<WelraNor.DictManager.frmDictManager>().Last();
+            Assert.Equal(db.name, manager.DB.name);
+            Assert.Equal("词库管理 - " + db.name, manager.Text);
+            manager.Close();
         }
     }
 }

@@ -689,6 +689,7 @@ namespace WelraNor.DictManager
 				db.SourceLanguage = de.SourceLanguage;
 				db.TargetLanguage = de.TargetLanguage;
 				f.SetDB(db);
+				f.Engine = de;
 				f.SourceLan = SourceLan;
 				f.TargetLan = TargetLan;
 				f.Domain = -1;	//不导入领域

@@ -20,6 +20,10 @@ namespace WelraNor.DictManager
 
 		public model.Word[] Words=new model.Word[0];
 		public model.Database DB=null;
+		/// <summary>
+		/// 导入到的库文件（导出到库文件时给出）；为 null 时按 DB 的名称在本地库中查找
+		/// </summary>
+		public DictEngine.DictEngine Engine=null;
 		private System.Windows.Forms.Label lblDoWithRecord;
 		public int SourceLan=0;
 		public int TargetLan=0;
@@ -198,7 +202,7 @@ namespace WelraNor.DictManager
 			DictEngine.DictEngine dictEngine=null;
 			if(!Global.IsDBmanagerNetVer)
 			{
-				dictEngine=this.GetEngine(DB.name);
+				dictEngine=this.Engine!=null ? this.Engine : this.GetEngine(DB.name);
 				if(dictEngine==null)
 					return;
 			}

@@ -188,7 +188,7 @@ namespace WelraNor.MemMamager
 			{
 				dbName2 = dbName2 + ".mem";
 			}
-			string savePath = Global.CurrentAppPath + @"\data\mem\";
+			string savePath = Global.CurrentAppPath + @"/data/mem/";
 			// Only registered engines are checked here. The copy below passes overwrite true, so
 			// an unregistered file with the same name in the folder is replaced.
 			if (GlobalEngines.memEngines.GetEngineByName(dbName2) != null)

@@ -777,6 +777,7 @@ namespace WelraNor.MemManager
 			db.SourceLanguage = me.SourceLanguage;
 			db.TargetLanguage = me.TargetLanguage;
 			frm.SetDB(db);
+			frm.Engine = me;
 			
 			frm.SourceLan = this.SourceLan;
 			frm.TargetLan = this.TargetLan;

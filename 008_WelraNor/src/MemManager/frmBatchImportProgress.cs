@@ -50,6 +50,10 @@ namespace WelraNor.MemManager
 
 		public model.Sent [] Sents=new Sent[0];
 		private Database DB=null;
+		/// <summary>
+		/// 导入到的库文件（导出到库文件时给出）；为 null 时按 DB 的名称在本地库中查找
+		/// </summary>
+		public MemEngine.MemEngine Engine = null;
 
 		public int SourceLan=0;
 		public int TargetLan=0;
@@ -252,7 +256,7 @@ namespace WelraNor.MemManager
 			{
 				// The local mode needs an engine named DB.name. SetDB must be called before the
 				// first tick in both modes.
-				engine = GlobalEngines.memEngines.GetEngineByName(DB.name);
+				engine = this.Engine != null ? this.Engine : GlobalEngines.memEngines.GetEngineByName(DB.name);
 				if(engine == null) return;
 			}
 

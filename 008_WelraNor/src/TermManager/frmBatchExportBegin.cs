@@ -722,6 +722,7 @@ namespace WelraNor.TermManager
                 newDB.SourceLanguage = aEngine.SourceLanguage;
                 newDB.TargetLanguage = aEngine.TargetLanguage;
                 aProgress.SetDB(newDB);
+                aProgress.Engine = aEngine;
                 aProgress.SourceLan = SourceLan;
                 aProgress.TargetLan = TargetLan;
                 aProgress.Domain = -1;
