@@ -104,6 +104,11 @@ namespace Tests
             return (T)Field(form, name).GetValue(form);
         }
 
+        public static void Set(object target, string name, object value)
+        {
+            Field(target, name).SetValue(target, value);
+        }
+
         public static void SetText(this Form form, string control, string text)
         {
             form.Get<Control>(control).Text = text;
@@ -262,28 +267,31 @@ namespace Tests
             Assert.Equal("判决书", GlobalEngines.memEngines.GetEngineByName(mem.name).GetInfoValue("Description"));
         }
 
+        /// <summary>
+        /// 经增加窗口加一条（原文 name、译文 meaning），在管理窗口中选它经编辑窗口把译文改为 newMeaning，返回管理窗口列出的唯一条目
+        /// </summary>
+        static object AddAndEdit(frmLibManager manager, Database db, Form add, Form modify, string itemField, string name, string meaning, string newMeaning)
+        {
+            FormDriver.Set(add, "DB", db);
+            add.Show();
+            add.SetText("edtName", name);
+            add.SetText("edtMeaning", meaning);
+            using (new MessageBoxes()) add.Press();
+            manager.SetDB(db);
+            FormDriver.Set(modify, "DB", db);
+            FormDriver.Set(modify, itemField, manager.PageItems.Single());
+            modify.Show();
+            modify.SetText("edtMeaning", newMeaning);
+            using (new MessageBoxes()) modify.Press();
+            manager.RefreshItems();
+            return manager.PageItems.Single();
+        }
+
         [Fact]
         public void WordAddedAndEditedThroughTheManagerFormsIsListedByTheManager()
         {
-            Database db = NewDict(Unique("words"));
-            var add = new WelraNor.DictManager.frmAddWordEx();
-            add.DB = db;
-            add.SetText("edtName", "contract");
-            add.SetText("edtMeaning", "合同");
-            using (new MessageBoxes()) add.Press();
-
-            var manager = new WelraNor.DictManager.frmDictManager();
-            manager.SetDB(db);
-            Word word = (Word)manager.PageItems.Single();
-            var modify = new WelraNor.DictManager.frmModifyWordEx();
-            modify.DB = db;
-            modify.Word = word;
-            modify.Show();
-            modify.SetText("edtMeaning", "契约");
-            using (new MessageBoxes()) modify.Press();
-            manager.RefreshItems();
-
-            Word listed = (Word)manager.PageItems.Single();
+            Word listed = (Word)AddAndEdit(new WelraNor.DictManager.frmDictManager(), NewDict(Unique("words")),
+                new WelraNor.DictManager.frmAddWordEx(), new WelraNor.DictManager.frmModifyWordEx(), "Word", "contract", "合同", "契约");
             Assert.Equal("contract", listed.Name);
             Assert.Equal("契约", listed.Meaning);
             Assert.Equal(1, listed.SourceLanguage);
@@ -293,51 +301,17 @@ namespace Tests
         [Fact]
         public void TermAddedAndEditedThroughTheManagerFormsIsListedByTheManager()
         {
-            Database db = NewTerm(Unique("terms"));
-            var add = new WelraNor.TermManager.frmAddTermEx();
-            add.DB = db;
-            add.Show();
-            add.SetText("edtName", "due diligence");
-            add.SetText("edtMeaning", "尽职调查");
-            using (new MessageBoxes()) add.Press();
-
-            var manager = new WelraNor.TermManager.frmTermManager();
-            manager.SetDB(db);
-            var modify = new WelraNor.TermManager.frmModifyTermEx();
-            modify.DB = db;
-            modify.Word = (Word)manager.PageItems.Single();
-            modify.Show();
-            modify.SetText("edtMeaning", "审慎调查");
-            using (new MessageBoxes()) modify.Press();
-            manager.RefreshItems();
-
-            Word listed = (Word)manager.PageItems.Single();
+            Word listed = (Word)AddAndEdit(new WelraNor.TermManager.frmTermManager(), NewTerm(Unique("terms")),
+                new WelraNor.TermManager.frmAddTermEx(), new WelraNor.TermManager.frmModifyTermEx(), "Word", "due diligence", "尽职调查", "审慎调查");
             Assert.Equal("审慎调查", listed.Meaning);
-            Assert.Equal(2, GlobalEngines.termEngines.GetEngineByName(db.name).GetTopWordsByCondition("1=1", 1)[0].Types);
+            Assert.Equal(2, listed.Types);
         }
 
         [Fact]
         public void SentenceAddedAndEditedThroughTheManagerFormsIsListedByTheManager()
         {
-            Database db = NewMem(Unique("sents"));
-            var add = new WelraNor.MemManager.frmAddSentEx();
-            add.DB = db;
-            add.Show();
-            add.SetText("edtName", "The contract is void.");
-            add.SetText("edtMeaning", "合同无效。");
-            using (new MessageBoxes()) add.Press();
-
-            var manager = new WelraNor.MemManager.frmMemManager();
-            manager.SetDB(db);
-            var modify = new WelraNor.MemManager.frmModifySentEx();
-            modify.DB = db;
-            modify.Sent = (Sent)manager.PageItems.Single();
-            modify.Show();
-            modify.SetText("edtMeaning", "该合同无效。");
-            using (new MessageBoxes()) modify.Press();
-            manager.RefreshItems();
-
-            Sent listed = (Sent)manager.PageItems.Single();
+            Sent listed = (Sent)AddAndEdit(new WelraNor.MemManager.frmMemManager(), NewMem(Unique("sents")),
+                new WelraNor.MemManager.frmAddSentEx(), new WelraNor.MemManager.frmModifySentEx(), "Sent", "The contract is void.", "合同无效。", "该合同无效。");
             Assert.Equal("The contract is void.", listed.Source);
             Assert.Equal("该合同无效。", listed.Meaning);
         }
@@ -361,7 +335,7 @@ namespace Tests
             lv.Items[1].Selected = true;
             var export = new WelraNor.DictManager.frmBatchExportWordBegin();
             export.Shown += delegate { export.Close(); };
-            manager.Call("ShowWithLibrary", export, "Words", manager.PageItems.Cast<Word>().ToArray());
+            manager.Call("ShowChild", export, new object[] { "Words", manager.PageItems.Cast<Word>().ToArray() });
             Assert.Same(db, export.DB);
             Assert.Equal(50, export.Words.Length);
             Assert.Equal(50, export.NowPageRecordCount);

@@ -28,6 +28,15 @@ namespace WelraNor
 		/// </summary>
 		protected object[] Items = new object[0];
 
+		/// <summary>
+		/// 各命令打开的窗口：增加、编辑、生成反向库、批量导入、批量导出
+		/// </summary>
+		protected Type AddForm, ModifyForm, DeWayForm, ImportForm, ExportForm;
+		/// <summary>
+		/// 条目的类型（Word 或 Sent）；编辑窗口以同名字段接收条目
+		/// </summary>
+		protected Type ItemType;
+
 		protected ListView lvItems = new ListView();
 		protected Button btnAdd, btnModify, btnDelete, btnDeWay, btnImport, btnExport;
 		private Label lblPage = new Label();
@@ -35,8 +44,15 @@ namespace WelraNor
 
 		/// <param name="kindName">库的种类，如"词库"</param>
 		/// <param name="columns">条目的列名</param>
-		protected frmLibManager(string kindName, string[] columns)
+		/// <param name="forms">增加、编辑、生成反向库、批量导入、批量导出的窗口</param>
+		protected frmLibManager(string kindName, string[] columns, Type itemType, params Type[] forms)
 		{
+			this.ItemType = itemType;
+			this.AddForm = forms[0];
+			this.ModifyForm = forms[1];
+			this.DeWayForm = forms[2];
+			this.ImportForm = forms[3];
+			this.ExportForm = forms[4];
 			this.kindName = kindName;
 			this.Font = new Font("宋体", 9F);
 			this.Size = new Size(760, 520);
@@ -93,6 +109,16 @@ namespace WelraNor
 			db.TargetLanguage = engine.TargetLanguage;
 			db.Description = engine.Description;
 			return db;
+		}
+
+		/// <summary>
+		/// 在管理窗口 frm 中打开本地库 engine（打开库窗口的 SelectFinished；库已不存在时 engine 为 null）
+		/// </summary>
+		protected static void ShowLibrary(frmLibManager frm, ColEngine.DbEngine engine)
+		{
+			if (engine == null) return;
+			frm.SetDB(GetDatabase(engine));
+			frm.Show();
 		}
 
 		/// <summary>
@@ -187,36 +213,77 @@ namespace WelraNor
 		/// <summary>
 		/// 子窗口完成增加、编辑或导入后刷新列表
 		/// </summary>
-		protected void DoFinished(object sender, EventArgs e)
+		private void DoFinished(object sender, EventArgs e)
 		{
 			this.RefreshItems();
 		}
 
 		/// <summary>
-		/// 打开导入或导出窗口：这些窗口以同名的公有字段接收库、语言对、条件、选中项、记录数和当前页的条目
+		/// 打开增加、编辑、反向库、导入或导出窗口：这些窗口以同名的公有字段接收库、语言对、条件、选中项、
+		/// 记录数和当前页的条目，完成后（AddFinished、ModifyFinished 或 ImportFinished）刷新列表
 		/// </summary>
-		/// <param name="pageField">接收当前页条目的字段（Words 或 Sents），没有时为 null</param>
-		protected void ShowWithLibrary(Form frm, string pageField, Array pageItems)
+		/// <param name="fieldValues">另外要给的字段，字段名与值交替，如 "Word", word</param>
+		protected void ShowChild(Form frm, params object[] fieldValues)
 		{
 			ListViewItem[] selected = this.SelectedListItems;
-			object[,] values = {
-				{ "DB", DB }, { "SourceLan", DB.SourceLanguage }, { "TargetLan", DB.TargetLanguage }, { "Condition", Condition },
-				{ "SelectedItems", selected }, { "SelectedRecordCount", selected.Length },
-				{ "NowPageRecordCount", lvItems.Items.Count }, { "AllPageRecordCount", Items.Length }, { pageField ?? "", pageItems } };
-			for (int i = 0; i < values.GetLength(0); i++)
-			{
-				System.Reflection.FieldInfo field = frm.GetType().GetField((string)values[i, 0]);
-				if (field != null) field.SetValue(frm, values[i, 1]);
-			}
+			SetFields(frm, "DB", DB, "SourceLan", DB.SourceLanguage, "TargetLan", DB.TargetLanguage, "Condition", Condition,
+				"SelectedItems", selected, "SelectedRecordCount", selected.Length, "NowPageRecordCount", lvItems.Items.Count, "AllPageRecordCount", Items.Length);
+			SetFields(frm, fieldValues);
+			OnFinished(frm, new EventHandler(this.DoFinished));
 			frm.ShowDialog();
 		}
 
 		/// <summary>
-		/// 当前页的条目，类型为 T 的数组
+		/// 窗口完成增加、编辑或导入（AddFinished、ModifyFinished 或 ImportFinished）时调用 handler
 		/// </summary>
-		protected T[] GetPageItems<T>()
+		public static void OnFinished(Form frm, EventHandler handler)
 		{
-			return Array.ConvertAll(this.PageItems, delegate(object o) { return (T)o; });
+			foreach (string name in new string[] { "AddFinished", "ModifyFinished", "ImportFinished" })
+			{
+				System.Reflection.EventInfo ev = frm.GetType().GetEvent(name);
+				if (ev != null) ev.AddEventHandler(frm, Delegate.CreateDelegate(ev.EventHandlerType, handler.Target, handler.Method));
+			}
+		}
+
+		/// <summary>
+		/// 给对象的同名公有字段赋值（字段名与值交替），对象没有的字段略过
+		/// </summary>
+		public static void SetFields(object target, params object[] fieldValues)
+		{
+			for (int i = 0; i + 1 < fieldValues.Length; i += 2)
+			{
+				System.Reflection.FieldInfo field = target.GetType().GetField((string)fieldValues[i]);
+				if (field != null) field.SetValue(target, fieldValues[i + 1]);
+			}
+		}
+
+		/// <summary>
+		/// 对话框底部的确定（文字为 okText）和取消按钮，取消关闭对话框
+		/// </summary>
+		public static void AddOkCancel(Form frm, string okText, Point location, EventHandler ok)
+		{
+			Button btnOk = new Button();
+			btnOk.Text = okText;
+			btnOk.SetBounds(location.X, location.Y, 75, 23);
+			btnOk.Click += ok;
+			Button btnCancel = new Button();
+			btnCancel.Text = "取消";
+			btnCancel.SetBounds(location.X + 100, location.Y, 75, 23);
+			btnCancel.Click += delegate { frm.Close(); };
+			frm.Controls.AddRange(new Control[] { btnOk, btnCancel });
+		}
+
+		/// <summary>
+		/// 对话框的外观：宋体、固定边框、屏幕居中
+		/// </summary>
+		public static void InitDialog(Form frm, string text, Size clientSize)
+		{
+			frm.Text = text;
+			frm.Font = new Font("宋体", 9F);
+			frm.FormBorderStyle = FormBorderStyle.FixedDialog;
+			frm.MaximizeBox = frm.MinimizeBox = false;
+			frm.StartPosition = FormStartPosition.CenterScreen;
+			frm.ClientSize = clientSize;
 		}
 
 		/// <summary>
@@ -227,11 +294,47 @@ namespace WelraNor
 		/// 条目在列表中各列的文字
 		/// </summary>
 		protected abstract string[] GetRow(object item);
-		protected abstract void AddItem();
-		protected abstract void ModifyItem(object item);
 		protected abstract bool DeleteItem(object item);
-		protected abstract void CreateDeWayBase();
-		protected abstract void BatchImport();
-		protected abstract void BatchExport();
+
+		/// <summary>
+		/// 本地库的引擎（网络版或库已不存在时为 null）
+		/// </summary>
+		protected abstract ColEngine.DbEngine LocalEngine { get; }
+
+		private Form New(Type form)
+		{
+			return (Form)Activator.CreateInstance(form);
+		}
+
+		protected virtual void AddItem()
+		{
+			ShowChild(New(AddForm));
+		}
+
+		protected virtual void ModifyItem(object item)
+		{
+			ShowChild(New(ModifyForm), ItemType.Name, item);
+		}
+
+		protected virtual void CreateDeWayBase()
+		{
+			if (this.LocalEngine != null) ShowChild(New(DeWayForm), "Engine", this.LocalEngine);
+		}
+
+		protected virtual void BatchImport()
+		{
+			ShowChild(New(ImportForm), "Engine", this.LocalEngine);
+		}
+
+		/// <summary>
+		/// 导出窗口以 Words 或 Sents 接收当前页的条目
+		/// </summary>
+		protected virtual void BatchExport()
+		{
+			object[] items = this.PageItems;
+			Array page = Array.CreateInstance(ItemType, items.Length);
+			items.CopyTo(page, 0);
+			ShowChild(New(ExportForm), ItemType.Name + "s", page);
+		}
 	}
 }

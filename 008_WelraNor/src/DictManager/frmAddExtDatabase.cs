@@ -14,16 +14,10 @@ namespace WelraNor.DictManager
 		private TextBox edtNewName = new TextBox();
 		private OpenFileDialog openFileDialog1 = new OpenFileDialog();
 
-		public class AddEventArgs : EventArgs
+		public class AddEventArgs : frmCreateDeWayBase.AddEventArgs
 		{
-			private DictEngine.DictEngine _engine;
-			public AddEventArgs(DictEngine.DictEngine engine)
+			public AddEventArgs(DictEngine.DictEngine engine) : base(engine)
 			{
-				this._engine = engine;
-			}
-			public DictEngine.DictEngine Engine
-			{
-				get { return this._engine; }
 			}
 		}
 		public delegate void AddHandle(object sender, AddEventArgs e);
@@ -34,13 +28,7 @@ namespace WelraNor.DictManager
 
 		public frmAddExtDatabase()
 		{
-			this.Text = "增加库";
-			this.Font = new Font("宋体", 9F);
-			this.FormBorderStyle = FormBorderStyle.FixedDialog;
-			this.MaximizeBox = false;
-			this.MinimizeBox = false;
-			this.StartPosition = FormStartPosition.CenterScreen;
-			this.ClientSize = new Size(402, 191);
+			frmLibManager.InitDialog(this, "增加库", new Size(402, 191));
 			GroupBox gbxMain = new GroupBox();
 			gbxMain.Text = "选择";
 			gbxMain.SetBounds(18, 16, 366, 117);
@@ -56,15 +44,8 @@ namespace WelraNor.DictManager
 			Label lblNote = new Label();
 			lblNote.Text = "添加一个已存在的外部库";
 			lblNote.SetBounds(43, 153, 150, 17);
-			Button btnOk = new Button();
-			btnOk.Text = "确定";
-			btnOk.SetBounds(209, 149, 75, 23);
-			btnOk.Click += new EventHandler(this.btnOk_Click);
-			Button btnCancel = new Button();
-			btnCancel.Text = "取消";
-			btnCancel.SetBounds(309, 149, 75, 23);
-			btnCancel.Click += delegate { this.Close(); };
-			this.Controls.AddRange(new Control[] { gbxMain, lblNote, btnOk, btnCancel });
+			frmLibManager.AddOkCancel(this, "确定", new Point(209, 149), new EventHandler(this.btnOk_Click));
+			this.Controls.AddRange(new Control[] { gbxMain, lblNote });
 			openFileDialog1.DefaultExt = "did";
 			openFileDialog1.Filter = "词典库文件(*.did)|*.did";
 		}
@@ -111,16 +92,17 @@ namespace WelraNor.DictManager
 			{
 				return;
 			}
+			DictEngine.DictEngine engine;
 			try
 			{
 				File.Copy(fileName, dictPath + newName, true);
+				engine = new DictEngine.DictEngine(dictPath + newName, false);
 			}
 			catch (Exception ex)
 			{
 				MessageBox.Show(ex.Message, "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return;
 			}
-			DictEngine.DictEngine engine = new DictEngine.DictEngine(dictPath + newName, false);
 			if (!engine.IsInited)
 			{
 				MessageBox.Show("增加库失败！", "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -130,22 +112,11 @@ namespace WelraNor.DictManager
 			GlobalEngines.dictEngines.AddEngine(engine);
 			engine.MakeIndex();
 			// 语言对与当前方向相同或相反的库加入选择，记在 "源-目标_Dict" 设置中
-			try
-			{
-				if (engine.SourceLanguage == Global.SourceLan && engine.TargetLanguage == Global.TargetLan)
-				{
-					Global.SelectedDictEngineNames += ";" + engine.Name;
-					GlobalEngines.dictEngines.SelectedEngineNames = Global.SelectedDictEngineNames;
-					Global.appEngine.SetSettingValue(Global.SourceLan + "-" + Global.TargetLan + "_Dict", Global.SelectedDictEngineNames);
-				}
-				else if (engine.SourceLanguage == Global.TargetLan && engine.TargetLanguage == Global.SourceLan)
-				{
-					Global.DeWaySelectedDictEngineNames += ";" + engine.Name;
-					Global.appEngine.SetSettingValue(Global.TargetLan + "-" + Global.SourceLan + "_Dict", Global.DeWaySelectedDictEngineNames);
-				}
-			}
-			catch
-			{}
+			bool forward = engine.SourceLanguage == Global.SourceLan && engine.TargetLanguage == Global.TargetLan;
+			bool backward = engine.SourceLanguage == Global.TargetLan && engine.TargetLanguage == Global.SourceLan;
+			if (forward) GlobalEngines.dictEngines.SelectedEngineNames = Global.SelectedDictEngineNames += ";" + engine.Name;
+			if (backward) Global.DeWaySelectedDictEngineNames += ";" + engine.Name;
+			if (forward || backward) Global.appEngine.SetSettingValue(engine.SourceLanguage + "-" + engine.TargetLanguage + "_Dict", forward ? Global.SelectedDictEngineNames : Global.DeWaySelectedDictEngineNames);
 			if (AddFinished != null) AddFinished(this, new AddEventArgs(engine));
 			this.DialogResult = DialogResult.OK;
 			this.Close();

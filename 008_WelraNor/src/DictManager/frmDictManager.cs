@@ -8,29 +8,15 @@ namespace WelraNor.DictManager
 	/// </summary>
 	public class frmDictManager : frmLibManager
 	{
-		public frmDictManager() : this("词库", "单词")
+		public frmDictManager() : this("词库", "单词", typeof(frmAddWordEx), typeof(frmModifyWordEx), typeof(frmCreateDeWayBase), typeof(frmBatchImportBegin), typeof(frmBatchExportWordBegin))
 		{
 		}
 
-		protected frmDictManager(string kindName, string nameColumn) : base(kindName, new string[] { nameColumn, "解释", "专业", "备注" })
+		protected frmDictManager(string kindName, string nameColumn, params Type[] forms) : base(kindName, new string[] { nameColumn, "解释", "专业", "备注" }, typeof(Word), forms)
 		{
 		}
 
-		/// <summary>
-		/// 打开库窗口选择一个库后打开它（frmDictManagerBegin.SelectFinished）
-		/// </summary>
-		public static void Open(object sender, frmDictManagerBegin.SelectEventArgs e)
-		{
-			if (e.Engine == null) return;
-			frmDictManager frm = new frmDictManager();
-			frm.SetDB(GetDatabase(e.Engine));
-			frm.Show();
-		}
-
-		/// <summary>
-		/// 本地库的引擎
-		/// </summary>
-		protected virtual DictEngine.DictEngine Engine
+		protected override ColEngine.DbEngine LocalEngine
 		{
 			get { return GlobalEngines.dictEngines.GetEngineByName(DB.name); }
 		}
@@ -38,7 +24,7 @@ namespace WelraNor.DictManager
 		protected override object[] LoadItems()
 		{
 			if (Global.IsDBmanagerNetVer) return GetNetWords();
-			DictEngine.DictEngine engine = this.Engine;
+			DictEngine.DictEngine engine = (DictEngine.DictEngine)this.LocalEngine;
 			return engine == null ? null : engine.GetWordsByCondition(Condition);
 		}
 
@@ -56,7 +42,7 @@ namespace WelraNor.DictManager
 		protected override bool DeleteItem(object item)
 		{
 			if (Global.IsDBmanagerNetVer) return DeleteNetWord((Word)item);
-			return this.Engine.DeleteWord((Word)item);
+			return ((DictEngine.DictEngine)this.LocalEngine).DeleteWord((Word)item);
 		}
 
 		protected virtual bool DeleteNetWord(Word word)
@@ -64,41 +50,12 @@ namespace WelraNor.DictManager
 			return GlobalNetEngines.netDictEngine.DeleteWord(word, DB.name);
 		}
 
-		protected override void AddItem()
+		/// <summary>
+		/// 打开库窗口选择一个库后打开它（frmDictManagerBegin.SelectFinished）
+		/// </summary>
+		public static void Open(object sender, frmDictManagerBegin.SelectEventArgs e)
 		{
-			frmAddWordEx frm = new frmAddWordEx();
-			frm.DB = DB;
-			frm.AddFinished += new frmAddWordEx.AddHandle(DoFinished);
-			frm.ShowDialog();
-		}
-
-		protected override void ModifyItem(object item)
-		{
-			frmModifyWordEx frm = new frmModifyWordEx();
-			frm.DB = DB;
-			frm.Word = (Word)item;
-			frm.ModifyFinished += new frmModifyWordEx.ModifyHandle(DoFinished);
-			frm.ShowDialog();
-		}
-
-		protected override void CreateDeWayBase()
-		{
-			frmCreateDeWayBase frm = new frmCreateDeWayBase();
-			frm.Engine = this.Engine;
-			if (frm.Engine != null) frm.ShowDialog();
-		}
-
-		protected override void BatchImport()
-		{
-			frmBatchImportBegin frm = new frmBatchImportBegin();
-			frm.Engine = this.Engine;
-			frm.ImportFinished += new frmBatchImportBegin.ImportHandle(DoFinished);
-			ShowWithLibrary(frm, null, null);
-		}
-
-		protected override void BatchExport()
-		{
-			ShowWithLibrary(new frmBatchExportWordBegin(), "Words", GetPageItems<Word>());
+			ShowLibrary(new frmDictManager(), e.Engine);
 		}
 	}
 }

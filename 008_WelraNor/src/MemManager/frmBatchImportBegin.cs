@@ -24,18 +24,9 @@ namespace WelraNor.MemManager
 		private RadioButton[] rbtnTypes = new RadioButton[FileTypes.Length];
 		private OpenFileDialog dlgImport = new OpenFileDialog();
 
-		public delegate void ImportHandle(object sender, EventArgs e);
-		public event ImportHandle ImportFinished;
-
 		public frmBatchImportBegin()
 		{
-			this.Text = "批量导入向导";
-			this.Font = new Font("宋体", 9F);
-			this.FormBorderStyle = FormBorderStyle.FixedDialog;
-			this.MaximizeBox = false;
-			this.MinimizeBox = false;
-			this.StartPosition = FormStartPosition.CenterScreen;
-			this.ClientSize = new Size(442, 335);
+			frmLibManager.InitDialog(this, "批量导入向导", new Size(442, 335));
 			GroupBox gbxType = new GroupBox();
 			gbxType.Text = "选择导入文件类型";
 			gbxType.SetBounds(22, 21, 394, 267);
@@ -47,17 +38,13 @@ namespace WelraNor.MemManager
 				gbxType.Controls.Add(rbtnTypes[i]);
 			}
 			rbtnTypes[0].Checked = true;
-			Button btnOk = new Button();
-			btnOk.Text = "下一步";
-			btnOk.SetBounds(234, 301, 75, 23);
-			btnOk.Click += new EventHandler(this.btnOk_Click);
-			Button btnCancel = new Button();
-			btnCancel.Text = "取消";
-			btnCancel.SetBounds(341, 301, 75, 23);
-			btnCancel.Click += delegate { this.Close(); };
-			this.Controls.AddRange(new Control[] { gbxType, btnOk, btnCancel });
+			frmLibManager.AddOkCancel(this, "下一步", new Point(234, 301), new EventHandler(this.btnOk_Click));
+			this.Controls.Add(gbxType);
 			dlgImport.Title = "选择导入文件";
 		}
+
+		public delegate void ImportHandle(object sender, EventArgs e);
+		public event ImportHandle ImportFinished;
 
 		private void btnOk_Click(object sender, EventArgs e)
 		{
@@ -81,54 +68,23 @@ namespace WelraNor.MemManager
 		}
 
 		/// <summary>
+		/// 各种文件的导入窗口，次序同 FileTypes
+		/// </summary>
+		private static readonly Type[] ImportForms = { typeof(frmBatchImportForText), typeof(frmBatchImportForTMX), typeof(frmBatchImportForBase), typeof(frmBatchImportForCyraren25), typeof(frmBatchImportForCyraren), typeof(frmBatchImportForAlignFile) };
+
+		/// <summary>
 		/// 打开第 type 种文件的导入窗口
 		/// </summary>
 		public void Act_BatchImport(int type, string fileName)
 		{
-			Form frm;
-			switch (type)
+			Form frm = (Form)Activator.CreateInstance(ImportForms[type]);
+			frmLibManager.SetFields(frm, "FileName", fileName, "DB", DB, "SourceLan", SourceLan, "TargetLan", TargetLan, "Domain", Domain);
+			if (type == 2)
 			{
-				case 0:
-					frmBatchImportForText fText = new frmBatchImportForText();
-					fText.FileName = fileName; fText.DB = DB; fText.SourceLan = SourceLan; fText.TargetLan = TargetLan; fText.Domain = Domain;
-					fText.ImportFinished += new frmBatchImportForText.ImportHandle(this.DoImportFinished);
-					frm = fText;
-					break;
-				case 1:
-					frmBatchImportForTMX fTmx = new frmBatchImportForTMX();
-					fTmx.FileName = fileName; fTmx.DB = DB; fTmx.SourceLan = SourceLan; fTmx.TargetLan = TargetLan; fTmx.Domain = Domain;
-					fTmx.ImportFinished += new frmBatchImportForTMX.ImportHandle(this.DoImportFinished);
-					frm = fTmx;
-					break;
-				case 2:
-					// 所选记忆库为源库，语言对取向导的语言对
-					frmBatchImportForBase fBase = new frmBatchImportForBase();
-					fBase.FileName = fileName; fBase.DB = DB; fBase.SourceLan = SourceLan; fBase.TargetLan = TargetLan; fBase.Domain = -1;
-					fBase.SourceEngine = new MemEngine.MemEngine(Global.LanguageInfoList, fileName, false);
-					fBase.SourceEngineSourceLan = SourceLan;
-					fBase.SourceEngineTargetLan = TargetLan;
-					fBase.ImportFinished += new frmBatchImportForBase.ImportHandle(this.DoImportFinished);
-					frm = fBase;
-					break;
-				case 3:
-					frmBatchImportForCyraren25 f25 = new frmBatchImportForCyraren25();
-					f25.FileName = fileName; f25.DB = DB; f25.SourceLan = SourceLan; f25.TargetLan = TargetLan; f25.Domain = Domain;
-					f25.ImportFinished += new frmBatchImportForCyraren25.ImportHandle(this.DoImportFinished);
-					frm = f25;
-					break;
-				case 4:
-					frmBatchImportForCyraren f35 = new frmBatchImportForCyraren();
-					f35.FileName = fileName; f35.DB = DB; f35.SourceLan = SourceLan; f35.TargetLan = TargetLan; f35.Domain = Domain;
-					f35.ImportFinished += new frmBatchImportForCyraren.ImportHandle(this.DoImportFinished);
-					frm = f35;
-					break;
-				default:
-					frmBatchImportForAlignFile fAlign = new frmBatchImportForAlignFile();
-					fAlign.DB = DB; fAlign.SourceLan = SourceLan; fAlign.TargetLan = TargetLan; fAlign.Domain = Domain;
-					fAlign.ImportFinished += new frmBatchImportForAlignFile.ImportHandle(this.DoImportFinished);
-					frm = fAlign;
-					break;
+				// 所选记忆库为源库，语言对取向导的语言对
+				frmLibManager.SetFields(frm, "SourceEngine", new MemEngine.MemEngine(Global.LanguageInfoList, fileName, false), "SourceEngineSourceLan", SourceLan, "SourceEngineTargetLan", TargetLan, "Domain", -1);
 			}
+			frmLibManager.OnFinished(frm, new EventHandler(this.DoImportFinished));
 			frm.ShowDialog();
 		}
 

@@ -17,7 +17,7 @@ namespace WelraNor.MemManager
 			this.Load += delegate { this.SetDB(GetDatabase(colEngine)); this.Text = "已收录句子"; };
 		}
 
-		protected override MemEngine.MemEngine Engine
+		protected override ColEngine.DbEngine LocalEngine
 		{
 			get { return colEngine; }
 		}

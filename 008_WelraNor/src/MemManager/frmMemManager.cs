@@ -8,25 +8,12 @@ namespace WelraNor.MemManager
 	/// </summary>
 	public class frmMemManager : frmLibManager
 	{
-		public frmMemManager() : base("记忆库", new string[] { "原文", "译文", "专业", "备注" })
+		public frmMemManager() : base("记忆库", new string[] { "原文", "译文", "专业", "备注" }, typeof(Sent),
+			typeof(frmAddSentEx), typeof(frmModifySentEx), typeof(WelraNor.MemMamager.frmCreateDeWayBase), typeof(frmBatchImportBegin), typeof(frmBatchExportBegin))
 		{
 		}
 
-		/// <summary>
-		/// 打开库窗口选择一个库后打开它（frmMemManagerBegin.SelectFinished）
-		/// </summary>
-		public static void Open(object sender, frmMemManagerBegin.SelectEventArgs e)
-		{
-			if (e.Engine == null) return;
-			frmMemManager frm = new frmMemManager();
-			frm.SetDB(GetDatabase(e.Engine));
-			frm.Show();
-		}
-
-		/// <summary>
-		/// 本地库的引擎
-		/// </summary>
-		protected virtual MemEngine.MemEngine Engine
+		protected override ColEngine.DbEngine LocalEngine
 		{
 			get { return GlobalEngines.memEngines.GetEngineByName(DB.name); }
 		}
@@ -34,7 +21,7 @@ namespace WelraNor.MemManager
 		protected override object[] LoadItems()
 		{
 			if (Global.IsDBmanagerNetVer) return GlobalNetEngines.netSentEngine.GetSentsByCondition(Condition, DB.name);
-			MemEngine.MemEngine engine = this.Engine;
+			MemEngine.MemEngine engine = (MemEngine.MemEngine)this.LocalEngine;
 			return engine == null ? null : engine.GetSentsByCondition(Condition);
 		}
 
@@ -47,44 +34,15 @@ namespace WelraNor.MemManager
 		protected override bool DeleteItem(object item)
 		{
 			if (Global.IsDBmanagerNetVer) return GlobalNetEngines.netSentEngine.DeleteSent((Sent)item, DB.name);
-			return this.Engine.DeleteSent((Sent)item);
+			return ((MemEngine.MemEngine)this.LocalEngine).DeleteSent((Sent)item);
 		}
 
-		protected override void AddItem()
+		/// <summary>
+		/// 打开库窗口选择一个库后打开它（frmMemManagerBegin.SelectFinished）
+		/// </summary>
+		public static void Open(object sender, frmMemManagerBegin.SelectEventArgs e)
 		{
-			frmAddSentEx frm = new frmAddSentEx();
-			frm.DB = DB;
-			frm.AddFinished += new frmAddSentEx.AddHandle(DoFinished);
-			frm.ShowDialog();
-		}
-
-		protected override void ModifyItem(object item)
-		{
-			frmModifySentEx frm = new frmModifySentEx();
-			frm.DB = DB;
-			frm.Sent = (Sent)item;
-			frm.ModifyFinished += new frmModifySentEx.ModifyHandle(DoFinished);
-			frm.ShowDialog();
-		}
-
-		protected override void CreateDeWayBase()
-		{
-			WelraNor.MemMamager.frmCreateDeWayBase frm = new WelraNor.MemMamager.frmCreateDeWayBase();
-			frm.Engine = this.Engine;
-			if (frm.Engine != null) frm.ShowDialog();
-		}
-
-		protected override void BatchImport()
-		{
-			frmBatchImportBegin frm = new frmBatchImportBegin();
-			frm.Engine = this.Engine;
-			frm.ImportFinished += new frmBatchImportBegin.ImportHandle(DoFinished);
-			ShowWithLibrary(frm, null, null);
-		}
-
-		protected override void BatchExport()
-		{
-			ShowWithLibrary(new frmBatchExportBegin(), "Sents", GetPageItems<Sent>());
+			ShowLibrary(new frmMemManager(), e.Engine);
 		}
 	}
 }

@@ -8,22 +8,11 @@ namespace WelraNor.TermManager
 	/// </summary>
 	public class frmTermManager : WelraNor.DictManager.frmDictManager
 	{
-		public frmTermManager() : base("术语库", "术语")
+		public frmTermManager() : base("术语库", "术语", typeof(frmAddTermEx), typeof(frmModifyTermEx), typeof(WelraNor.TermMamager.frmCreateDeWayBase), typeof(frmBatchImportBegin), typeof(frmBatchExportBegin))
 		{
 		}
 
-		/// <summary>
-		/// 打开库窗口选择一个库后打开它（frmTermManagerBegin.SelectFinished）
-		/// </summary>
-		public static void Open(object sender, frmTermManagerBegin.SelectEventArgs e)
-		{
-			if (e.Engine == null) return;
-			frmTermManager frm = new frmTermManager();
-			frm.SetDB(GetDatabase(e.Engine));
-			frm.Show();
-		}
-
-		protected override DictEngine.DictEngine Engine
+		protected override ColEngine.DbEngine LocalEngine
 		{
 			get { return GlobalEngines.termEngines.GetEngineByName(DB.name); }
 		}
@@ -38,41 +27,12 @@ namespace WelraNor.TermManager
 			return GlobalNetEngines.netDictEngine.DeleteTerm(word, DB.name);
 		}
 
-		protected override void AddItem()
+		/// <summary>
+		/// 打开库窗口选择一个库后打开它（frmTermManagerBegin.SelectFinished）
+		/// </summary>
+		public static void Open(object sender, frmTermManagerBegin.SelectEventArgs e)
 		{
-			frmAddTermEx frm = new frmAddTermEx();
-			frm.DB = DB;
-			frm.AddFinished += new frmAddTermEx.AddHandle(DoFinished);
-			frm.ShowDialog();
-		}
-
-		protected override void ModifyItem(object item)
-		{
-			frmModifyTermEx frm = new frmModifyTermEx();
-			frm.DB = DB;
-			frm.Word = (Word)item;
-			frm.ModifyFinished += new frmModifyTermEx.ModifyHandle(DoFinished);
-			frm.ShowDialog();
-		}
-
-		protected override void CreateDeWayBase()
-		{
-			WelraNor.TermMamager.frmCreateDeWayBase frm = new WelraNor.TermMamager.frmCreateDeWayBase();
-			frm.Engine = (TermEngine.TermEngine)this.Engine;
-			if (frm.Engine != null) frm.ShowDialog();
-		}
-
-		protected override void BatchImport()
-		{
-			frmBatchImportBegin frm = new frmBatchImportBegin();
-			frm.Engine = (TermEngine.TermEngine)this.Engine;
-			frm.ImportFinished += new frmBatchImportBegin.ImportHandle(DoFinished);
-			ShowWithLibrary(frm, null, null);
-		}
-
-		protected override void BatchExport()
-		{
-			ShowWithLibrary(new frmBatchExportBegin(), "Words", GetPageItems<Word>());
+			ShowLibrary(new frmTermManager(), e.Engine);
 		}
 	}
 }
