@@ -10,33 +10,12 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>
-    /// 程序目录的副本：与 AppMain.Main 相同地初始化 Global 和本地库（单机版，英语→中文）
-    /// </summary>
     static class ManagerApp
     {
-        public static readonly string Dir = Init();
-
-        static string Init()
-        {
-            string bin = AppDomain.CurrentDomain.BaseDirectory;
-            string dir = Path.Combine(Path.GetTempPath(), "mgr" + Guid.NewGuid().ToString("N"));
-            foreach (string f in Directory.GetFiles(bin, "*", SearchOption.AllDirectories).Where(f => f.Contains("/data/") || f.Contains("/sdata/") || f.Contains("/template/") || f.EndsWith("AppMain.cfg")))
-            {
-                string to = dir + f.Substring(bin.TrimEnd('/').Length);
-                Directory.CreateDirectory(Path.GetDirectoryName(to));
-                File.Copy(f, to);
-            }
-            Global.CurrentAppPath = dir;
-            Global.InitLanguage();
-            // 启动对话框选的语言方向
-            Global.SourceLan = 1;
-            Global.TargetLan = 2;
-            Global.InitApp();
-            Global.InitAppLocal();
-            GlobalEngines.InitDataEngines();
-            return dir;
-        }
+        /// <summary>
+        /// 客户端测试共用的程序目录（ClientFixture 像 AppMain 那样启动：单机版，英语→中文）
+        /// </summary>
+        public static string Dir;
 
         /// <summary>
         /// 测试自己的文件放在这里
@@ -89,24 +68,14 @@ namespace Tests
 
     static class FormDriver
     {
-        static FieldInfo Field(object o, string name)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-                if (f != null) return f;
-            }
-            throw new MissingFieldException(o.GetType().Name, name);
-        }
-
         public static T Get<T>(this Form form, string name)
         {
-            return (T)Field(form, name).GetValue(form);
+            return Ui.Get<T>(form, name);
         }
 
         public static void Set(object target, string name, object value)
         {
-            Field(target, name).SetValue(target, value);
+            target.GetType().GetField(name).SetValue(target, value);
         }
 
         public static void SetText(this Form form, string control, string text)
@@ -125,12 +94,7 @@ namespace Tests
 
         public static object Call(this Form form, string method, params object[] args)
         {
-            for (Type t = form.GetType(); t != null; t = t.BaseType)
-            {
-                MethodInfo m = t.GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
-                if (m != null) return m.Invoke(form, args);
-            }
-            throw new MissingMethodException(form.GetType().Name, method);
+            return Ui.Call(form, method, args);
         }
 
         /// <summary>
@@ -146,11 +110,13 @@ namespace Tests
     /// <summary>
     /// 库管理：新建、增加外部库、库属性、词条、反向库、批量导入和导出，经各窗体自己的处理函数
     /// </summary>
+    [Collection("client")]
     public class ManagerTests
     {
-        static ManagerTests()
+        public ManagerTests(ClientFixture app)
         {
-            Assert.NotNull(ManagerApp.Dir);
+            Assert.True(app.Started);
+            ManagerApp.Dir = app.AppPath;
         }
 
         /// <summary>
