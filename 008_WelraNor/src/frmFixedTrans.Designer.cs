@@ -18,7 +18,7 @@ namespace WelraNor
         private ContextMenuStrip contextMenuStripMT;
         private ToolStripMenuItem pmiMtAutoTrans, pmiMtAutoSelectMTResult;
 
-        private SplitContainer splitMain;
+        private SplitContainer splitMain, splitLeft;
         private Panel panel8;
         private ToolStrip toolStripSource, toolStripSource2, toolStripMeaning;
         private ToolStripButton tsbtnGetSent, tsbtnNextSent, tsbtn100Trans, tsbtnRestoreSource;
@@ -84,6 +84,7 @@ namespace WelraNor
         {
             ToolStrip strip = new ToolStrip();
             strip.GripStyle = ToolStripGripStyle.Hidden;
+            strip.Font = new Font("宋体", 9F);
             strip.Dock = dock;
             parent.Controls.Add(strip);
             return strip;
@@ -141,7 +142,7 @@ namespace WelraNor
             this.Font = new Font("宋体", 9F);
             this.StartPosition = FormStartPosition.Manual;
             this.Location = new Point(0, 0);
-            this.Size = new Size(Math.Max(800, Screen.PrimaryScreen.WorkingArea.Width), 260);
+            this.Size = new Size(Math.Max(800, Screen.PrimaryScreen.WorkingArea.Width), 320);
             this.MouseEnter += new EventHandler(frmFixedTrans_MouseEnter);
 
             // 主菜单
@@ -175,10 +176,9 @@ namespace WelraNor
 
             splitMain = new SplitContainer();
             splitMain.Dock = DockStyle.Fill;
-            splitMain.SplitterDistance = this.Width / 2;
 
             // 左边：原文和译文
-            SplitContainer splitLeft = new SplitContainer();
+            splitLeft = new SplitContainer();
             splitLeft.Dock = DockStyle.Fill;
             splitLeft.Orientation = Orientation.Horizontal;
             splitMain.Panel1.Controls.Add(splitLeft);
@@ -231,6 +231,7 @@ namespace WelraNor
 
             edtMeaningContent = NewRichBox(splitLeft.Panel2, false);
             edtMeaningContent.ContextMenu = contextMenuTarget;
+            edtMeaningContent.KeyPress += new KeyPressEventHandler(edtMeaningContent_KeyPress);
             toolStripMeaning = NewStrip(splitLeft.Panel2, DockStyle.Top);
             tsbtnIme = NewButton(toolStripMeaning, "输入法");
             tsbtnFirstBig = NewButton(toolStripMeaning, "首字大写");
@@ -378,6 +379,7 @@ namespace WelraNor
 
             this.Controls.Add(splitMain);
             this.Load += new EventHandler(frmFixedTrans_Load);
+            this.FormClosed += new FormClosedEventHandler(frmFixedTrans_FormClosed);
             this.ResumeLayout(false);
         }
     }

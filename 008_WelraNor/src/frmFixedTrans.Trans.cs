@@ -2,6 +2,10 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using model;
+using com;
+using Word = Microsoft.Office.Interop.Word;
+using Excel = Microsoft.Office.Interop.Excel;
+using PowerPoint = Microsoft.Office.Interop.PowerPoint;
 
 namespace WelraNor
 {
@@ -14,6 +18,8 @@ namespace WelraNor
         private TransData.ITransDataCom transData = new TransData.TransDataComClass();
         /// <summary>正在进行100%匹配的自动翻译</summary>
         private bool isAuto100Trans = false;
+        /// <summary>在文档程序中打开的要翻译的文档（Word.Document、Excel.Workbook 或 PowerPoint.Presentation）</summary>
+        private object transDoc = null;
 
         private void frmFixedTrans_Load(object sender, EventArgs e)
         {
@@ -30,6 +36,32 @@ namespace WelraNor
             wordBox.NetDictEngine = Global.isAppNetVer ? GlobalNetEngines.netDictEngine : null;
             tsbtnIme.Checked = Global.IsCanIME;
             this.Text = "翻译窗口" + Global.GetLanWayString();
+            splitMain.SplitterDistance = splitMain.Width * 3 / 5;
+            splitLeft.SplitterDistance = splitLeft.Height * 3 / 5;
+            GlobalFace.SpecialCharForm.Selected += new frmSpecialChar.SelectedHandle(SpecialChar_Selected);
+            QAParam qa = Global.GLobalQAParam;
+            chbxQACheckTerm.Checked = qa.IsCheckTerms;
+            chbxQACheckLong.Checked = qa.IsCheckLong;
+            chbxQACheckEmail.Checked = qa.IsCheckEmailAddress;
+            chbxQACheckNumber.Checked = qa.IsCheckNumber;
+            chbxQACheckSymbol.Checked = qa.IsCheckPunctuations;
+            chbxQACheckLeakage.Checked = qa.IsCheckLeakageTranalation;
+            chbxQACheckOther.Checked = qa.IsCheckOther;
+            chbxQACheckWeb.Checked = qa.IsCheckWebAddress;
+            chbxQACheckUint.Checked = qa.IsCheckUnitSymbol;
+        }
+
+        private void frmFixedTrans_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            GlobalFace.SpecialCharForm.Selected -= new frmSpecialChar.SelectedHandle(SpecialChar_Selected);
+        }
+
+        /// <summary>
+        /// 常用字、符号及特殊字符窗口中选中的字插入译文
+        /// </summary>
+        private void SpecialChar_Selected(object sender, frmSpecialChar.SelectedEventArgs e)
+        {
+            SentWordToMeaning(e.Text);
         }
 
         private void toolStripSampleTop_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
@@ -53,6 +85,7 @@ namespace WelraNor
             edtQAResult.Text = "";
             edtMeaningContent.Text = "";
             wordBox.ShowSource(source);
+            GlobalFace.IME1Form.CreatePY();
             Global.matchSentList.Clear();
             try
             {
@@ -85,6 +118,64 @@ namespace WelraNor
             {
                 Act_DoMT(Global.IsAutoSelectMTResult);
             }
+            this.Activate();
+            edtMeaningContent.Focus();
+        }
+
+        /// <summary>
+        /// 输入法打开时，在译文框中输入的字母交给翻译输入法，由它列出当前句子中词汇的译文；
+        /// 数字键选定对应的译文，空格或回车选定第一个，退格删去一个字母，Esc 退出
+        /// </summary>
+        private void edtMeaningContent_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            if (!Global.IsCanIME) return;
+            frmIME1 ime = GlobalFace.IME1Form;
+            char c = e.KeyChar;
+            if (c < 128 && char.IsLetter(c))
+            {
+                if (!ime.Visible) ShowIME(ime);
+                ime.AddChar(c.ToString());
+            }
+            else if (!ime.Visible)
+            {
+                return;
+            }
+            else if (c >= '1' && c <= '9')
+            {
+                OsApi.PostMessage(ime.Handle.ToInt32(), 3025, c - '1', 0);
+            }
+            else if (c == ' ' || c == '\r')
+            {
+                OsApi.PostMessage(ime.Handle.ToInt32(), 3025, 0, 0);
+            }
+            else if (c == '\b')
+            {
+                ime.BackSpace();
+            }
+            else if (c == (char)27)
+            {
+                ime.Exit();
+            }
+            else
+            {
+                return;
+            }
+            e.Handled = true;
+        }
+
+        /// <summary>
+        /// 在译文框的光标下方显示输入法，选定的译文输入译文框
+        /// </summary>
+        private void ShowIME(frmIME1 ime)
+        {
+            // 第一次显示时 frmIME1 的 Load 会把自己隐藏，所以先显示一次
+            if (!ime.IsHandleCreated) ime.Show();
+            ime.InputControl = edtMeaningContent;
+            ime.InputControlParentForm = this;
+            ime.IsParretFormTopMost = this.TopMost;
+            Point pt = edtMeaningContent.PointToScreen(edtMeaningContent.GetPositionFromCharIndex(edtMeaningContent.SelectionStart));
+            ime.Location = new Point(pt.X, pt.Y + edtMeaningContent.Font.Height + 4);
+            ime.Show();
             this.Activate();
             edtMeaningContent.Focus();
         }
@@ -161,16 +252,64 @@ namespace WelraNor
         {
             isAuto100Trans = false;
             Global.RunTransAppMacro("Trans_Stop");
+            SaveTransFile();
         }
 
         /// <summary>
-        /// 连接到 Global.transDocType 指定的文档程序并加载翻译模板
+        /// 连接到 Global.transDocType 指定的文档程序并加载翻译模板，再选择要翻译的文档
+        /// （文档程序的替身没有窗口，不能在其中打开文档）
         /// </summary>
         public void ConnectToFile()
         {
             Global.ConnectTransApp();
             Global.LoadTransTemplate();
             transData.AppHandle = this.mainFormHandle;
+            transDoc = null;
+            OpenFileDialog dlg = new OpenFileDialog();
+            dlg.Title = "选择要翻译的文档";
+            dlg.Filter = new string[] { "", "Word文档(*.docx)|*.docx", "Excel文档(*.xls,*.xlsx)|*.xls;*.xlsx", "PowerPoint文档(*.pptx)|*.pptx" }[Global.transDocType] + "|所有文件(*.*)|*.*";
+            if (dlg.ShowDialog() == DialogResult.OK)
+            {
+                OpenTransFile(dlg.FileName);
+            }
+        }
+
+        /// <summary>
+        /// 在文档程序中打开要翻译的文档
+        /// </summary>
+        public void OpenTransFile(string fileName)
+        {
+            object file = fileName;
+            object missing = System.Reflection.Missing.Value;
+            if (Global.TransApp is Word.Application)
+            {
+                transDoc = ((Word.Application)Global.TransApp).Documents.Open(ref file);
+            }
+            else if (Global.TransApp is Excel.Application)
+            {
+                transDoc = ((Excel.Application)Global.TransApp).Workbooks.Open(fileName, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing);
+            }
+            else if (Global.TransApp is PowerPoint.Application)
+            {
+                transDoc = ((PowerPoint.Application)Global.TransApp).Presentations.Open(fileName);
+            }
+        }
+
+        /// <summary>
+        /// 保存翻译的文档，写入的译文随之保存
+        /// </summary>
+        private void SaveTransFile()
+        {
+            try
+            {
+                if (transDoc is Word.Document) ((Word.Document)transDoc).Save();
+                else if (transDoc is Excel.Workbook) ((Excel.Workbook)transDoc).Save();
+                else if (transDoc is PowerPoint.Presentation) ((PowerPoint.Presentation)transDoc).Save();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("保存文档时发生错误：" + ex.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
         }
 
         private void ShowWordSelectForm(string word)

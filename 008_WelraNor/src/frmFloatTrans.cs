@@ -12,8 +12,8 @@ namespace WelraNor
 		{
 			this.FormBorderStyle = FormBorderStyle.SizableToolWindow;
 			this.TopMost = true;
-			this.Size = new Size(640, 320);
-			this.Location = new Point(Screen.PrimaryScreen.WorkingArea.Width - 660, Screen.PrimaryScreen.WorkingArea.Height - 340);
+			this.Size = new Size(860, 360);
+			this.Location = new Point(Screen.PrimaryScreen.WorkingArea.Width - 880, Screen.PrimaryScreen.WorkingArea.Height - 380);
 		}
 	}
 }

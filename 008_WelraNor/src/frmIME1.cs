@@ -11,7 +11,7 @@ namespace WelraNor
 		private System.ComponentModel.Container components = null;
 		frmIME2 FrmIME2 = new frmIME2();
 		System.Drawing.Pen DrawPen = new System.Drawing.Pen(System.Drawing.Color.Black);
-        public System.Windows.Forms.TextBox InputControl = new System.Windows.Forms.TextBox();
+        public System.Windows.Forms.RichTextBox InputControl = new System.Windows.Forms.RichTextBox();
         public System.Windows.Forms.Form InputControlParentForm = null;
         public bool IsParretFormTopMost = false;
 
@@ -202,7 +202,7 @@ namespace WelraNor
             FrmIME2.CreatePY();
         }
 		
-		private void SendTextToRichTextBox(string text, System.Windows.Forms.TextBox richTextBox)
+		private void SendTextToRichTextBox(string text, System.Windows.Forms.RichTextBox richTextBox)
 		{
             if (text.Length < 1) return;
 

@@ -25,11 +25,39 @@ namespace DictEngine
 		}
 
 		/// <summary>
-		/// 查词（不分大小写的完全匹配）
+		/// 查词（不分大小写）：一个词返回同名的词条；含空白或句读的一段文字返回其中出现的全部词条
 		/// </summary>
 		public model.Word[] SearchWord(string word, int sourceLan, int targetLan)
 		{
-			return SelectWords(LanWhere+" and name=@p2 collate nocase",-1,sourceLan,targetLan,word);
+			if(word.Trim().IndexOfAny(TextChars)<0)return SelectWords(LanWhere+" and name=@p2 collate nocase",-1,sourceLan,targetLan,word);
+			List<Word> words = new List<Word>();
+			foreach(Word w in SelectWords(LanWhere+" and length(trim(name))>0 and instr(lower(@p2),lower(trim(name)))>0",-1,sourceLan,targetLan,word))
+			{
+				if(IsWholeWordIn(w.Name.Trim(),word))words.Add(w);
+			}
+			return words.ToArray();
+		}
+
+		static readonly char[] TextChars = " \t\r\n\u3000.,;:!?。，；：！？、".ToCharArray();
+
+		/// <summary>
+		/// name 在 text 中出现，且不是更长的单词的一部分（只对字母数字相接处判断，汉字等不分词的文字不判断）
+		/// </summary>
+		static bool IsWholeWordIn(string name, string text)
+		{
+			for(int i=text.IndexOf(name,StringComparison.OrdinalIgnoreCase);i>=0;i=text.IndexOf(name,i+1,StringComparison.OrdinalIgnoreCase))
+			{
+				int end = i+name.Length;
+				bool left = i==0 || !IsSpacedChar(text[i-1]) || !IsSpacedChar(name[0]);
+				bool right = end==text.Length || !IsSpacedChar(text[end]) || !IsSpacedChar(name[name.Length-1]);
+				if(left && right)return true;
+			}
+			return false;
+		}
+
+		static bool IsSpacedChar(char c)
+		{
+			return c<'\u3000' && char.IsLetterOrDigit(c);
 		}
 
 		/// <summary>

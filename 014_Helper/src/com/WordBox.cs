@@ -170,6 +170,11 @@ namespace com
 			}
 			catch
 			{ }
+			// 一段文字在词典中查到的是其中出现的词条，这里只要同名的
+			for (int i = result.Count - 1; i >= 0; i--)
+			{
+				if (string.Compare(((Word)result[i]).Name.Trim(), name, true) != 0) result.RemoveAt(i);
+			}
 			return (Word[])result.ToArray(typeof(Word));
 		}
 
