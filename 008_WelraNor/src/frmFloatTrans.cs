@@ -10,7 +10,8 @@ namespace WelraNor
 	{
 		public frmFloatTrans()
 		{
-			this.FormBorderStyle = FormBorderStyle.SizableToolWindow;
+			// Mono 不在工具窗口上显示主菜单，所以用普通的可调边框
+			this.FormBorderStyle = FormBorderStyle.Sizable;
 			this.TopMost = true;
 			this.Size = new Size(860, 360);
 			this.Location = new Point(Screen.PrimaryScreen.WorkingArea.Width - 880, Screen.PrimaryScreen.WorkingArea.Height - 380);

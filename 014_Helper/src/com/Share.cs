@@ -52,8 +52,49 @@ namespace com
 			Type xplatui = typeof(System.Windows.Forms.Control).Assembly.GetType("System.Windows.Forms.XplatUI");
 			Type msg = typeof(System.Windows.Forms.Control).Assembly.GetType("System.Windows.Forms.Msg");
 			System.Reflection.MethodInfo post = xplatui.GetMethod("PostMessage", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, new Type[] { typeof(IntPtr), msg, typeof(IntPtr), typeof(IntPtr) }, null);
+			MouseEnterFilter.Posting(new IntPtr(hWnd), wMsg);
 			bool ok = (bool)post.Invoke(null, new object[] { new IntPtr(hWnd), Enum.ToObject(msg, wMsg), new IntPtr(wParam), new IntPtr(lParam) });
 			return ok ? 1 : 0;
+		}
+
+		/// <summary>
+		/// Mono 在鼠标进入窗口时发给它自己的消息 WM_MOUSE_ENTER，其编号 0x401 与程序的 GETSOURCE (WM_USER+1) 相同。
+		/// 第一次发消息时装上这个过滤器，此后发给窗体的 0x401 只有由 PostMessage 发出的才交给窗体处理
+		/// </summary>
+		class MouseEnterFilter : System.Windows.Forms.IMessageFilter
+		{
+			public const int WM_MOUSE_ENTER = 0x401;
+			static readonly Hashtable posted = new Hashtable();
+
+			static bool added = false;
+
+			public static void Posting(IntPtr hWnd, int wMsg)
+			{
+				lock(posted)
+				{
+					if(!added)
+					{
+						System.Windows.Forms.Application.AddMessageFilter(new MouseEnterFilter());
+						added = true;
+					}
+					if(wMsg == WM_MOUSE_ENTER) posted[hWnd] = (posted[hWnd] == null ? 0 : (int)posted[hWnd]) + 1;
+				}
+			}
+
+			public bool PreFilterMessage(ref System.Windows.Forms.Message m)
+			{
+				if(m.Msg != WM_MOUSE_ENTER) return false;
+				lock(posted)
+				{
+					if(posted[m.HWnd] != null)
+					{
+						int n = (int)posted[m.HWnd] - 1;
+						if(n > 0) posted[m.HWnd] = n; else posted.Remove(m.HWnd);
+						return false;
+					}
+				}
+				return System.Windows.Forms.Control.FromHandle(m.HWnd) is System.Windows.Forms.Form;
+			}
 		}
 
 		/// <summary>
