@@ -79,7 +79,7 @@ namespace Tests
             form.Dispose();
         }
 
-        static string MakePptx(params string[] paragraphs)
+        internal static string MakePptx(params string[] paragraphs)
         {
             string file = TempFile(".pptx");
             using (var doc = PresentationDocument.Create(file, DocumentFormat.OpenXml.PresentationDocumentType.Presentation))
@@ -94,7 +94,7 @@ namespace Tests
             return file;
         }
 
-        static string[] PptxParagraphs(string file)
+        internal static string[] PptxParagraphs(string file)
         {
             using (var doc = PresentationDocument.Open(file, false))
                 return doc.PresentationPart.SlideParts.Single().Slide.Descendants<A.Paragraph>().Select(p => p.InnerText).ToArray();

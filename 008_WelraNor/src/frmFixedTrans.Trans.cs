@@ -51,9 +51,19 @@ namespace WelraNor
             chbxQACheckUint.Checked = qa.IsCheckUnitSymbol;
         }
 
+        /// <summary>
+        /// 原文词汇框是各翻译窗口共用的 GlobalFace.wordBox：关闭时取下它和它的事件，不随本窗口释放
+        /// </summary>
         private void frmFixedTrans_FormClosed(object sender, FormClosedEventArgs e)
         {
             GlobalFace.SpecialCharForm.Selected -= new frmSpecialChar.SelectedHandle(SpecialChar_Selected);
+            panel8.Controls.Remove(wordBox);
+            wordBox.WordClick -= new EventHandler(GlobalFace.Word_Click);
+            wordBox.WordMouseHover -= new EventHandler(GlobalFace.WordMouseHover);
+            wordBox.WordMouseLeave -= new EventHandler(GlobalFace.WordMouseLeave);
+            wordBox.WordMeaningClick -= new EventHandler(GlobalFace.WordMeaning_Click);
+            wordBox.WordMeaningMouseHover -= new EventHandler(GlobalFace.WordMeaningMouseHover);
+            wordBox.WordMeaningMouseLeave -= new EventHandler(GlobalFace.WordMeaningMouseLeave);
         }
 
         /// <summary>
