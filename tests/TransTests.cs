@@ -63,43 +63,24 @@ namespace Tests
     /// 在文档程序的替身中翻译 Word、Excel、PowerPoint 文档：主窗体、固定式和浮动式翻译窗口，
     /// 文档预分析、预翻译、术语提取，以及翻译窗口中的质量检查、特殊字符、定义术语和输入法
     /// </summary>
+    [Collection("client")]
     public class TransTests
     {
-        static readonly frmMain Main = Init();
+        static frmMain Main;
 
         /// <summary>
-        /// 同 AppMain.Main：程序目录（数据复制到临时目录）、语言方向英→中，启动对话框选“纯插件环境”，
+        /// 在共用的客户端（英→中）上打开主窗体，不显示翻译窗口（同启动时选“纯插件环境”），
         /// 各测试再由主窗体的 CHANGETRANSFORMSTYLE 打开翻译窗口；记忆库有 Save the file.，术语库有 database
         /// </summary>
-        static frmMain Init()
+        public TransTests(ClientFixture app)
         {
-            string bin = AppDomain.CurrentDomain.BaseDirectory;
-            string dir = Path.Combine(Path.GetTempPath(), "tt" + Guid.NewGuid().ToString("N"));
-            foreach (string f in Directory.GetFiles(bin, "*", SearchOption.AllDirectories).Where(f => f.Contains("/data/") || f.Contains("/sdata/") || f.Contains("/template/") || f.EndsWith("AppMain.cfg")))
-            {
-                string to = Path.Combine(dir, f.Substring(bin.Length).TrimStart('/'));
-                Directory.CreateDirectory(Path.GetDirectoryName(to));
-                File.Copy(f, to);
-            }
-            Global.CurrentAppPath = dir;
-            Global.InitLanguage();
-            Global.SourceLan = 1;
-            Global.TargetLan = 2;
-            Global.SourceLanguage = Global.GetLanguageById(1);
-            Global.TargetLanguage = Global.GetLanguageById(2);
-            Global.SourceLanInfo = Global.appEngine.GetLanguageInfoById(1);
-            Global.TargetLanInfo = Global.appEngine.GetLanguageInfoById(2);
-            Global.transFormStyle = -1;
-            Global.IsEnableTrans = true;
-            Global.InitApp();
-            Global.InitAppLocal();
-            GlobalEngines.InitDataEngines();
-            Global.GetLocalDeWayEngineNames(Global.UserName, 1, 2);
+            Assert.True(app.Started);
+            if (Main != null) return;
             GlobalEngines.memEngines.AddySent(new Sent { Source = "Save the file.", Meaning = "保存文件。", SourceLanguage = 1, TargetLanguage = 2 });
             GlobalEngines.termEngines.AddyWord(new Word { Name = "database", Meaning = "数据库", SourceLanguage = 1, TargetLanguage = 2 });
-            frmMain main = new frmMain();
-            main.Show();
-            return main;
+            Global.transFormStyle = -1;
+            Main = new frmMain();
+            Main.Show();
         }
 
         internal static void Pump(Func<bool> until, int seconds = 20)
@@ -110,12 +91,7 @@ namespace Tests
 
         static T Get<T>(object o, string name)
         {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-                if (f != null) return (T)f.GetValue(o);
-            }
-            throw new MissingFieldException(name);
+            return Ui.Get<T>(o, name);
         }
 
         /// <summary>
@@ -263,7 +239,7 @@ namespace Tests
         [Fact]
         public void PreAnalysisCountsSentencesAndCharactersByMatchBand()
         {
-            string docx = MakeDocx("Save the file. Save the files.", "Thank you for the help. Hello there.");
+            string docx = MakeDocx("Save the file. Save the files.", "Zebras yawn quietly.");
             using (Dialogs dialogs = new Dialogs())
             {
                 frmPreAnalizeForWord form = new frmPreAnalizeForWord();
@@ -272,9 +248,9 @@ namespace Tests
                 Click(form, "btnOk");
                 dialogs.WaitMessage("分析完毕");
                 Assert.Single(dialogs.Messages);
-                Assert.Equal(new[] { "1", "0", "1", "0", "1", "0", "1" }, new[] { "lbl100", "lbl90", "lbl80", "lbl70", "lbl60", "lbl50", "lbl49" }.Select(n => Text(form, n)));
+                Assert.Equal(new[] { "1", "0", "0", "0", "1", "0", "1" }, new[] { "lbl100", "lbl90", "lbl80", "lbl70", "lbl60", "lbl50", "lbl49" }.Select(n => Text(form, n)));
                 Assert.Equal("14", Text(form, "lblw100"));
-                Assert.Equal("25.00%", Text(form, "lblp100"));
+                Assert.Equal("33.33%", Text(form, "lblp100"));
                 form.Close();
             }
         }

@@ -133,16 +133,13 @@ namespace com
 		}
 
 		/// <summary>
-		/// 分成最小的词汇单位：以空格分词的语言按单词和标点，其它语言按字（连续的字母数字算一个）
+		/// 分成最小的词汇单位：以空格分词的语言按单词和标点，其它语言按字（连续的字母数字算一个）。
+		/// 语言方向设置给的 WordSplitPatten 只匹配网址、数字、标点等特殊单位，不匹配一般的词，这里不用它
 		/// </summary>
 		private ArrayList SplitTokens(string source)
 		{
 			ArrayList tokens = new ArrayList();
 			string pattern = SourceLanInfo.IsSpacedLanguage ? "[\\w'-]+|[^\\w\\s]" : "[A-Za-z0-9]+|[^\\sA-Za-z0-9]";
-			if (SourceLanInfo.IsSpacedLanguage && SourceLanInfo.WordSplitPatten != null && SourceLanInfo.WordSplitPatten.Trim().Length > 0)
-			{
-				pattern = SourceLanInfo.WordSplitPatten;
-			}
 			foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(source, pattern))
 			{
 				if (m.Value.Trim().Length > 0) tokens.Add(m.Value.Trim());
