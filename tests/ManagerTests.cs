@@ -523,5 +523,24 @@ namespace Tests
             Assert.Equal("词库管理 - " + db.name, manager.Text);
             manager.Close();
         }
+
+        [Fact]
+        public void CollectedSentenceIsSavedInTheLocalCollectionAndListedThere()
+        {
+            var add = new WelraNor.Check.frmAddSentEx { Source = "Objection overruled.", Meaning = "反对无效。" };
+            using (var boxes = new MessageBoxes())
+            {
+                add.Press();
+                Assert.Contains("收录成功！", boxes.Texts);
+            }
+            var view = new WelraNor.MemManager.frmColSentManager();
+            view.Show();
+            Application.DoEvents();
+            Sent s = view.PageItems.Cast<Sent>().Last();
+            view.Close();
+            Assert.Equal("Objection overruled.", s.Source);
+            Assert.Equal("反对无效。", s.Meaning2);
+            Assert.Equal(1, s.SourceLanguage);
+        }
     }
 }

@@ -1112,6 +1112,8 @@ namespace WelraNor
                 {
                     IsDBmanagerNetVer = isAppNetVer;	// 2015年6月6日 与 IsDBmanagerNetVer 保持一致
                 }
+                // 单机版收录的句子存入本地收集库
+                if (!isAppNetVer) IsCollectManagerNetVer = false;
                 // When shared maintenance is off, local maintenance is always allowed.
                 // InitLanguageInfo reads language info only while this flag is true.
                 if (!IsDBmanagerNetVer)				// 2015年6月6日 IsEnableMaintainDBContent 与 IsDBmanagerNetVer 保持一致

@@ -28,7 +28,8 @@ namespace WelraNor.MemManager
 		protected override string[] GetRow(object item)
 		{
 			Sent s = (Sent)item;
-			return new string[] { s.Source, s.Meaning, Global.GetDomainNameById(s.Domain), s.Remark };
+			// 收录的句子只有初译文(Meaning2)时显示初译文
+			return new string[] { s.Source, s.Meaning.Length > 0 ? s.Meaning : s.Meaning2, Global.GetDomainNameById(s.Domain), s.Remark };
 		}
 
 		protected override bool DeleteItem(object item)
