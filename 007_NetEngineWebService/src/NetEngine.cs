@@ -268,6 +268,26 @@ namespace NetEngine
             return Call( () => NetService.SendMail( UserId, to, subject, body, CheckString ), false );
         }
 
+        /// <summary>
+        /// 发送消息（团队消息）
+        /// </summary>
+        /// <returns>消息Id，小于0表示失败</returns>
+        public int SendMessage( model.Message msg )
+        {
+            return Call( () => NetService.SendMessage( UserId, msg, CheckString ), -5 );
+        }
+
+        /// <summary>
+        /// 取得发给 user 的、lastDate 之后的消息；rLastDate 为其中最新的时间
+        /// </summary>
+        public model.Message[] GetMessage( string user, int msgType, long lastDate, out long rLastDate )
+        {
+            long last = lastDate;
+            model.Message[] retResult = Call( () => NetService.GetMessage( UserId, user, msgType, lastDate, CheckString, out last ), new model.Message[0] );
+            rLastDate = last;
+            return retResult;
+        }
+
         // 是否已初始化
         private bool _isInited = false;
         /// <summary>

@@ -49,7 +49,7 @@ namespace WelraNor
         /// <summary>
         /// 当前程序是否是网络版
         /// </summary>
-        public static bool isAppNetVer = false;
+        public static bool isAppNetVer = Share.GetParamFromArgs("isAppNetVer", Environment.GetCommandLineArgs()).ToLower() == "true";
         /// <summary>
         /// 是否支持维护公共库内容
         /// </summary>
@@ -111,7 +111,7 @@ namespace WelraNor
         /// <summary>
         /// 程序版本代码（比如：THFT-JX-FT-THFT, 表示程序类型，客户标志，程序包类型，管理程序标志）
         /// </summary>
-        public static string VerCode = "";
+        public static string VerCode = Share.GetParamFromArgs("VerCode", Environment.GetCommandLineArgs());
         /// <summary>
         /// 用户是否使用天网
         /// </summary>

@@ -50,6 +50,7 @@ namespace WelraNor
 			mi = AddMenu(menu, "设置(&S)");
 			AddItem(mi, "语言方向", UserMessage.LANGUAGESETUP);
 			AddItem(mi, "系统设置", UserMessage.SYSSETUP);
+			if (Global.isAppNetVer) AddNetMenu(menu);
 			mi = AddMenu(menu, "帮助(&H)");
 			AddItem(mi, "注册", UserMessage.REGISTER);
 			AddItem(mi, "关于", UserMessage.SHOWABOUT);
@@ -71,6 +72,57 @@ namespace WelraNor
 			parent.MenuItems.Add(mi);
 		}
 
+		/// <summary>
+		/// 网络版菜单：项目任务、团队消息、稿件柜、服务器上的库、在线升级（按版本的开关显示）
+		/// </summary>
+		private void AddNetMenu(MainMenu menu)
+		{
+			MenuItem mi = AddMenu(menu, "网络(&N)");
+			if (Global.IsEnableProjectManager)
+			{
+				mi.MenuItems.Add("项目任务列表", delegate { ShowTaskList(); });
+				AddItem(mi, "汇报任务进度", UserMessage.TASKREPORT);
+				if (Global.IsEnableProMark) AddItem(mi, "项目评分", UserMessage.MARKPROJECT);
+			}
+			if (Global.IsEnableIM) AddItem(mi, "团队消息", UserMessage.TEAMMESSAGE);
+			mi.MenuItems.Add("稿件柜", delegate { ShowTankDoc(); });
+			if (Global.IsEnableOnlineUpdate) mi.MenuItems.Add("在线升级", delegate { GetUpdateFile(); });
+		}
+
+		/// <summary>
+		/// 选择项目任务（语言方向须与当前的相同），然后按项目重新选择库
+		/// </summary>
+		private void ShowTaskList()
+		{
+			if (new frmTaskBeginTQ().ShowDialog() != DialogResult.OK) return;
+			GlobalEngines.InitDataEngines();
+			Global.GetNetDeWayEngineNames(Global.UserName, Global.SourceLan, Global.TargetLan, Global.IsTransWithProject, Global.IsCanSetNetDataBaseBySelf);
+		}
+
+		/// <summary>
+		/// 【国外坦克】稿件：位于 files\filebox\tank
+		/// </summary>
+		private void ShowTankDoc()
+		{
+			DocumentBusiness.frmFileBoxTankDoc frm = new DocumentBusiness.frmFileBoxTankDoc();
+			frm.ProPath = "files\\filebox";
+			frm.SubPath = "tank";
+			frm.UserName = Global.UserName;
+			frm.Show();
+		}
+
+		/// <summary>
+		/// 下载升级程序（服务器 update 目录中的 Setup.exe）
+		/// </summary>
+		private void GetUpdateFile()
+		{
+			model.TransFile f = new model.TransFile();
+			f.name = "Setup.exe";
+			frmUpdateGetFile frm = new frmUpdateGetFile();
+			frm.SetGetFile(f);
+			frm.ShowDialog();
+		}
+
 		protected override void OnHandleCreated(EventArgs e)
 		{
 			base.OnHandleCreated(e);
@@ -82,6 +134,12 @@ namespace WelraNor
 		protected override void OnLoad(EventArgs e)
 		{
 			base.OnLoad(e);
+			if (Global.isAppNetVer && Global.IsEnableIM)
+			{
+				GlobalFace.TeamMessageForm = new frmTeamMessage();
+				if (Global.IsIMMinimizeOnStart) GlobalFace.TeamMessageForm.WindowState = FormWindowState.Minimized;
+				GlobalFace.TeamMessageForm.Show();
+			}
 			if (Global.IsEnableTrans && Global.transFormStyle >= 0)
 			{
 				ShowTransForm(Global.transFormStyle);
@@ -249,6 +307,24 @@ namespace WelraNor
 				case UserMessage.SHOWABOUT:
 					new frmAbout().ShowDialog();
 					break;
+				case UserMessage.TEAMMESSAGE:
+					if (GlobalFace.TeamMessageForm == null || GlobalFace.TeamMessageForm.IsDisposed) GlobalFace.TeamMessageForm = new frmTeamMessage();
+					ShowForm(GlobalFace.TeamMessageForm);
+					break;
+				case UserMessage.MARKPROJECT:
+					if (GlobalFace.MarkProject == null || GlobalFace.MarkProject.IsDisposed) GlobalFace.MarkProject = new frmMarkProject();
+					ShowForm(GlobalFace.MarkProject);
+					break;
+				case UserMessage.TASKREPORT:
+					if (!Global.IsTransWithProject)
+					{
+						MessageBox.Show("当前没有选择项目任务！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
+						break;
+					}
+					frmTaskReport report = new frmTaskReport();
+					report.TaskId = Global.TaskId;
+					report.ShowDialog();
+					break;
 				case UserMessage.EXITAPP:
 					this.Close();
 					break;
@@ -277,6 +353,7 @@ namespace WelraNor
 		protected override void OnFormClosed(FormClosedEventArgs e)
 		{
 			if (TransForm != null) TransForm.Act_StopTrans();
+			if (Global.isAppNetVer) GlobalNetEngines.netEngine.Logout(0, "");
 			base.OnFormClosed(e);
 			Application.Exit();
 		}

@@ -89,9 +89,8 @@ namespace WelraNor
             this.SaveToFileName = FileName;
 
 			//启动下载 
-			TransThread = new Thread(new ThreadStart(DoGetTrans));
-			TransThread.Priority = ThreadPriority.Lowest;
-			TransThread.Start();
+			// 在界面线程中传输：Mono 的窗体不能在其它线程中隐藏、关闭
+			DoGetTrans();
 		}
 
 		private void DoGetTrans()

@@ -8,6 +8,8 @@ namespace model
 		public string email = "";
 		/// <summary>0 普通用户，1 特权用户</summary>
 		public int types;
+		/// <summary>列表框显示的名称（DisplayMember "TrueName"）</summary>
+		public string TrueName { get { return trueName; } }
 	}
 
 	public class Right

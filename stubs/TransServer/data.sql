@@ -17,19 +17,23 @@ create table prostate (id INTEGER PRIMARY KEY, projectId INTEGER, userId INTEGER
 create table promark (id INTEGER PRIMARY KEY, projectId INTEGER, projectCode TEXT, userId INTEGER, userName TEXT, extMark INTEGER, sourceMark INTEGER, languageMark INTEGER, termMark INTEGER, dptMark INTEGER, remark TEXT, exString TEXT, createDate TEXT);
 create table prodatabase (id INTEGER PRIMARY KEY, projectId INTEGER, dicts TEXT, terms TEXT, mems TEXT, mainDict TEXT, mainTerm TEXT, mainMem TEXT, isUseAllDict INTEGER, isUseAllTerm INTEGER, isUseAllMem INTEGER);
 create table profeedback (id INTEGER PRIMARY KEY, projectCode TEXT);
+create table message (id INTEGER PRIMARY KEY, fromUser TEXT, toUser TEXT, content TEXT, createDate TEXT, types INTEGER default 0, state INTEGER default 0, exInt INTEGER default 0, exString TEXT default '', varInt INTEGER default 0, varString TEXT default '', stamp INTEGER default 0);
 create table document (id INTEGER PRIMARY KEY, docName TEXT, docSize INTEGER, docPosition TEXT, docAddUser TEXT, docAddDate TEXT, userName TEXT, projectId INTEGER, remark TEXT, exInfo TEXT, exString TEXT, docType INTEGER default 1);
 
 insert into users (id, name, password, trueName, email, types) values (1, 'admin', 'admin', '管理员', 'admin@localhost', 1), (2, 'user1', 'user1', '译员一', 'user1@localhost', 0), (3, 'user2', 'user2', '译员二', 'user2@localhost', 0);
 insert into rights values (1, '9001', 1), (1, '9002', 1), (1, '9004', 1), (1, '9005', 1), (1, '2001', 1), (1, '2002', 1), (1, '3001', 1), (1, '3002', 1), (1, '4001', 1), (1, '4002', 1), (2, '2001', 1), (2, '3001', 1), (2, '4001', 1);
 insert into settings values ('MaxOnlineUserNumber', '10'), ('DictDBSource', 'ACCESS'), ('IsMustDistributeTask', '0');
-insert into language values (1, '英语'), (2, '简体中文');
+insert into language values (1, '英语'), (2, '简体中文'), (3, '日语');
 insert into domain values (0, '通用', 'TY'), (1, '计算机', 'JSJ');
 insert into speech values (0, '未知'), (1, '名词'), (2, '动词');
 insert into languageinfo values (1, 1, '[ ,.;:!?]'), (2, 0, '');
 insert into company values (0, '10001', '本公司', 'BGS');
 insert into dbs (name, kind, Description, SourceLanguage, TargetLanguage, createUser) values ('Default.did', 1, '网络词典', 1, 2, 'admin'), ('Default.tmd', 2, '网络术语库', 1, 2, 'admin'), ('Default.mem', 3, '网络记忆库', 1, 2, 'admin');
-insert into project (id, name, code, projectManager, sourceLanguage, targetLanguage, Customer) values (1, '示例项目', 'P0001', 'admin', 1, 2, '1');
-insert into prostate (id, projectId, userId, userName, projectCode, state, workType, exint) values (1, 1, 2, 'user1', 'P0001', 0, '翻译', 0);
+insert into project (id, name, code, projectManager, sourceLanguage, targetLanguage, beginDate, proEndDate, Customer) values (1, '示例项目', 'P0001', 'admin', 1, 2, '2026-01-05 09:00:00', '2026-12-31 18:00:00', '1'), (2, '日文手册', 'P0002', 'admin', 1, 3, '2026-01-05 09:00:00', '2026-12-31 18:00:00', '1');
+insert into prostate (id, projectId, userId, userName, projectCode, proBeginDate, proEndDate, createDate, beginDate, state, workType, workCount, desc, exStringB, finishRate, exint) values
+ (1, 1, 2, 'user1', 'P0001', '2026-01-05 09:00:00', '2026-12-31 18:00:00', '2026-01-05 09:00:00', '2026-01-05 09:00:00', 0, '翻译', 3000, '用户手册第一章', '手册翻译', 0, 0),
+ (2, 2, 2, 'user1', 'P0002', '2026-01-05 09:00:00', '2026-12-31 18:00:00', '2026-01-05 09:00:00', '2026-01-05 09:00:00', 0, '翻译', 1000, '日文版说明', '日文翻译', 0, 0),
+ (3, 1, 3, 'user2', 'P0001', '2026-01-05 09:00:00', '2026-12-31 18:00:00', '2026-01-05 09:00:00', '2026-01-05 09:00:00', 0, '审校', 3000, '审校第一章', '手册审校', 0, 0);
 insert into prodatabase (id, projectId, dicts, terms, mems, mainDict, mainTerm, mainMem) values (1, 1, 'Default.did', 'Default.tmd', 'Default.mem', 'Default.did', 'Default.tmd', 'Default.mem');
 
 -- lib Default.did

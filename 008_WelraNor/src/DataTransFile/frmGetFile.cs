@@ -118,9 +118,8 @@ namespace WelraNor.DataTransFile
 				}
 			}
 			SaveToFileName=filePathName;
-			TransThread = new System.Threading.Thread(new ThreadStart(DoGetTrans)); 
-			TransThread.Priority = ThreadPriority.Lowest;
-			TransThread.Start();
+			// 在界面线程中传输：Mono 的窗体不能在其它线程中隐藏、关闭
+			DoGetTrans();
 		}
 
 

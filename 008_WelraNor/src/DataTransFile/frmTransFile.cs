@@ -634,10 +634,8 @@ namespace WelraNor.DataTransFile
 				this.WaitTransTimer.Enabled=false;
 				lblNote.Text = "开始上传文件...";
 				lblNote.Refresh();
-				this.TransThread = new Thread(new ThreadStart(DoTrans));
-				// Lowest priority keeps the block loop from competing with the UI thread.
-				TransThread.Priority = System.Threading.ThreadPriority.Lowest;
-				TransThread.Start();
+				// 在界面线程中传输：Mono 的窗体不能在其它线程中隐藏、关闭
+				DoTrans();
 			}
 			else if(state==-2)
 			{

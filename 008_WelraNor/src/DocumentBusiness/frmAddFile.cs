@@ -639,9 +639,8 @@ namespace DocumentBusiness
 				WaitTransTimer.Enabled = false;
 				lblNote.Text = "开始上传文件...";
 				lblNote.Refresh();
-				TransThread = new Thread(new ThreadStart(DoTrans));
-				TransThread.Priority = ThreadPriority.Lowest;
-				TransThread.Start();
+				// 在界面线程中传输：Mono 的窗体不能在其它线程中隐藏、关闭
+				DoTrans();
 			}
 			else if (fState == -2)
 			{

@@ -782,9 +782,8 @@ namespace DocumentBusiness
 				lblNote.Text="开始传递文件...";
 				lblNote.Refresh();
 				//启动文件传递线程
-				TransThread=new Thread(new ThreadStart(DoTrans));
-				TransThread.Priority=System.Threading.ThreadPriority.Lowest;
-				TransThread.Start();
+				// 在界面线程中传输：Mono 的窗体不能在其它线程中隐藏、关闭
+				DoTrans();
 			}
 			else if(doTransFlag==-2)
 			{

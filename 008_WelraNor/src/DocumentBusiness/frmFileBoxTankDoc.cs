@@ -814,8 +814,8 @@ namespace DocumentBusiness
             chbxDateTime.Checked = false;
             // The end date is set to 23:59:59 today so that files added today still fall inside
             // the inclusive range.
-            this.datetimeFrom.Text = "2000-01-01 00:00:00";
-            this.datetimeTo.Text = DateTime.Now.ToString("yyyy-MM-dd 23:59:59");
+            this.datetimeFrom.Value = DateTime.Parse("2000-01-01 00:00:00");
+            this.datetimeTo.Value = DateTime.Parse(DateTime.Now.ToString("yyyy-MM-dd 23:59:59"));
             LoadUserToCombox();
             SelectItemById(cbxUser, -1);
         }
@@ -1316,8 +1316,10 @@ namespace DocumentBusiness
         {
             if (this.lvList.Items.Count < 1) { MessageBox.Show("没有记录可以被导出！", "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Warning); return; }
 
-            // The export writes to the sheet ExcelHelper creates. The result is not checked.
-            bool v = this.ExportToExcel(this.lvList, "",false);
+            // 没有可以显示工作表的 Excel 窗口：先选择文件，导出后保存到该文件
+            dlgFile.Filter = "Excel文件(*.xls)|*.xls";
+            if (dlgFile.ShowDialog() != DialogResult.OK) return;
+            bool v = this.ExportToExcel(this.lvList, dlgFile.FileName,false);
             
             Cursor.Current = Cursors.Default;
         }
@@ -1365,6 +1367,7 @@ namespace DocumentBusiness
                         excel.SetCellValue(toRow + i + 3, 7, lv.Items[i].SubItems[6].Text);
                     }
                     excel.SetWorkSheetAutoFit(1);
+                    if (toFileName.Length > 0) excel.SaveToFile(toFileName);
                     v = true;
                 }
                 catch { }

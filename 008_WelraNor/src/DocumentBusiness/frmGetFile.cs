@@ -13,7 +13,7 @@ namespace DocumentBusiness
 	public class frmGetFile : System.Windows.Forms.Form
 	{
 		public string FilePosition = "";
-		private model.TransFile getFile = null;
+		protected model.TransFile getFile = null;
 		private ProgressBar pbarTransFile;
 		private Label lblNote;
 
@@ -45,20 +45,27 @@ namespace DocumentBusiness
 
 		private void frmGetFile_Shown(object sender, EventArgs e)
 		{
-			if (getFile == null) { Close(); return; }
+			if (getFile != null) Act_GetFile();
+			Close();
+		}
+
+		/// <summary>
+		/// 选择保存位置并下载
+		/// </summary>
+		protected virtual void Act_GetFile()
+		{
 			SaveFileDialog dlg = new SaveFileDialog();
 			dlg.FileName = getFile.name;
 			if (Directory.Exists(Global.TransFileSavePath)) dlg.InitialDirectory = Global.TransFileSavePath;
-			if (dlg.ShowDialog() != DialogResult.OK) { Close(); return; }
+			if (dlg.ShowDialog() != DialogResult.OK) return;
 			string msg = DoGetFile(dlg.FileName) ? "稿件下载完毕！文件被保存到 " + dlg.FileName : "下载过程中发生错误，不能完成下载。";
 			MessageBox.Show(msg, "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Information);
-			Close();
 		}
 
 		/// <summary>
 		/// 分块下载到指定文件，成功返回 true
 		/// </summary>
-		private bool DoGetFile(string fileName)
+		protected bool DoGetFile(string fileName)
 		{
 			NetDocumentEngine.NetDocumentEngine engine = GlobalNetEngines.netDocEngine;
 			getFile.exString = FilePosition;

@@ -12,6 +12,8 @@ namespace DocumentBusiness
 			this.Text = "下载稿件";
 			foreach (Control c in this.Controls.Find("btnAdd", true)) c.Visible = false;
 			foreach (Control c in this.Controls.Find("btnDelete", true)) c.Visible = false;
+			foreach (Control c in this.Controls.Find("lblNote", true)) c.Visible = false;
+			foreach (Control c in this.Controls.Find("gbxUser", true)) c.Text = "稿件列表";
 			foreach (Control c in this.Controls.Find("lvList", true))
 			{
 				if (c.ContextMenu == null) continue;

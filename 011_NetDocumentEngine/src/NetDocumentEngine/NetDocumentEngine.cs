@@ -683,7 +683,7 @@ namespace NetDocumentEngine
 
             try
             {
-                res = NetService.CancelGetFile(UserId, fileName, CheckString);
+                res = NetService.FinalGetFile(UserId, fileName, CheckString);
             }
             catch
             {

@@ -133,6 +133,34 @@ public class Service
 		return true;
 	}
 
+	/// <summary>消息记入表 message：发送人为登录用户，stamp 为服务器时间（Ticks），取消息时按它往后取</summary>
+	[OperationContract(Action = NS + "SendMessage")]
+	public int SendMessage(int userId, Message msg, string checkString)
+	{
+		if (!Auth(userId, checkString) || msg == null) return -1;
+		lock (Gate)
+		{
+			msg.fromUser = UserName(userId);
+			msg.createDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+			long id = Insert(MainDb, "message", msg, false);
+			Exec(MainDb, "update message set stamp=@p0 where id=@p1", DateTime.Now.Ticks, id);
+			return (int)id;
+		}
+	}
+
+	/// <summary>发给 user（只能是登录用户自己）的、类型为 msgType、stamp 在 lastDate 之后的消息</summary>
+	[OperationContract(Action = NS + "GetMessage")]
+	public Message[] GetMessage(int userId, string user, int msgType, long lastDate, string checkString, out long rLastDate)
+	{
+		rLastDate = lastDate;
+		if (!Auth(userId, checkString) || !string.Equals(user, UserName(userId), StringComparison.OrdinalIgnoreCase)) return [];
+		const string where = " from message where toUser=@p0 and types=@p1 and stamp>@p2";
+		rLastDate = Convert.ToInt64(Scalar(MainDb, "select ifnull(max(stamp),@p2)" + where, user, msgType, lastDate));
+		return Query<Message>(MainDb, "select *" + where + " order by stamp", user, msgType, lastDate);
+	}
+
+	static string UserName(int userId) => (string)Scalar(MainDb, "select name from users where id=@p0", userId) ?? "";
+
 	/// <summary>邮件记入发件箱表 mail</summary>
 	[OperationContract(Action = NS + "SendMail")]
 	public bool SendMail(int userId, string to, string subject, string body, string checkString) =>

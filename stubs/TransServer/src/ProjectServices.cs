@@ -115,6 +115,35 @@ public class DocumentService
 	public bool deleteDocumentByCondition(int userId, string condition, string checkString) =>
 		Auth(userId, checkString) && Exec(MainDb, "delete from document where " + condition) >= 0;
 
+	[OperationContract(Action = NS + "getDocumentById")]
+	public Document getDocumentById(int userId, int id, string checkString) =>
+		Auth(userId, checkString) ? Query<Document>(MainDb, "select * from document where id=@p0", id).FirstOrDefault() : null;
+
+	[OperationContract(Action = NS + "updateDocumentByCondition")]
+	public bool updateDocumentByCondition(int userId, string setString, string condition, string checkString) =>
+		Auth(userId, checkString) && Exec(MainDb, $"update document set {setString} where " + condition) > 0;
+
+	/// <summary>下载文件区的 {exString}/{name}</summary>
+	[OperationContract(Action = NS + "InitGetFile")]
+	public string InitGetFile(int userId, TransFile transFile, string checkString, out int fileSize)
+	{
+		fileSize = 0;
+		return Auth(userId, checkString) && SafeName(transFile.name).Length > 0 ? BeginDownload(FilePath(transFile.exString, SafeName(transFile.name)), transFile.name, out fileSize) : "-1";
+	}
+
+	[OperationContract(Action = NS + "GetFileData")]
+	public int GetFileData(int userId, string fileName, int posBegin, int len, string checkString, out byte[] data)
+	{
+		data = [];
+		return Auth(userId, checkString) ? Read(fileName, posBegin, len, out data) : -1;
+	}
+
+	[OperationContract(Action = NS + "CancelGetFile")]
+	public int CancelGetFile(int userId, string fileName, string checkString) => Auth(userId, checkString) ? End(fileName) : -1;
+
+	[OperationContract(Action = NS + "FinalGetFile")]
+	public int FinalGetFile(int userId, string fileName, string checkString) => Auth(userId, checkString) ? End(fileName) : -1;
+
 	/// <summary>文件存到文件区的 {exString}/{name}</summary>
 	[OperationContract(Action = NS + "InitTransFile")]
 	public string InitTransFile(int userId, TransFile transFile, string checkString) =>
