@@ -16,7 +16,7 @@ namespace Tests
 	{
 		public readonly int Port;
 		private readonly Process server;
-		private readonly string dataDir = Path.Combine(Path.GetTempPath(), "transserver-" + Guid.NewGuid().ToString("N"));
+		public readonly string DataDir = Path.Combine(Path.GetTempPath(), "transserver-" + Guid.NewGuid().ToString("N"));
 
 		public TransServerFixture()
 		{
@@ -25,7 +25,7 @@ namespace Tests
 			Port = ((IPEndPoint)free.LocalEndpoint).Port;
 			free.Stop();
 			string dll = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../stubs/TransServer/bin/Debug/TransServer.dll");
-			ProcessStartInfo psi = new ProcessStartInfo("dotnet", string.Format("\"{0}\" --urls http://127.0.0.1:{1} --data \"{2}\"", Path.GetFullPath(dll), Port, dataDir));
+			ProcessStartInfo psi = new ProcessStartInfo("dotnet", string.Format("\"{0}\" --urls http://127.0.0.1:{1} --data \"{2}\"", Path.GetFullPath(dll), Port, DataDir));
 			psi.UseShellExecute = false;
 			server = Process.Start(psi);
 			NetEngine.NetEngine probe = Engine<NetEngine.NetEngine>();
@@ -44,7 +44,7 @@ namespace Tests
 		{
 			server.Kill();
 			server.WaitForExit();
-			try { Directory.Delete(dataDir, true); } catch { }
+			try { Directory.Delete(DataDir, true); } catch { }
 		}
 	}
 

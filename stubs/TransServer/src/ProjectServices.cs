@@ -31,9 +31,9 @@ public class ProjectService
 	[OperationContract(Action = NS + "getMaxProStateId")]
 	public int getMaxProStateId(int userId, string checkString) => MaxId(userId, checkString, "prostate");
 
-	/// <summary>客户端先取最大Id加1再增加，Id照收</summary>
+	/// <summary>客户端先取最大Id加1再增加，Id照收；Id 为临时值（-10000）时由服务器编号，客户端随后取最大Id</summary>
 	[OperationContract(Action = NS + "addProState")]
-	public bool addProState(int userId, ProState data, string checkString) => Auth(userId, checkString) && Insert(MainDb, "prostate", data, true) > 0;
+	public bool addProState(int userId, ProState data, string checkString) => Auth(userId, checkString) && Insert(MainDb, "prostate", data, data.id > 0) > 0;
 
 	[OperationContract(Action = NS + "modifyProState")]
 	public bool modifyProState(int userId, ProState data, string checkString) => Auth(userId, checkString) && Update(MainDb, "prostate", data);
@@ -45,7 +45,7 @@ public class ProjectService
 	public ProMark[] getProMarkByCondition(int userId, string condition, string checkString) => Where<ProMark>(userId, checkString, "promark", condition);
 
 	[OperationContract(Action = NS + "addProMark")]
-	public bool addProMark(int userId, ProMark data, string checkString) => Auth(userId, checkString) && Insert(MainDb, "promark", data, true) > 0;
+	public bool addProMark(int userId, ProMark data, string checkString) => Auth(userId, checkString) && Insert(MainDb, "promark", data, data.id > 0) > 0;
 
 	[OperationContract(Action = NS + "modifyProMark")]
 	public bool modifyProMark(int userId, ProMark data, string checkString) => Auth(userId, checkString) && Update(MainDb, "promark", data);
