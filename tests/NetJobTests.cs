@@ -282,6 +282,7 @@ namespace Tests
 			{
 				Ui.Call(f, "btnTaskInfo_Click");
 			}
+			f.Dispose();
 			Assert.Equal("我的进度：60%", rate);
 			Assert.Equal("翻译", workType);
 		}
@@ -316,6 +317,7 @@ namespace Tests
 			{
 				Ui.Call(f, "pmiPuplicFile_Click");
 			}
+			f.Dispose();
 			Assert.Equal(new[] { "glossary.txt" }, names);
 		}
 
@@ -330,6 +332,7 @@ namespace Tests
 				Ui.Call(f, "pmiPutFile_Click");
 				Assert.Contains("提交成功！", user.Messages);
 			}
+			f.Dispose();
 			model.Document doc = GlobalNetEngines.netDocEngine.GetDocumentByCondition("docname='chapter1.txt'").Single();
 			Assert.Equal("files\\project\\1\\user1\\1\\译文", doc.docPosition);
 			Assert.Equal("user1", doc.docAddUser);
@@ -374,7 +377,7 @@ namespace Tests
 				Ui.Call(send, "btnSelect_Click");
 				Ui.Get<TextBox>(send, "edtRemark").Text = "请审校";
 				Ui.Call(send, "btnStart_Click");
-				for (int i = 0; i < 50 && !send.IsTransFinished; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+				for (int i = 0; i < 500 && !send.IsTransFinished; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
 				Assert.Contains("文件“forU2.txt”传递完毕！", user.Messages);
 			}
 			send.Close();

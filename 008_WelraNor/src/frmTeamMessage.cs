@@ -57,6 +57,7 @@ namespace WelraNor
 			timerOnline = new Timer();
 			timerOnline.Interval = IMData.CheckOnlineUserTimeNap;
 			timerOnline.Tick += delegate { LoadUsers(); };
+			this.Disposed += delegate { timerMessage.Dispose(); timerOnline.Dispose(); };
 			this.Load += new EventHandler(frmTeamMessage_Load);
 			this.FormClosing += new FormClosingEventHandler(frmTeamMessage_FormClosing);
 		}
