@@ -58,7 +58,9 @@ namespace Tests
 				{
 					object dialog = f.GetType().GetField("owner", Private).GetValue(f);
 					((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Private).GetValue(dialog)).Text = Files.Dequeue();
-					((Button)typeof(FileDialog).GetField("openSaveButton", Private).GetValue(dialog)).PerformClick();
+					Button open = (Button)typeof(FileDialog).GetField("openSaveButton", Private).GetValue(dialog);
+					handled.Add(f);
+					f.BeginInvoke((MethodInvoker)delegate { open.PerformClick(); });
 				}
 				else
 				{
@@ -469,6 +471,89 @@ namespace Tests
 			Assert.Equal("admin", pm.exString);
 			Assert.Equal("90", Item(Ui.Get<ListView>(mark, "lvMember"), "译员一").SubItems[2].Text);
 			mark.Close();
+		}
+
+		/// <summary>
+		/// 服务器库管理窗体（公共库维护版）：新建、属性、建索引、上传与下载库文件、删除；缺省库不能删
+		/// </summary>
+		void ManageLibrary<TBegin, TAdd, TModify>(int fileType, string ext, bool describes) where TBegin : Form, new() where TAdd : Form where TModify : Form
+		{
+			TBegin f = new TBegin();
+			typeof(TBegin).GetProperty("FileType").SetValue(f, fileType, null);
+			f.Show();
+			Ui.Call(f, "timerInit_Tick");
+			ListView lv = Ui.Get<ListView>(f, "lvBase");
+			string name = typeof(TBegin).Name + fileType + ext, upName = "Up" + name;
+			byte[] content = new byte[70000];
+			new Random(fileType).NextBytes(content);
+			File.WriteAllBytes(Path.Combine(app.AppPath, upName), content);
+			using (User user = new User()
+				.When<TAdd>(a => { Ui.Get<TextBox>(a, "edtName").Text = name; Ui.Get<TextBox>(a, "edtDesc").Text = "新库"; Ui.Call(a, "btnOk_Click"); })
+				.When<TModify>(m => { Ui.Get<TextBox>(m, "edtDesc").Text = "改过的说明"; Ui.Call(m, "btnOk_Click"); }))
+			{
+				Ui.Call(f, "btnNew_Click");
+				Item(lv, name).Selected = true;
+				Ui.Call(f, "pmiProperty_Click");
+				Assert.Equal(describes ? "改过的说明" : "新库", Databases(fileType).Single(d => d.name == name).Description);
+				Ui.Call(f, "pmiMakeIndex_Click");
+				user.Files.Enqueue(Path.Combine(app.AppPath, upName));
+				Ui.Call(f, "btnAdd_Click");
+				Item(lv, upName).Selected = true;
+				user.Files.Enqueue(Path.Combine(app.AppPath, "got-" + upName));
+				Ui.Call(f, "btnCopy_Click");
+				Item(lv, name).Selected = true;
+				Ui.Call(f, "btnDelete_Click");
+				Assert.Contains("创建索引完毕！", user.Messages);
+			}
+			Assert.Equal(content, File.ReadAllBytes(Path.Combine(app.AppPath, "got-" + upName)));
+			Assert.DoesNotContain(Databases(fileType), d => d.name == name);
+			Assert.Contains(Databases(fileType), d => d.name == upName);
+			f.Close();
+		}
+
+		static model.Database[] Databases(int fileType)
+		{
+			NetDBEngine.NetDBEngine dbs = GlobalNetEngines.netDBEngine;
+			return fileType == 3 ? dbs.GetAllEnabledMemDatabasesNoExInfo() : fileType == 2 ? dbs.GetAllEnabledTermDatabasesNoExInfo() : dbs.GetAllEnabledDictDatabasesNoExInfo();
+		}
+
+		[Fact]
+		public void ServerLibraryManagersNeedTheRightsAndKeepTheDefaultLibrary()
+		{
+			Global.IsDBmanagerNetVer = true;
+			try
+			{
+				WelraNor.DictManager.frmManagerBeginN f = new WelraNor.DictManager.frmManagerBeginN();
+				f.Show();
+				Ui.Call(f, "timerInit_Tick");
+				using (User user = new User())
+				{
+					Ui.Call(f, "btnNew_Click");
+					Assert.Equal(new[] { "没有权限！" }, user.Messages);
+				}
+				f.Close();
+
+				Assert.True(app.Login("admin", "admin"));
+				ManageLibrary<WelraNor.DictManager.frmManagerBeginN, WelraNor.DictManager.frmAddDatabase, WelraNor.DictManager.frmModifyDatabase>(1, ".did", true);
+				ManageLibrary<WelraNor.TermManager.frmManagerBeginN, WelraNor.TermManager.frmAddDatabase, WelraNor.TermManager.frmModifyDatabase>(2, ".tmd", true);
+				ManageLibrary<WelraNor.MemManager.frmManagerBeginN, WelraNor.MemManager.frmAddDatabase, WelraNor.MemManager.frmModifyDatabase>(3, ".mem", false);
+				ManageLibrary<WelraNor.MemManager.frmMemViewerBeginN, WelraNor.MemManager.frmAddDatabase, WelraNor.MemManager.frmModifyDatabase>(3, ".mem", false);
+
+				f = new WelraNor.DictManager.frmManagerBeginN();
+				f.Show();
+				Ui.Call(f, "timerInit_Tick");
+				Item(Ui.Get<ListView>(f, "lvBase"), "Default.did").Selected = true;
+				using (User user = new User())
+				{
+					Ui.Call(f, "btnDelete_Click");
+					Assert.Equal(new[] { "不能删除缺省库Default.did！" }, user.Messages);
+				}
+				f.Close();
+			}
+			finally
+			{
+				Global.IsDBmanagerNetVer = false;
+			}
 		}
 
 		[Fact]

@@ -53,7 +53,7 @@ namespace WelraNor
         /// <summary>
         /// 是否支持维护公共库内容
         /// </summary>
-        public static bool IsDBmanagerNetVer = false;
+        public static bool IsDBmanagerNetVer = Share.GetParamFromArgs("IsDBmanagerNetVer", Environment.GetCommandLineArgs()).ToLower() == "true";
         /// <summary>
         /// 一统天下版登录翻译和登录主程序合二为一
         /// </summary>

@@ -87,6 +87,44 @@ namespace WelraNor
 			if (Global.IsEnableIM) AddItem(mi, "团队消息", UserMessage.TEAMMESSAGE);
 			mi.MenuItems.Add("稿件柜", delegate { ShowTankDoc(); });
 			if (Global.IsEnableOnlineUpdate) mi.MenuItems.Add("在线升级", delegate { GetUpdateFile(); });
+			if (!Global.IsDBmanagerNetVer) return;
+			mi.MenuItems.Add("-");
+			mi.MenuItems.Add("服务器词库", delegate
+			{
+				DictManager.frmManagerBeginN f = new DictManager.frmManagerBeginN();
+				f.FileType = 1;
+				f.SelectFinished += delegate(object s, DictManager.frmManagerBeginN.SelectEventArgs e) { ShowNetLib(new DictManager.frmDictManager(), e.DB); };
+				f.ShowDialog();
+			});
+			mi.MenuItems.Add("服务器术语库", delegate
+			{
+				TermManager.frmManagerBeginN f = new TermManager.frmManagerBeginN();
+				f.FileType = 2;
+				f.SelectFinished += delegate(object s, TermManager.frmManagerBeginN.SelectEventArgs e) { ShowNetLib(new TermManager.frmTermManager(), e.DB); };
+				f.ShowDialog();
+			});
+			mi.MenuItems.Add("服务器记忆库", delegate
+			{
+				MemManager.frmManagerBeginN f = new MemManager.frmManagerBeginN();
+				f.FileType = 3;
+				f.SelectFinished += delegate(object s, MemManager.frmManagerBeginN.SelectEventArgs e) { ShowNetLib(new MemManager.frmMemManager(), e.DB); };
+				f.ShowDialog();
+			});
+			mi.MenuItems.Add("服务器例句库", delegate
+			{
+				MemManager.frmMemViewerBeginN f = new MemManager.frmMemViewerBeginN();
+				f.SelectFinished += delegate(object s, MemManager.frmMemViewerBeginN.SelectEventArgs e) { ShowNetLib(new MemManager.frmMemManager(), e.DB); };
+				f.ShowDialog();
+			});
+		}
+
+		/// <summary>
+		/// 在库管理窗口中打开服务器上的库（公共库维护版，库管理窗口经网络引擎读写）
+		/// </summary>
+		private static void ShowNetLib(frmLibManager lib, model.Database db)
+		{
+			lib.SetDB(db);
+			lib.Show();
 		}
 
 		/// <summary>

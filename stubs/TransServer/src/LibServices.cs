@@ -131,10 +131,15 @@ public class DictService
 	[OperationContract(Action = NS + "MakeTermIndex")]
 	public bool MakeTermIndex(int userId, string dbName, string checkString) => MakeIndex(userId, dbName, checkString, 2);
 
-	[OperationContract(Action = NS + "SetTermDBInfoValue")]
-	public bool SetTermDBInfoValue(int userId, string dbName, string key, string infoValue, string checkString) =>
+	static bool SetInfo(int kind, int userId, string dbName, string key, string infoValue, string checkString) =>
 		Auth(userId, checkString) && InfoKeys.Contains(key, StringComparer.OrdinalIgnoreCase)
-			&& Exec(MainDb, $"update dbs set {key}=@p0 where name=@p1 and kind=2", infoValue, dbName) > 0;
+			&& Exec(MainDb, $"update dbs set {key}=@p0 where name=@p1 and kind=@p2", infoValue, dbName, kind) > 0;
+
+	[OperationContract(Action = NS + "SetDictDBInfoValue")]
+	public bool SetDictDBInfoValue(int userId, string dbName, string key, string infoValue, string checkString) => SetInfo(1, userId, dbName, key, infoValue, checkString);
+
+	[OperationContract(Action = NS + "SetTermDBInfoValue")]
+	public bool SetTermDBInfoValue(int userId, string dbName, string key, string infoValue, string checkString) => SetInfo(2, userId, dbName, key, infoValue, checkString);
 }
 
 [ServiceContract(Namespace = NS)]
