@@ -6,95 +6,10 @@ namespace NetDBEngine
     /// <summary>
     /// 网络数据库引擎（服务器上各种库的目录）
     /// </summary>
-    public class NetDBEngine
+    public class NetDBEngine : WelraNor.NetServiceEngine<DBService>
     {
-        private DBService _netService = null;
-        private bool _isInited = false;
-        private string _serviceSubAddress = "Service/DBService.asmx";
-
-        /// <summary>
-        /// 是否已初始化
-        /// </summary>
-        public bool IsInited { get { return _isInited; } }
-
-        private int _userId = -1;
-        /// <summary>
-        /// 用户Id
-        /// </summary>
-        public int UserId
+        public NetDBEngine() : base( "Service/DBService.asmx", 15000 )
         {
-            get { return _userId; }
-            set { _userId = value; }
-        }
-
-        private string _checkString = "";
-        /// <summary>
-        /// 连接验证串
-        /// </summary>
-        public string CheckString
-        {
-            get { return _checkString; }
-            set { _checkString = value; }
-        }
-
-        /// <summary>
-        /// 初始化
-        /// </summary>
-        /// <param name="address">访问地址</param>
-        /// <param name="port">访问端口</param>
-        /// <param name="subAddress">服务器子目录</param>
-        public void Init( string address, int port, string subAddress )
-        {
-            _netService = null;
-            _isInited = false;
-
-            try
-            {
-                _netService = new DBService();
-                _netService.Timeout = 15000;
-
-                address = address.Trim();
-                subAddress = subAddress.Trim();
-
-                if ( address.ToLower().StartsWith( "http://" ) )
-                {
-                    address = address.Substring( 7 );
-                }
-
-                string str = "";
-
-                if ( subAddress.Length > 0 )
-                {
-                    str = subAddress + "/";
-                }
-
-                _netService.Url = string.Format( "http://{0}:{1}/{2}{3}", address, port.ToString(), str, _serviceSubAddress );
-
-                _isInited = true;
-            }
-            catch
-            {
-
-            }
-        }
-
-        // 调用服务；未初始化或调用出错时返回缺省值
-        private T Call<T>( Func<T> call, T defaultValue )
-        {
-            if ( !IsInited )
-            {
-                return defaultValue;
-            }
-
-            try
-            {
-                T result = call();
-                return result == null ? defaultValue : result;
-            }
-            catch
-            {
-                return defaultValue;
-            }
         }
 
         /// <summary>
