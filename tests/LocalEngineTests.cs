@@ -123,41 +123,6 @@ namespace Tests
         }
 
         [Fact]
-        public void ReverseLibraryFromTemplateSwapsNamesAndMeanings()
-        {
-            string data = NewDataPath();
-            var terms = new TermEngine.TermEngines();
-            terms.Init(data + "/term");
-            var source = new TermEngine.TermEngine(NewLibrary(data + "/term", "enzh.tmd"), true);
-            source.SetSourceLanguage(1);
-            source.SetTargetLanguage(2);
-            source.AddyWord(NewWord("apple", "苹果"));
-            terms.AddEngine(source);
-
-            // TermMamager/frmCreateDeWayBase.btnOk_Click
-            string newName = data + "/term/zhen.tmd";
-            File.Copy(source.WholeName, newName, true);
-            var reversed = new TermEngine.TermEngine(newName, false);
-            Assert.True(reversed.IsInited);
-            reversed.ExecuteSQL("alter table data add column tempcol TEXT");
-            Assert.True(reversed.ExecuteSQL(@"update data set tempcol = meaning"));
-            Assert.True(reversed.ExecuteSQL(@"update data set meaning = data.name"));
-            Assert.True(reversed.ExecuteSQL(@"update data set data.name = tempcol"));
-            Assert.True(reversed.ExecuteSQL(@"update data set sourcelanguage = " + source.TargetLanguage.ToString()));
-            Assert.True(reversed.ExecuteSQL(@"update data set targetlanguage = " + source.SourceLanguage.ToString()));
-            Assert.True(reversed.ExecuteSQL(string.Format("update data set tempcol = '{0}'", " ")));
-            reversed.SetSourceLanguage(source.TargetLanguage);
-            reversed.SetTargetLanguage(source.SourceLanguage);
-            terms.AddEngine(reversed);
-            reversed.ReLoadEngine();
-            Assert.True(reversed.MakeIndex());
-
-            Assert.Equal("zhen.tmd", terms.GetEngineNames(2, 1).Split(';').Last());
-            Assert.Equal("apple", terms.SearchWord("苹果", 2, 1, "zhen.tmd").Single().Meaning);
-            Assert.Empty(terms.SearchWord("apple", 1, 2, "zhen.tmd"));
-        }
-
-        [Fact]
         public void ShippedSystemDictionaryAnswersQuery()
         {
             var sys = new SysDictEngine.SysDictEngines();

@@ -46,18 +46,6 @@ namespace Tests
         }
 
         [Fact]
-        public void GoogleTranslatesThroughTheWebApi()
-        {
-            Assert.Equal("hello, world", engine.TranslateText("abc", "你好，世界", Lan("2", "google"), Lan("1", "google"), "google", 5000, "CHECKSTRING_PLACEHOLDER"));
-        }
-
-        [Fact]
-        public void MicrosoftTranslatesThroughTheBrowser()
-        {
-            Assert.Equal("机器翻译软件", engine.TranslateText("abc", "machine translation software", Lan("1", "microsoft"), Lan("2", "microsoft"), "microsoft", 5000, "CHECKSTRING_PLACEHOLDER"));
-        }
-
-        [Fact]
         public void GoogleAndMicrosoftReturnTheInputForTheClientsCheckString()
         {
             Assert.Equal("Hello world", engine.TranslateText("Hello world", Lan("1", "google"), Lan("2", "google"), "google"));

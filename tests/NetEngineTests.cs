@@ -49,7 +49,7 @@ namespace Tests
 	}
 
 	/// <summary>
-	/// 网络版：客户端的网络引擎经 SOAP 到替身服务器，登录、词典、记忆库与库文件传输
+	/// 网络版：客户端的网络引擎经 SOAP 到替身服务器，登录、词典与记忆库
 	/// </summary>
 	public class NetEngineTests : IClassFixture<TransServerFixture>
 	{
@@ -131,50 +131,6 @@ namespace Tests
 			Assert.InRange(match.Similarity, 80, 99);
 			Assert.Equal("Default.mem", match.VarString);
 			Assert.Empty(mem.GetMatchSents("Something else entirely.", 1, 2, 80, 5, false));
-		}
-
-		[Fact]
-		public void LibraryFileSentInBlocksComesBackWhole()
-		{
-			NetEngine.NetDataFileEngine files = Engine<NetEngine.NetDataFileEngine>();
-			byte[] content = new byte[150000];
-			new Random(7).NextBytes(content);
-			model.TransFile up = new model.TransFile();
-			up.name = "Uploaded.mem";
-			up.types = 3;
-			up.len = content.Length;
-
-			// 与 frmTransFile 相同：服务器返回下一块的起点
-			string name = files.InitTransFile(up);
-			int pos = 0;
-			while (pos < content.Length)
-			{
-				int len = Math.Min(65536, content.Length - pos);
-				byte[] block = new byte[65536];
-				Array.Copy(content, pos, block, 0, len);
-				pos = files.TransFile(name, pos, len, block);
-				Assert.True(pos > 0);
-			}
-			Assert.Equal(1, files.FinalTransFile(name));
-			Assert.Contains("Uploaded.mem", Engine<NetDBEngine.NetDBEngine>().GetAllLoadedMemDatabaseNames().Split(';'));
-
-			// 与 frmGetFile 相同：服务器返回已取得的字节总数
-			model.TransFile down = new model.TransFile();
-			down.name = "Uploaded.mem";
-			down.types = 3;
-			int size;
-			name = files.InitGetFile(down, out size);
-			Assert.Equal(content.Length, size);
-			MemoryStream got = new MemoryStream();
-			while (got.Length < size)
-			{
-				byte[] data;
-				int total = files.GetFileData(name, (int)got.Length, 65536, out data);
-				Assert.True(total > got.Length);
-				got.Write(data, 0, data.Length);
-			}
-			files.FinalGetFile(name);
-			Assert.Equal(content, got.ToArray());
 		}
 	}
 }

@@ -292,8 +292,6 @@ namespace Tests
 		[Fact]
 		public void TaskSourcesAndPublicFilesAreListedAndDownloaded()
 		{
-			app.PutDocument("files\\project\\1\\user1\\1\\原文", "source1.txt", "The network is down.", "user1");
-			app.PutDocument("files\\project\\1\\user1\\公共", "glossary.txt", "network 网络", "user1");
 			frmTaskBegin f = TaskList(1);
 			string saved = Path.Combine(app.AppPath, "got-source1.txt");
 			using (User user = new User().When<DocumentBusiness.frmTaskGetDoc>(d =>
@@ -474,7 +472,7 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// 服务器库管理窗体（公共库维护版）：新建、属性、建索引、上传与下载库文件、删除；缺省库不能删
+		/// 服务器库管理窗体（公共库维护版）：新建、属性、建索引、上传（登记库文件的语言对与说明）与下载库文件、删除；缺省库不能删
 		/// </summary>
 		void ManageLibrary<TBegin, TAdd, TModify>(int fileType, string ext, bool describes) where TBegin : Form, new() where TAdd : Form where TModify : Form
 		{
@@ -484,9 +482,15 @@ namespace Tests
 			Ui.Call(f, "timerInit_Tick");
 			ListView lv = Ui.Get<ListView>(f, "lvBase");
 			string name = typeof(TBegin).Name + fileType + ext, upName = "Up" + name;
-			byte[] content = new byte[70000];
-			new Random(fileType).NextBytes(content);
-			File.WriteAllBytes(Path.Combine(app.AppPath, upName), content);
+			// 上传的是客户端的库文件（英语→日语，带说明），大于一块（64K）
+			string upFile = Path.Combine(app.AppPath, upName);
+			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "template/template" + ext), upFile);
+			ColEngine.DbEngine lib = new ColEngine.DbEngine(upFile, fileType == 3 ? "source" : "name");
+			lib.SetSourceLanguage(1);
+			lib.SetTargetLanguage(3);
+			lib.SetDescription("上传的库");
+			Assert.True(lib.ExecuteSQL("insert into data (Meaning) values ('" + new string('x', 70000) + "')"));
+			byte[] content = File.ReadAllBytes(upFile);
 			using (User user = new User()
 				.When<TAdd>(a => { Ui.Get<TextBox>(a, "edtName").Text = name; Ui.Get<TextBox>(a, "edtDesc").Text = "新库"; Ui.Call(a, "btnOk_Click"); })
 				.When<TModify>(m => { Ui.Get<TextBox>(m, "edtDesc").Text = "改过的说明"; Ui.Call(m, "btnOk_Click"); }))
@@ -498,6 +502,7 @@ namespace Tests
 				Ui.Call(f, "pmiMakeIndex_Click");
 				user.Files.Enqueue(Path.Combine(app.AppPath, upName));
 				Ui.Call(f, "btnAdd_Click");
+				Assert.Equal("上传的库", Databases(fileType, 1, 3).Single(d => d.name == upName).Description);
 				Item(lv, upName).Selected = true;
 				user.Files.Enqueue(Path.Combine(app.AppPath, "got-" + upName));
 				Ui.Call(f, "btnCopy_Click");
@@ -511,9 +516,12 @@ namespace Tests
 			f.Close();
 		}
 
-		static model.Database[] Databases(int fileType)
+		/// <summary>某类的全部服务器库，或给出语言对时该语言对的库</summary>
+		static model.Database[] Databases(int fileType, int sourceLan = 0, int targetLan = 0)
 		{
 			NetDBEngine.NetDBEngine dbs = GlobalNetEngines.netDBEngine;
+			if (sourceLan > 0)
+				return fileType == 3 ? dbs.GetAllEnabledMemDatabaseNoExInfo(sourceLan, targetLan) : fileType == 2 ? dbs.GetAllEnabledTermDatabaseNoExInfo(sourceLan, targetLan) : dbs.GetAllEnabledDictDatabaseNoExInfo(sourceLan, targetLan);
 			return fileType == 3 ? dbs.GetAllEnabledMemDatabasesNoExInfo() : fileType == 2 ? dbs.GetAllEnabledTermDatabasesNoExInfo() : dbs.GetAllEnabledDictDatabasesNoExInfo();
 		}
 

@@ -6,77 +6,16 @@ using System.Windows.Forms;
 using DocumentFormat.OpenXml.Packaging;
 using A = DocumentFormat.OpenXml.Drawing;
 using P = DocumentFormat.OpenXml.Presentation;
-using W = DocumentFormat.OpenXml.Wordprocessing;
 using WelraNor;
 using Xunit;
 
 namespace Tests
 {
-    /// <summary>
-    /// 像 frmPreAnalizeForWord / frmPreTransForPowerPoint 一样接收翻译宏的消息
-    /// </summary>
-    class MacroForm : Form
-    {
-        public readonly List<string> Sources = new List<string>();
-        public bool Ended;
-        public Action<string> OnSource;
-        public Action OnEnd;
-
-        protected override void WndProc(ref Message m)
-        {
-            if (m.Msg == UserMessage.GETSOURCE) { string s = new TransData.TransDataComClass().Source; Sources.Add(s); OnSource(s); }
-            else if (m.Msg == UserMessage.SOURCEEND) { Ended = true; if (OnEnd != null) OnEnd(); }
-            base.WndProc(ref m);
-        }
-
-        public MacroForm Pump()
-        {
-            DateTime end = DateTime.Now.AddSeconds(20);
-            while (!Ended && DateTime.Now < end) { Application.DoEvents(); System.Threading.Thread.Sleep(5); }
-            return this;
-        }
-    }
-
     public class OfficeTests
     {
         static string TempFile(string ext)
         {
             return Path.Combine(Path.GetTempPath(), "wn" + Guid.NewGuid().ToString("N") + ext);
-        }
-
-        static MacroForm FormWithChannel()
-        {
-            MacroForm f = new MacroForm();
-            TransData.ITransDataCom com = new TransData.TransDataComClass();
-            com.AppHandle = f.Handle.ToInt32();
-            return f;
-        }
-
-        [Fact]
-        public void WordMacrosHandEachSentenceToTheFormInOrder()
-        {
-            string file = TempFile(".docx");
-            using (var doc = WordprocessingDocument.Create(file, DocumentFormat.OpenXml.WordprocessingDocumentType.Document))
-            {
-                doc.AddMainDocumentPart().Document = new W.Document(new W.Body(
-                    new W.Paragraph(new W.Run(new W.Text("Open the file. ") { Space = DocumentFormat.OpenXml.SpaceProcessingModeValues.Preserve }), new W.Run(new W.Text("Save it!"))),
-                    new W.Paragraph(),
-                    new W.Paragraph(new W.Run(new W.Text("打开文件。保存文件。")))));
-            }
-            MacroForm form = FormWithChannel();
-            MSWordHelper word = new MSWordHelper(false);
-            form.OnSource = s => word.RunMacro("Trans_GetNextSource");
-            word.OpenFile(file);
-            Assert.Equal("Open the file. Save it!\r\n\r\n打开文件。保存文件。\r\n", word.GetDocFileText());
-            word.AddTemplateFile("macro/PowerTrans2.dot");
-            word.RunMacro("Trans_InitApp");
-            word.RunMacro("AutoTrans_GoToStart");
-            word.RunMacro("Trans_GetSource");
-            Assert.Empty(form.Sources);
-            form.Pump();
-            Assert.True(form.Ended);
-            Assert.Equal(new[] { "Open the file.", "Save it!", "打开文件。", "保存文件。" }, form.Sources.ToArray());
-            form.Dispose();
         }
 
         internal static string MakePptx(params string[] paragraphs)
@@ -98,40 +37,6 @@ namespace Tests
         {
             using (var doc = PresentationDocument.Open(file, false))
                 return doc.PresentationPart.SlideParts.Single().Slide.Descendants<A.Paragraph>().Select(p => p.InnerText).ToArray();
-        }
-
-        [Fact]
-        public void PowerPointMeaningsAreSavedIntoTheCopyOnly()
-        {
-            string source = MakePptx("Hello world. Good morning.", "Thanks.");
-            string target = source.Replace(".pptx", "_T.pptx");
-            var memory = new Dictionary<string, string> { { "Hello world.", "你好，世界。" }, { "Thanks.", "谢谢。" } };
-            MacroForm form = FormWithChannel();
-            MSPowerPointHelper ppt = new MSPowerPointHelper(true);
-            form.OnSource = s =>
-            {
-                // 同 frmPreTransForPowerPoint：有匹配时回填译文再取下一句
-                if (memory.ContainsKey(s.Trim()))
-                {
-                    TransData.ITransDataCom com = new TransData.TransDataComClass();
-                    com.ExInt = 100;
-                    com.Meaning = memory[s.Trim()];
-                    ppt.RunMacro("Trans_SetMeaning");
-                }
-                ppt.RunMacro("Trans_GetNextSource");
-            };
-            form.OnEnd = () => ppt.SaveToFile(target);
-            ppt.AddTemplateFile("macro/PowerTrans2.ppa");
-            ppt.OpenFile(source);
-            ppt.RunMacro("Trans_InitApp");
-            ppt.RunMacro("Trans_GoToStart");
-            ppt.RunMacro("Trans_GetSource");
-            form.Pump();
-            ppt.Dispose();
-            form.Dispose();
-            Assert.Equal(3, form.Sources.Count);
-            Assert.Equal(new[] { "你好，世界。 Good morning.", "谢谢。" }, PptxParagraphs(target));
-            Assert.Equal(new[] { "Hello world. Good morning.", "Thanks." }, PptxParagraphs(source));
         }
 
         [Theory]

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DocumentFormat.OpenXml.Packaging;
+using S = DocumentFormat.OpenXml.Spreadsheet;
 using W = DocumentFormat.OpenXml.Wordprocessing;
 using com;
 using model;
@@ -205,6 +206,14 @@ namespace Tests
             eh.SetCellValue(2, 1, "The database is on the server.");
             eh.SaveToFile(xlsx);
             eh.Dispose();
+            // 第二句存为行内字符串（t="inlineStr"），如 Excel 以外的程序所存
+            using (var doc = SpreadsheetDocument.Open(xlsx, true))
+            {
+                S.Cell cell = doc.WorkbookPart.WorksheetParts.First().Worksheet.Descendants<S.Cell>().Last();
+                cell.RemoveAllChildren();
+                cell.DataType = S.CellValues.InlineString;
+                cell.AppendChild(new S.InlineString(new S.Text("The database is on the server.")));
+            }
             using (Dialogs dialogs = new Dialogs())
             {
                 frmFixedTrans f = Start(dialogs, 2, 0, xlsx);

@@ -1,4 +1,4 @@
--- 替身 TransServer 的起始数据：主库 main.db 的表与几条记录；"-- lib 库名" 之后的语句写入该库文件的表 data
+-- 替身 TransServer 的起始数据：主库 main.db 的表与几条记录；"-- lib 库名" 之后的语句写入该库文件的表 data，"-- file 位置/文件名" 之后的文字存为文件区的稿件
 create table users (id INTEGER PRIMARY KEY, name TEXT, password TEXT, trueName TEXT, email TEXT, types INTEGER default 0, mustTransWithProject INTEGER default 0);
 create table rights (userId INTEGER, rightCode TEXT, rightValue INTEGER);
 create table session (userId INTEGER PRIMARY KEY, checkString TEXT);
@@ -34,6 +34,7 @@ insert into prostate (id, projectId, userId, userName, projectCode, proBeginDate
  (1, 1, 2, 'user1', 'P0001', '2026-01-05 09:00:00', '2026-12-31 18:00:00', '2026-01-05 09:00:00', '2026-01-05 09:00:00', 0, '翻译', 3000, '用户手册第一章', '手册翻译', 0, 0),
  (2, 2, 2, 'user1', 'P0002', '2026-01-05 09:00:00', '2026-12-31 18:00:00', '2026-01-05 09:00:00', '2026-01-05 09:00:00', 0, '翻译', 1000, '日文版说明', '日文翻译', 0, 0),
  (3, 1, 3, 'user2', 'P0001', '2026-01-05 09:00:00', '2026-12-31 18:00:00', '2026-01-05 09:00:00', '2026-01-05 09:00:00', 0, '审校', 3000, '审校第一章', '手册审校', 0, 0);
+insert into document (docName, docSize, docPosition, docAddUser, docAddDate, userName, projectId) values ('source1.txt', 20, 'files\project\1\user1\1\原文', 'admin', '2026-01-05 09:00:00', 'user1', 1), ('glossary.txt', 14, 'files\project\1\user1\公共', 'admin', '2026-01-05 09:00:00', 'user1', 1);
 insert into prodatabase (id, projectId, dicts, terms, mems, mainDict, mainTerm, mainMem) values (1, 1, 'Default.did', 'Default.tmd', 'Default.mem', 'Default.did', 'Default.tmd', 'Default.mem');
 
 -- lib Default.did
@@ -42,3 +43,7 @@ insert into data (Name, Meaning, SourceLanguage, TargetLanguage, Types) values (
 insert into data (Name, Meaning, SourceLanguage, TargetLanguage, Types) values ('translation memory', '翻译记忆', 1, 2, 2);
 -- lib Default.mem
 insert into data (Source, Meaning, SourceLanguage, TargetLanguage) values ('The network is down.', '网络断了。', 1, 2);
+-- file files/project/1/user1/1/原文/source1.txt
+The network is down.
+-- file files/project/1/user1/公共/glossary.txt
+network 网络

@@ -137,7 +137,7 @@ namespace Microsoft.Office.Interop.Excel
 					{
 						if (cell.CellType != CellType.String || cell.StringCellValue.Trim().Length < 1) continue;
 						ICell c = cell;
-						list.Add(new TransSegment { Text = c.StringCellValue, SetText = s => c.SetCellValue(s) });
+						list.Add(new TransSegment { Text = c.StringCellValue, SetText = s => { c.SetBlank(); c.SetCellValue(s); } });
 					}
 				}
 			}

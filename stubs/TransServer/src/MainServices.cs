@@ -259,7 +259,18 @@ public class DataFileService
 		if (!Auth(userId, checkString) || SafeName(transFile.name).Length < 1 || transFile.types is < 1 or > 3) return "-1";
 		string name = SafeName(transFile.name);
 		return BeginUpload(LibPath(name), name, transFile.types, () =>
-			Exec(MainDb, "insert or ignore into dbs (name, kind, createUser, createDate) values (@p0, @p1, @p2, datetime('now','localtime'))", name, transFile.types, transFile.fromUser));
+		{
+			Exec(MainDb, "insert or ignore into dbs (name, kind, createUser, createDate) values (@p0, @p1, @p2, datetime('now','localtime'))", name, transFile.types, transFile.fromUser);
+			Exec(MainDb, "update dbs set SourceLanguage=coalesce(@p1, SourceLanguage), TargetLanguage=coalesce(@p2, TargetLanguage), Description=coalesce(@p3, Description) where name=@p0",
+				name, LibInfo(name, "SourceLanguage"), LibInfo(name, "TargetLanguage"), LibInfo(name, "Description"));
+		});
+	}
+
+	/// <summary>客户端库文件表 info 中的一项（缺表或缺项时为 null）</summary>
+	static object LibInfo(string name, string key)
+	{
+		try { return Scalar(LibPath(name), "select value from info where key=@p0", key); }
+		catch (Microsoft.Data.Sqlite.SqliteException) { return null; }
 	}
 
 	[OperationContract(Action = NS + "TransFile")]

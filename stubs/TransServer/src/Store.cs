@@ -14,7 +14,7 @@ public static class Store
 	public static string LibPath(string name) => Path.Combine(Dir, "libs", SafeName(name));
 	public static string FilesDir => Path.Combine(Dir, "files");
 
-	/// <summary>首次启动：执行数据文件，主库段之后的 "-- lib 名称" 段写入对应的库</summary>
+	/// <summary>首次启动：执行数据文件，主库段之后的 "-- lib 名称" 段写入对应的库，"-- file 位置/文件名" 段的文字存为文件区的文件</summary>
 	public static void Init(string dir, string dataFile)
 	{
 		Dir = Path.GetFullPath(dir);
@@ -23,14 +23,21 @@ public static class Store
 		Directory.CreateDirectory(Path.Combine(Dir, "update"));
 		Directory.CreateDirectory(FilesDir);
 		if (File.Exists(MainDb)) return;
-		string[] sections = File.ReadAllText(dataFile).Split("\n-- lib ");
+		string[] sections = System.Text.RegularExpressions.Regex.Split(File.ReadAllText(dataFile), "\n-- (?=lib |file )");
 		Exec(MainDb, sections[0]);
 		foreach (var db in Query<model.Database>(MainDb, "select * from dbs"))
 			CreateLib(db.name);
 		foreach (string s in sections.Skip(1))
 		{
 			int nl = s.IndexOf('\n');
-			Exec(LibPath(s[..nl].Trim()), s[(nl + 1)..]);
+			string head = s[..nl].Trim();
+			if (head.StartsWith("file "))
+			{
+				string file = FilePath(head[5..]);
+				Directory.CreateDirectory(System.IO.Path.GetDirectoryName(file));
+				File.WriteAllText(file, s[(nl + 1)..].TrimEnd());
+			}
+			else Exec(LibPath(head[4..]), s[(nl + 1)..]);
 		}
 	}
 
