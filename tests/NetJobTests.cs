@@ -500,7 +500,7 @@ namespace Tests
 				Ui.Call(f, "pmiProperty_Click");
 				Assert.Equal(describes ? "改过的说明" : "新库", Databases(fileType).Single(d => d.name == name).Description);
 				Ui.Call(f, "pmiMakeIndex_Click");
-				user.Files.Enqueue(Path.Combine(app.AppPath, upName));
+				user.Files.Enqueue(upFile);
 				Ui.Call(f, "btnAdd_Click");
 				Assert.Equal("上传的库", Databases(fileType, 1, 3).Single(d => d.name == upName).Description);
 				Item(lv, upName).Selected = true;
