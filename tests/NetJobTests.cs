@@ -503,6 +503,12 @@ namespace Tests
 				user.Files.Enqueue(upFile);
 				Ui.Call(f, "btnAdd_Click");
 				Assert.Equal("上传的库", Databases(fileType, 1, 3).Single(d => d.name == upName).Description);
+				// 同名再传一次（回答替换），服务器改用新文件
+				lib.SetDescription("再传的库");
+				content = File.ReadAllBytes(upFile);
+				user.Files.Enqueue(upFile);
+				Ui.Call(f, "btnAdd_Click");
+				Assert.Equal("再传的库", Databases(fileType, 1, 3).Single(d => d.name == upName).Description);
 				Item(lv, upName).Selected = true;
 				user.Files.Enqueue(Path.Combine(app.AppPath, "got-" + upName));
 				Ui.Call(f, "btnCopy_Click");

@@ -82,7 +82,7 @@ public static class Store
 	// ---- SQL ----
 	static SqliteConnection Open(string file)
 	{
-		var c = new SqliteConnection("Data Source=" + file);
+		var c = new SqliteConnection("Data Source=" + file + ";Pooling=False");
 		c.Open();
 		return c;
 	}
