@@ -228,8 +228,7 @@ namespace ClickEngine
 			{
 				return;
 			}
-			// The value is cut at the first '=' when loading, so a word holding '=' reads back
-			// split at the wrong place.
+			// The line is cut at the last '=' when loading, so a word holding '=' reads back whole.
 			string newData = wordName + "=" + value;
 			try
 			{
@@ -296,8 +295,9 @@ namespace ClickEngine
 					strLen = strLine.Length;
 					if(strLen > 0)
 					{
-						strName = Get1String(strLine,'=').Trim().ToLower();
-						strValue = Get2String(strLine,'=').Trim();
+						int eqPos = strLine.LastIndexOf('=');
+						strName = eqPos < 0 ? "" : strLine.Substring(0,eqPos).Trim().ToLower();
+						strValue = eqPos < 0 ? "" : strLine.Substring(eqPos + 1).Trim();
 						if(strName.Length > 0 && strValue.Length > 0)
 						{
 							// MaxCount caps only loading; SetLastClick never trims Data, so the
@@ -348,21 +348,10 @@ namespace ClickEngine
 				return;
 			}
 			string wholeFileName = WholeFileName;
+			string tempFileName = wholeFileName + ".tmp";
 			try
 			{
-				if(System.IO.File.Exists(wholeFileName))
-				{
-					try
-					{
-						// The file is deleted first, and the writer below opens with append false,
-						// so the file is always fully rewritten from Data.
-						System.IO.File.Delete(wholeFileName);
-					}
-					catch
-					{
-					}
-				}
-				System.IO.StreamWriter sw =  new System.IO.StreamWriter (wholeFileName,false);
+				System.IO.StreamWriter sw =  new System.IO.StreamWriter (tempFileName,false);
 				try
 				{
 					string strLine = "";
@@ -375,6 +364,7 @@ namespace ClickEngine
 				catch(Exception e)
 				{
 					string err = e.Message;
+					throw;
 				}
 				finally
 				{
@@ -384,14 +374,27 @@ namespace ClickEngine
 						sw.Close();
 					}
 				}
+				if(System.IO.File.Exists(wholeFileName))
+				{
+					try
+					{
+						// The old file is deleted only after Data was fully written to the
+						// temporary file, which then replaces it.
+						System.IO.File.Delete(wholeFileName);
+					}
+					catch
+					{
+					}
+				}
+				System.IO.File.Move(tempFileName,wholeFileName);
+				IsDataChanged = false;
 			}
 			catch(Exception e)
 			{
 				string err = e.Message;
 			}
-			// This is cleared even when writing failed, because errors above are caught, so
-			// Destroy will not try to save again.
-			IsDataChanged = false;
+			// IsDataChanged is cleared only after a successful write, so a failed save is
+			// tried again later.
 		}
 
 		private void UnLoadData()
