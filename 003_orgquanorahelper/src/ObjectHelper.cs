@@ -622,9 +622,9 @@ namespace org.quanora.helper
                 name = keyEnum.Current.ToString();
                 if (name.Length >= 1)
                 {
-                    // This looks the value up by the string form of the key. For a non-string key,
-                    // that lookup misses and yields null, which is then treated as "".
-                    propertyValue = values[name];
+                    // This looks the value up by the original key, so non-string keys still find
+                    // their value. A missing value yields null, which is then treated as "".
+                    propertyValue = values[keyEnum.Current];
                     if (propertyValue == null)
                     {
                         // A null value becomes "". For numeric members that conversion gives 0,
