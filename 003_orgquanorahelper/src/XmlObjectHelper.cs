@@ -208,8 +208,8 @@ namespace org.quanora.helper
                 fdValue = ObjectHelper.getObjectFieldValueWithString(obj, fdName, true);
                 if (!fdValue.Equals(""))
                 {
-                    // The value is written as it is, with no escaping.
-                    sdTemp = "<" + fdName + ">" + fdValue + "</" + fdName + ">";
+                    // The value is written with XML special characters escaped.
+                    sdTemp = "<" + fdName + ">" + System.Security.SecurityElement.Escape(fdValue) + "</" + fdName + ">";
                 }
                 else
                 {
@@ -231,7 +231,7 @@ namespace org.quanora.helper
                     fdValue = ObjectHelper.getObjectPropertyValueWithString(obj, proName, true);
                     if (!fdValue.Equals(""))
                     {
-                        sdTemp = "<" + proName + ">" + fdValue + "</" + proName + ">";
+                        sdTemp = "<" + proName + ">" + System.Security.SecurityElement.Escape(fdValue) + "</" + proName + ">";
                     }
                     else
                     {
