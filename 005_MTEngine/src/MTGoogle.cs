@@ -42,7 +42,7 @@ namespace MTEngine
 													"30|lt=立陶宛语",
 													"25|ro=罗马尼亚语",
 													"31|mt=马耳他文",
-												    "13|ro=挪威语",
+												    "13|no=挪威语",
 												    "14|pt=葡萄牙语",
 												    "3|ja=日语",
 												    "15|sv=瑞典语",
@@ -60,7 +60,7 @@ namespace MTEngine
 													"46|hi=印度文'",
 									                "-1|id=印尼文",
 									                "61|vi=越南文",
-                                                    "101|zh-tw中文(繁体)"
+                                                    "101|zh-tw=中文(繁体)"
                                                     };
 
         /// <summary>
@@ -351,9 +351,9 @@ namespace MTEngine
             string text2 = "";
            
 
-            WebResponse response;
-            Stream Answer;
-            StreamReader _Answer;
+            WebResponse response = null;
+            Stream Answer = null;
+            StreamReader _Answer = null;
             try
             {
                 // Any failure while reading leaves text2 empty, so the input text is returned.
@@ -364,6 +364,27 @@ namespace MTEngine
             }
             catch
             { 
+            }
+            finally
+            {
+                try
+                {
+                    if (_Answer != null)
+                    {
+                        _Answer.Close();
+                    }
+                    if (Answer != null)
+                    {
+                        Answer.Close();
+                    }
+                    if (response != null)
+                    {
+                        response.Close();
+                    }
+                }
+                catch
+                {
+                }
             }
             
             Application.DoEvents();
