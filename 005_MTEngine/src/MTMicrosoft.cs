@@ -39,7 +39,7 @@ namespace MTEngine
                                                     "8|it=意大利语",
 												    "-1|iw=希伯来语",
                                                     "12|pl=波兰语",
-                                                    "101|zh-cht中文(繁体)"
+                                                    "101|zh-cht=中文(繁体)"
                                                     };
 
         /// <summary>
@@ -263,7 +263,7 @@ namespace MTEngine
             string text2 = "";
 
 
-            WebResponse response;
+            WebResponse response = null;
             Stream Answer;
             StreamReader _Answer;
 
@@ -273,9 +273,17 @@ namespace MTEngine
                 Answer = response.GetResponseStream();
                 _Answer = new StreamReader(Answer);
                 text2 = _Answer.ReadToEnd();
+                _Answer.Close();
             }
             catch
             { 
+            }
+            finally
+            {
+                if (response != null)
+                {
+                    response.Close();
+                }
             }
 
             Application.DoEvents();
