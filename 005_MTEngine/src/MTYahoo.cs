@@ -130,7 +130,7 @@ namespace MTEngine
 
             string formData = "lp={0}_{1}&trtext={2}";
 
-            formData = string.Format(formData, sLan, tLan, text);
+            formData = string.Format(formData, sLan, tLan, Uri.EscapeDataString(text));
 
 
 
@@ -171,13 +171,12 @@ namespace MTEngine
             try
             {
 
-                WebResponse response = request.GetResponse();
-
-                Stream receiveResultStream = response.GetResponseStream();
-
-                StreamReader reader = new StreamReader(receiveResultStream);
-
-                result = reader.ReadToEnd();
+                using (WebResponse response = request.GetResponse())
+                using (Stream receiveResultStream = response.GetResponseStream())
+                using (StreamReader reader = new StreamReader(receiveResultStream))
+                {
+                    result = reader.ReadToEnd();
+                }
 
             }
             catch (System.Exception)
@@ -240,7 +239,7 @@ namespace MTEngine
 
             string formData = "lp={0}_{1}&trtext={2}";
 
-            formData = string.Format(formData, sLan, tLan, text);
+            formData = string.Format(formData, sLan, tLan, Uri.EscapeDataString(text));
 
             try
             {
