@@ -151,9 +151,12 @@ namespace MTEngine
         private void axWebBrowser1_BeforeNavigate2(object sender, AxSHDocVw.DWebBrowserEvents2_BeforeNavigate2Event e)
         {
             Application.DoEvents();
-            // Reset at the start of every navigation so a poller never reads the previous page as
-            // finished.
-            NavFinished = false;
+            // Reset at the start of every top-level navigation so a poller never reads the previous
+            // page as finished.
+            if (e.pDisp == axWebBrowser1.GetOcx())
+            {
+                NavFinished = false;
+            }
             Application.DoEvents();
         }
 
@@ -246,9 +249,11 @@ namespace MTEngine
         private void axWebBrowser1_DocumentComplete(object sender, AxSHDocVw.DWebBrowserEvents2_DocumentCompleteEvent e)
         {
             Application.DoEvents();
-            // DocumentComplete can fire once per frame, so this flag may turn true before the
-            // top-level page has finished.
-            NavFinished = true;
+            // DocumentComplete can fire once per frame, so only the top-level document sets the flag.
+            if (e.pDisp == axWebBrowser1.GetOcx())
+            {
+                NavFinished = true;
+            }
             Application.DoEvents();
         }
 

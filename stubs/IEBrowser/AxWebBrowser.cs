@@ -2,6 +2,7 @@
 // 只含 MTEngine.frmWebBrowser 用到的成员。Navigate 在后台线程用 HttpWebRequest 真正取网页（有 PostData 时 POST），
 // 像 IE 一样异步：完成后在调用线程的消息循环里（Application.DoEvents 时）引发 NavigateComplete2、DocumentComplete，
 // 失败时先引发 NavigateError；Document 是取回网页的 mshtml.HTMLDocumentClass。
+// 本替代品没有框架，事件的 pDisp 总是顶层浏览器对象，即 GetOcx() 的返回值。
 using System;
 using System.IO;
 using System.Net;
@@ -16,9 +17,17 @@ namespace AxSHDocVw
 	public delegate void DWebBrowserEvents2_DocumentCompleteEventHandler(object sender, DWebBrowserEvents2_DocumentCompleteEvent e);
 	public delegate void DWebBrowserEvents2_NavigateErrorEventHandler(object sender, DWebBrowserEvents2_NavigateErrorEvent e);
 
-	public class DWebBrowserEvents2_BeforeNavigate2Event { }
+	public class DWebBrowserEvents2_BeforeNavigate2Event
+	{
+		public object pDisp;
+		public DWebBrowserEvents2_BeforeNavigate2Event(object pDisp) { this.pDisp = pDisp; }
+	}
 	public class DWebBrowserEvents2_NavigateComplete2Event { }
-	public class DWebBrowserEvents2_DocumentCompleteEvent { }
+	public class DWebBrowserEvents2_DocumentCompleteEvent
+	{
+		public object pDisp;
+		public DWebBrowserEvents2_DocumentCompleteEvent(object pDisp) { this.pDisp = pDisp; }
+	}
 	public class DWebBrowserEvents2_NavigateErrorEvent { }
 
 	public class AxWebBrowser : Control, System.ComponentModel.ISupportInitialize
@@ -40,6 +49,9 @@ namespace AxSHDocVw
 		/// <summary>每次导航加一；新导航开始后，旧导航的结果丢弃（IE 也会取消旧导航）</summary>
 		private int navCount = 0;
 
+		/// <summary>顶层浏览器对象</summary>
+		public object GetOcx() { return this; }
+
 		public void BeginInit() { }
 
 		public void EndInit() { }
@@ -54,7 +66,7 @@ namespace AxSHDocVw
 		{
 			byte[] post = PostData as byte[];
 			int id = ++navCount;
-			if (BeforeNavigate2 != null) BeforeNavigate2(this, new DWebBrowserEvents2_BeforeNavigate2Event());
+			if (BeforeNavigate2 != null) BeforeNavigate2(this, new DWebBrowserEvents2_BeforeNavigate2Event(GetOcx()));
 
 			string html = null;
 			bool failed = false;
@@ -73,7 +85,7 @@ namespace AxSHDocVw
 				if (failed && NavigateError != null) NavigateError(this, new DWebBrowserEvents2_NavigateErrorEvent());
 				Document = new mshtml.HTMLDocumentClass(html);
 				if (NavigateComplete2 != null) NavigateComplete2(this, new DWebBrowserEvents2_NavigateComplete2Event());
-				if (DocumentComplete != null) DocumentComplete(this, new DWebBrowserEvents2_DocumentCompleteEvent());
+				if (DocumentComplete != null) DocumentComplete(this, new DWebBrowserEvents2_DocumentCompleteEvent(GetOcx()));
 			};
 			timer.Start();
 		}
