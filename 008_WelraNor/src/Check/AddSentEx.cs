@@ -555,6 +555,7 @@ namespace WelraNor.Check
       f.TopMost = true;
       // Modal, so this dialog waits until the list window is closed.
       f.ShowDialog();
+      f.Dispose();
     }
 
 	}
