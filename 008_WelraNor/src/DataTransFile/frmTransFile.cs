@@ -100,6 +100,7 @@ namespace WelraNor.DataTransFile
 			if(!File.Exists(xTransFileName))
 			{
 				XTransFileName="-1";
+				return;
 			}
 			XTransFileName=xTransFileName;
 			edtFileName.Text = XTransFileName;
@@ -247,6 +248,7 @@ namespace WelraNor.DataTransFile
 				if(fileSize<1)
 				{
 					MessageBox.Show("不能上传空文件！请检查。","提示信息",MessageBoxButtons.OK,MessageBoxIcon.Warning);
+					XTransFileName="-1";
 					return ;
 				}
 				string pureFileName = Share.GetFileNameFromWholeName(fileName);
@@ -282,7 +284,7 @@ namespace WelraNor.DataTransFile
 		//真正开始上传数据----由计时器启动的线程调用
 		private void DoTrans()
 		{
-			// Runs on the worker thread, and the file name is read back from the text box.
+			// Runs on the UI thread from WaitTransTimer_Tick, and the file name is read back from the text box.
 			DoTransFile(edtFileName.Text.Trim(),TransFileSize);
 		}
 		//上传库文件数据
@@ -300,7 +302,7 @@ namespace WelraNor.DataTransFile
 			string sError="";
 			try
 			{
-				fs = new FileStream(fileName,FileMode.Open);
+				fs = new FileStream(fileName,FileMode.Open,FileAccess.Read,FileShare.ReadWrite);
 				int blockBufferSize = blockSize*1024;//每次实际传送字节数
 				byte[] buf = new byte[blockBufferSize];
 
