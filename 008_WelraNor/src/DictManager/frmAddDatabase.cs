@@ -387,10 +387,10 @@ namespace WelraNor.DictManager
                     //拷贝
                     try
                     {
-                        // The last argument allows overwriting, so a file with this name on disk
-                        // that is not loaded in the container is replaced by the template. A copy
+                        // The last argument forbids overwriting, so a file with this name on disk
+                        // that is not loaded in the container is kept and the copy fails. A copy
                         // failure shows its message and keeps the dialog open.
-                        System.IO.File.Copy(sf_tpl_path + sf_fname, df_dict_path + name, true);
+                        System.IO.File.Copy(sf_tpl_path + sf_fname, df_dict_path + name, false);
                     }
                     catch (System.Exception cf_err)
                     {
