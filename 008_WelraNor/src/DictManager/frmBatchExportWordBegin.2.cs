@@ -519,6 +519,7 @@ namespace WelraNor.DictManager
 				{
 					string em = ex.Message;
 					rtn = false;
+					throw;
 				}
 				finally
 				{
@@ -549,6 +550,7 @@ namespace WelraNor.DictManager
 			bool rtn = false;
 			if(words.Length<1) return false;
 			lblDoWithRecord.Visible = true;
+			ExcelHelper excel = null;
 			try
 			{
 				if(File.Exists(toFileName))
@@ -562,7 +564,7 @@ namespace WelraNor.DictManager
 				bool isFileExists = File.Exists(toFileName);
 				int rowCount = 0;
 				// 创建或载入EXCEL文件
-				ExcelHelper excel = null;
+				excel = null;
 				if(isFileExists)
 				{
 					// 读入当前文件行数
@@ -602,6 +604,13 @@ namespace WelraNor.DictManager
 			}
 			catch
 			{
+			}
+			finally
+			{
+				if(excel!=null)
+				{
+					excel.Dispose();
+				}
 			}
 
 			lblDoWithRecord.Visible = false;
