@@ -523,6 +523,7 @@ namespace WelraNor.DictManager
 				{
 					string s=e.Message;
 					result =false;    
+					throw;
 				}
 				finally
 				{
@@ -555,6 +556,7 @@ namespace WelraNor.DictManager
 			// The progress label is shown for the loop and hidden again after it, also after a
 			// caught exception.
 			lblDoWithRecord.Visible=true;
+			ExcelHelper eh = null;
 			try
 			{
 				if(File.Exists(toFileName))
@@ -568,7 +570,6 @@ namespace WelraNor.DictManager
 				// false and a fresh workbook is created.
 				bool fileExists =File.Exists(toFileName);
 				int oldRecCount = 0;
-				ExcelHelper eh = null;
 				if(fileExists)	//已经存在文件
 				{
 					oldRecCount =ExcelHelper.ReadExceRecordCount(toFileName,"Sheet1");
@@ -609,6 +610,16 @@ namespace WelraNor.DictManager
 			}
 			catch
 			{
+				if(eh!=null)
+				{
+					try
+					{
+						eh.Dispose();
+					}
+					catch
+					{
+					}
+				}
 			}
 			lblDoWithRecord.Visible=false;
 			return result;
