@@ -204,10 +204,17 @@ namespace WelraNor.DictManager
 			{
 				dictEngine=this.Engine!=null ? this.Engine : this.GetEngine(DB.name);
 				if(dictEngine==null)
+				{
+					HasError=true;
+					Close();
 					return;
+				}
 			}
 			if(ws.Length<1)
+			{
+				Close();
 				return;
+			}
 
 			CanImport=true;
 			Finished=false;
@@ -265,7 +272,7 @@ namespace WelraNor.DictManager
 					}
 				}
 				Refresh();
-				Finished=true;
+				Finished=CanImport;
 			}
 			catch
 			{
@@ -330,6 +337,8 @@ namespace WelraNor.DictManager
 			}
 			catch
 			{
+				HasError=true;
+				Close();
 			}
 		}
 
