@@ -554,8 +554,8 @@ namespace WelraNor.DictManager
 		private void SetRecordLabel(int count)
 		{
 			lblRecord.Text = "共有" + count.ToString() +  "条记录";
-			// The label stays hidden for a count of 0 or 1 and appears only from 2 upward.
-			lblRecord.Visible = (count > 1);
+			// The label stays hidden for a count of 0 and appears from 1 upward.
+			lblRecord.Visible = (count > 0);
 		}
 		/// <summary>
 		/// 导入选中的词到数据库
@@ -577,6 +577,7 @@ namespace WelraNor.DictManager
 			frm.ImportCanceled += new frmBatchImportProgress.ImportHandle(this.DoImportCanceled);
 			frm.ErrorHandle += new frmBatchImportProgress.ImportHandle(this.DoImportErrorHandle);
 			frm.ShowDialog();
+			frm.Dispose();
 		}
 
 		/// <summary>
