@@ -118,6 +118,11 @@ namespace WelraNor.DictManager
 				{
 					components.Dispose();
 				}
+				if (this.SourceEngine != null)
+				{
+					this.SourceEngine.Destroy();
+					this.SourceEngine = null;
+				}
 			}
 			base.Dispose( disposing );
 		}
@@ -541,8 +546,8 @@ namespace WelraNor.DictManager
 		private void SetRecordLabel(int count)
 		{
 			this.lblRecord.Text = "共有" + count.ToString() + "条记录";
-			// The count label is hidden for zero or one record and shown only for two or more.
-			this.lblRecord.Visible = (count > 1);
+			// The count label is hidden for zero records and shown from one upward.
+			this.lblRecord.Visible = (count > 0);
 		}
 
 		private void ImportWordsToDB(Word[] words ,Database db , int domain)
@@ -561,6 +566,7 @@ namespace WelraNor.DictManager
 			// The dialog is shown modally, so this call returns only after the import has
 			// finished, failed or been cancelled.
 			frm.ShowDialog();
+			frm.Dispose();
 		}
 
 		private void InitLanguageAndDomain()
@@ -596,8 +602,11 @@ namespace WelraNor.DictManager
 			{
 				this.AddLanguageToComboBox(l4 ,cbxTargetLan , true);
 			}
+			this.SelectLanguageItemByLanId(cbxSourceLan , this.SourceLan);
+			this.SelectLanguageItemByLanId(cbxTargetLan , this.TargetLan);
 			//========================
 			this.AddDomainsToCombox(ds ,cbxDomain , true);
+			this.SelectDomainItemById(cbxDomain , this.Domain);
 
 		}
 
