@@ -522,8 +522,8 @@ namespace WelraNor.DictManager
 		private void SetRecordLabel(int count)
 		{
 			lblRecord.Text = "共有" + count.ToString() + "条记录";
-			// The label is hidden for 0 or 1 records.
-			lblRecord.Visible = count > 1;
+			// The label is hidden when there are no records.
+			lblRecord.Visible = count > 0;
 		}
 		
 		/// <summary>
@@ -542,6 +542,7 @@ namespace WelraNor.DictManager
 			frm.ImportCanceled += new frmBatchImportProgress.ImportHandle(DoImportCanceled);
 			frm.ErrorHandle  += new frmBatchImportProgress.ImportHandle(DoImportErrorHandle);
 			frm.ShowDialog();
+			frm.Dispose();
 		}
 		
 		/// <summary>
