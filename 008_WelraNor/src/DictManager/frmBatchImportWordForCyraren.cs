@@ -520,8 +520,8 @@ namespace WelraNor.DictManager
 		private void SetRecordLabel(int count)
 		{
 			lblRecord.Text = "共有" + count.ToString() + "条记录";
-			// The label is hidden for a count of 0 or 1, so a single-record file shows no count.
-			lblRecord.Visible = count > 1;
+			// The label is hidden when the count is 0 or less.
+			lblRecord.Visible = count > 0;
 		}
 
 		/// <summary>
