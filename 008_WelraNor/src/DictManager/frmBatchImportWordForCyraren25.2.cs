@@ -527,7 +527,7 @@ namespace WelraNor.DictManager
 		private void SetRecordLabel(int count) 
 		{
 			lblRecord.Text = "共有" + count.ToString() + "条记录";
-			lblRecord.Visible = count > 1;
+			lblRecord.Visible = count > 0;
 		}
 		private void ImportWordsToDB(model.Word[] words, model.Database db, int domain)
 		{
