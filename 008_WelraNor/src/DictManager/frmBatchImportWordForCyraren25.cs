@@ -549,8 +549,8 @@ namespace WelraNor.DictManager
 		private void SetRecordLabel(int count)
 		{
 			lblRecord.Text="共有"+count.ToString()+"条记录";
-			// The label is hidden for a count of 0 and also for 1.
-			lblRecord.Visible = count>1;
+			// The label is shown for every count, including 0 and 1.
+			lblRecord.Visible = true;
 		}
 
 		/// <summary>
@@ -579,6 +579,7 @@ namespace WelraNor.DictManager
 			frm.ImportCanceled+=new WelraNor.DictManager.frmBatchImportProgress.ImportHandle(this.DoImportCanceled);
 			frm.ErrorHandle+=new WelraNor.DictManager.frmBatchImportProgress.ImportHandle(this.DoImportErrorHandle);
 			frm.ShowDialog();
+			frm.Dispose();
 		}
 
 		private void InitLanguageAndDomain()
