@@ -864,8 +864,8 @@ namespace WelraNor.DictManager
         private void SetRecordLabel(int count)
         {
             lblRecord.Text = "共有" + count.ToString() + "条记录";
-            // The label is hidden for counts of 0 and 1 and shown only from 2 upward.
-            lblRecord.Visible = count > 1;
+            // The label is hidden for a count of 0 and shown from 1 upward.
+            lblRecord.Visible = count > 0;
         }
 
         /// <summary>
