@@ -889,9 +889,9 @@ namespace WelraNor.DictManager
 		private void SetRecordLabel(int count)
 		{
 			lblRecord.Text = "共有" + count.ToString() + "条记录";
-			// The label is visible only when the count is greater than 1, so a count of 0 or 1
+			// The label is visible only when the count is greater than 0, so a count of 0
 			// hides it.
-			lblRecord.Visible = (count > 1);
+			lblRecord.Visible = (count > 0);
 		}
 
 		//导入数据库
@@ -910,6 +910,7 @@ namespace WelraNor.DictManager
 			frmImportProgress.ImportCanceled +=new frmBatchImportProgress.ImportHandle(this.DoImportCanceled);
 			frmImportProgress.ErrorHandle +=new frmBatchImportProgress.ImportHandle (this.DoImportErrorHandle);
 			frmImportProgress.ShowDialog();
+			frmImportProgress.Dispose();
 			return;
 		}
 
