@@ -986,8 +986,8 @@ namespace WelraNor.DictManager
 		private void SetRecordLabel(int count)
 		{
 			lblRecord.Text="共有"+count.ToString()+"条记录";
-			// The label is visible only for two or more records, so a single record hides it.
-			lblRecord.Visible=count>1;
+			// The label is visible whenever at least one record was found.
+			lblRecord.Visible=count>0;
 		}
 
 		//导入单词到数据详
@@ -1014,8 +1014,8 @@ namespace WelraNor.DictManager
 			//数据源提供的可选择的语言选择列表和专业选择列表
 			Language[] lans=Global.Languages;
 			// When the database defines a language, the combo holds only the entry for the
-			// SourceLan or TargetLan field. Otherwise it lists every language. Nothing is
-			// preselected, so GetSelectLanId returns -1 until the user picks.
+			// SourceLan or TargetLan field. Otherwise it lists every language. The entries
+			// matching SourceLan, TargetLan and Domain are preselected when present.
 			Domain[] doms=Global.Domains;
 			//初始化选择本身具有的列表
 			Language sourceLan = Global.GetLanguageById(SourceLan);
@@ -1040,6 +1040,9 @@ namespace WelraNor.DictManager
 			}
 			//设置专业
 			AddDomainsToCombox(doms,cbxDomain,true);
+			SelectLanguageItemByLanId(cbxSourceLan,SourceLan);
+			SelectLanguageItemByLanId(cbxTargetLan,TargetLan);
+			SelectDomainItemById(cbxDomain,Domain);
 		}
 
 		//回调函数
