@@ -242,19 +242,26 @@ namespace WelraNor.DictManager
 			}
 			engine.SetSourceLanguage(Engine.TargetLanguage);
 			engine.SetTargetLanguage(Engine.SourceLanguage);
-			GlobalEngines.dictEngines.AddEngine(engine);
 			System.Windows.Forms.Cursor.Current=  Cursors.WaitCursor;
 			try 
 			{ 
 				engine.ReLoadEngine();
 				engine.MakeIndex();
 			} 
+			catch (Exception ex)
+			{
+				System.Windows.Forms.Cursor.Current=  Cursors.Default;
+				MessageBox.Show(ex.Message,"提示信息",MessageBoxButtons.OK,MessageBoxIcon.Error);
+				System.IO.File.Delete(subPath+sDestFile);
+				return;
+			}
 			finally 
 			{ 
 				System.Windows.Forms.Cursor.Current=  Cursors.Default;
-				MessageBox.Show("生成完毕！","提示信息",MessageBoxButtons.OK,
-					MessageBoxIcon.Information);
 			}
+			GlobalEngines.dictEngines.AddEngine(engine);
+			MessageBox.Show("生成完毕！","提示信息",MessageBoxButtons.OK,
+				MessageBoxIcon.Information);
 			
 			// Subscribers receive the new engine only after it is registered, reloaded and
 			// indexed.
