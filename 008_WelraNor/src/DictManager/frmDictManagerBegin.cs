@@ -562,6 +562,7 @@ namespace WelraNor.DictManager
 			frm.SetLanguages(Global.Languages);
 			frm.TopMost = true;
 			frm.ShowDialog();
+			frm.Dispose();
 		}
 
 		// 删除一个词典
@@ -618,7 +619,6 @@ namespace WelraNor.DictManager
         string secPath = fileName.Substring(0,fileName.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
         if(secPath.ToLower() == path.ToLower())
         {
-          MessageBox.Show("不能备份到指定路径下！","提示信息",MessageBoxButtons.OK,MessageBoxIcon.Warning);
           MessageBox.Show("不能复制到指定路径下！","提示信息",MessageBoxButtons.OK,MessageBoxIcon.Warning);
         }
         else
