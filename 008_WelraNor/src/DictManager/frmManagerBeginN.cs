@@ -380,8 +380,8 @@ namespace WelraNor.DictManager
 
 		/// <summary>
 		/// Clears and refills the list for the current FileType. A FileType other than 1, 2 or 3
-		/// leaves the list empty. Any exception is swallowed, so the list may be left partly
-		/// filled.
+		/// leaves the list empty. Any exception is reported to the user, and the list may be left
+		/// partly filled.
 		/// </summary>
 		private void AddDBEnginesToListView(ListView lv)
 		{
@@ -421,7 +421,7 @@ namespace WelraNor.DictManager
 						//先加入库名字
 						lv.Items.Add(dbEngine.name);
 						lv.Items[i].StateImageIndex=0;
-						string strTemp=dbEngine.Description.Trim();
+						string strTemp=(dbEngine.Description==null) ? "" : dbEngine.Description.Trim();
 						if (strTemp.Length < 1) strTemp="无说明";
 						//加入库说明
 						lv.Items[i].SubItems.Add(strTemp);
@@ -443,7 +443,10 @@ namespace WelraNor.DictManager
 					}
 				}
 			}
-			catch{}
+			catch(Exception ex)
+			{
+				MessageBox.Show("读取库列表失败：" + ex.Message,"提示信息",MessageBoxButtons.OK,MessageBoxIcon.Warning);
+			}
 			finally
 			{
 				Cursor.Current = Cursors.Default;
