@@ -553,10 +553,14 @@ namespace WelraNor.DictManager
 
 				// hasRight is reused here to hold the save result, not the edit right.
 				hasRight = false;
-				if (Global.IsDBmanagerNetVer)
+				if (DB == null)
 				{
-					// DB is dereferenced without a null check, so DB must be set before OK is
-					// pressed in either edition.
+					// Without a database there is nowhere to save, so this is reported as a
+					// failed save.
+					hasRight = false;
+				}
+				else if (Global.IsDBmanagerNetVer)
+				{
 					hasRight = GlobalNetEngines.netDictEngine.ModifyWord(word,DB.name);
 				} 
 				else 
