@@ -596,18 +596,37 @@ namespace WelraNor.DictManager
             if (this.Word != null)
             {
                 // word refers to the same object as this.Word, so every assignment below changes
-                // the caller's entry, including the ones made before a later early return.
+                // the caller's entry; the inputs are checked first and a failed save puts the
+                // earlier values back.
                 model.Word word = this.Word;
 
-                word.Meaning = this.edtMeaning.Text.Trim();
                 // The text is trimmed first, so "  abc " is stored as "abc" and input of spaces
                 // only has length 0 and is refused.
-                if (word.Meaning.Length < 1)
+                if (this.edtMeaning.Text.Trim().Length < 1)
                 {
                     MessageBox.Show("词解释不能为空，请填写！", "提示信息",
                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;
                 }
+
+                // If Share.CheckSubDomain rejects the value, the form stays open and nothing is
+                // saved.
+                if (!Share.CheckSubDomain(this.edtSubDomain.Text.Trim(), true))
+                {//子专业格式验证 
+                    return;
+                }
+
+                string oldMeaning = word.Meaning;
+                int oldSourceLanguage = word.SourceLanguage;
+                int oldTargetLanguage = word.TargetLanguage;
+                int oldDomain = word.Domain;
+                object oldSpeech = word.Speech;
+                string oldRemark = word.Remark;
+                object oldModifyUser = word.ModifyUser;
+                string oldExString = word.ExString;
+                object oldExInt = word.ExInt;
+
+                word.Meaning = this.edtMeaning.Text.Trim();
                 // Read back from the disabled combos. If nothing was selected on load, such as
                 // when DB was null, these become -1.
                 word.SourceLanguage = GetSelectLanId(this.cbxSourceLan);
@@ -621,13 +640,6 @@ namespace WelraNor.DictManager
                 // The sub-domain is stored in ExString, the same field that Load read into
                 // edtSubDomain.
                 word.ExString = this.edtSubDomain.Text.Trim();
-
-                // If Share.CheckSubDomain rejects the value, the form stays open and nothing is
-                // saved.
-                if (!Share.CheckSubDomain(word.ExString, true))
-                {//子专业格式验证 
-                    return;
-                }
 
                 // ExInt holds the acronym flag: 1 when the box is checked, 0 otherwise, matching
                 // the test in Load.
@@ -653,6 +665,15 @@ namespace WelraNor.DictManager
                 }
                 if (!ok)
                 {
+                    word.Meaning = oldMeaning;
+                    word.SourceLanguage = oldSourceLanguage;
+                    word.TargetLanguage = oldTargetLanguage;
+                    word.Domain = oldDomain;
+                    word.Speech = RestoreValue(word.Speech, oldSpeech);
+                    word.Remark = oldRemark;
+                    word.ModifyUser = RestoreValue(word.ModifyUser, oldModifyUser);
+                    word.ExString = oldExString;
+                    word.ExInt = RestoreValue(word.ExInt, oldExInt);
                     MessageBox.Show("修改失败!");
                 }
                 else
@@ -676,6 +697,14 @@ namespace WelraNor.DictManager
         private void cbhxSaveAsAcronym_CheckedChanged(object sender, EventArgs e)
         {
             this.lblWholeName.Visible = this.cbhxSaveAsAcronym.Checked;
+        }
+
+        /// <summary>
+        /// Returns a value kept earlier as object, typed like the member it is written back to.
+        /// </summary>
+        private static T RestoreValue<T>(T current, object saved)
+        {
+            return (T)saved;
         }
     }
 }
