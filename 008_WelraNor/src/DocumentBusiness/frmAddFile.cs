@@ -89,6 +89,7 @@ namespace DocumentBusiness
 			if (!File.Exists(xTransFileName))
 			{
 				XTransFileName = "-1";
+				return;
 			}
 			XTransFileName = xTransFileName;
 			edtFileName.Text = XTransFileName;
@@ -317,7 +318,7 @@ namespace DocumentBusiness
 			{
 				edtFileName.Text = fileName;
 				XTransFileName = fileName;
-				int fileSize = int.Parse( Share.GetFileSize(fileName).ToString() );
+				long fileSize = long.Parse( Share.GetFileSize(fileName).ToString() );
 				// 1024*1024*1024 = 1073741824 bytes (1 GB). Larger files are refused and the
 				// dialog closes.
 				if (fileSize>(1024*1024*1024))
@@ -332,7 +333,7 @@ namespace DocumentBusiness
 				else 
 				{
 
-					string fileSizeDesc = Share.GetFileSizeWithString(fileSize);
+					string fileSizeDesc = Share.GetFileSizeWithString((int)fileSize);
 					lblSize.Text = string.Format("大小:{0}",fileSizeDesc);
 					edtFileName.Focus();
 					edtFileName.Select(edtFileName.Text.Length,0);
@@ -416,7 +417,7 @@ namespace DocumentBusiness
 			string ErrorMessage = "";
 			try
 			{
-				fStream = new FileStream( fileName,FileMode.Open);
+				fStream = new FileStream( fileName,FileMode.Open,FileAccess.Read,FileShare.ReadWrite);
 				// The block size setting is in KB, so a setting of 64 sends 65536 bytes per call.
 				int iFileBlockSize = blockSize * 1024;
 				byte[] buf = new byte[iFileBlockSize];
@@ -526,7 +527,10 @@ namespace DocumentBusiness
 							MessageBox.Show("写入文件时发生错误，上传失败！","提示信息",MessageBoxButtons.OK,MessageBoxIcon.Information);							
 						}
 					}
-					catch{}
+					catch
+					{
+						MessageBox.Show("上传文件失败！","提示信息",MessageBoxButtons.OK,MessageBoxIcon.Information);
+					}
 					if (succeed)
 					{
 						string desc = Share.Get2String(XTransFileName,'|');
