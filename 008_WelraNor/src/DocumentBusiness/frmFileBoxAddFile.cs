@@ -158,12 +158,18 @@ namespace DocumentBusiness
 			}
 			if(fileName.Length>0)
 			{
+				long fileLen=long.Parse(WelraNor.Share.GetFileSize(fileName).ToString());
+				if(fileLen>1073741824)
+				{
+                    MessageBox.Show("文件过大，不能进行传输。", "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+					return;
+				}
 				edtFileName.Text=fileName;
 				XTransFileName=fileName;
 
                 edtReFileName.Text = pureFileName;
 
-                int fileS = int.Parse(WelraNor.Share.GetFileSize(fileName).ToString());
+                int fileS = (int)fileLen;
 				string fileSize = WelraNor.Share.GetFileSizeWithString(fileS);
                 lblSize.Text = string.Format("文件大小:{0}", fileSize);
 
@@ -280,7 +286,7 @@ namespace DocumentBusiness
 			try
 			{
 				btnStart.Enabled=false;
-				fsForRead=new FileStream(fileName,FileMode.Open);				
+				fsForRead=new FileStream(fileName,FileMode.Open,FileAccess.Read);
 				// TransFileBlockSize is counted in kilobytes, so a setting of 64 gives a
 				// 65536-byte buffer and at most that many bytes per call.
 				int theBlockSize=blockSize*1024;
@@ -406,6 +412,12 @@ namespace DocumentBusiness
 					}
 					catch
 					{
+                        MessageBox.Show("传递过程中发生意外错误，传递将被终止。", "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Information);
+						try
+						{
+							netDocEngine.CancelTransFile(XTransFileName);
+						}
+						catch{}
 					}
 					if(transSuccess)
 					{
