@@ -847,6 +847,8 @@ namespace DocumentBusiness
                 model.Document doc = null;
                 for (int i = 0; i < docs.Length; i++)
                 {
+                    try
+                    {
                     doc = docs[i];
                     if (doc == null) continue;
                     if (doc != null)
@@ -865,7 +867,7 @@ namespace DocumentBusiness
                         // gets exported.
                         li.SubItems.Add(doc.docName);
                         li.SubItems.Add(doc.docAddDate);
-                        li.SubItems.Add(Global.GetUserTrueNameByName(doc.docAddUser));
+                        li.SubItems.Add(Global.GetUserTrueNameByName(doc.docAddUser ?? ""));
                         string size = WelraNor.Share.GetFileSizeWithString(doc.docSize);
                         li.SubItems.Add(size);
                         li.SubItems.Add(doc.remark);
@@ -873,11 +875,13 @@ namespace DocumentBusiness
                         li.SubItems.Add(doc.userName);
                         // A space is added after each semicolon so the list reads well. For
                         // example, a;b becomes a; b.
-                        li.SubItems.Add(doc.exInfo.Replace(";", "; "));
+                        li.SubItems.Add((doc.exInfo ?? "").Replace(";", "; "));
                         li.SubItems.Add(doc.exString);
 
                         lvList.Items.Add(li);
                     }
+                    }
+                    catch { }
                 }
             }
             catch { }
@@ -913,6 +917,8 @@ namespace DocumentBusiness
                 string selId = GetSelectName(cbxUser);
                 for (int i = 0; i < docs.Length; i++)
                 {
+                    try
+                    {
                     doc = docs[i];
                     if (doc == null) continue;
                     if (doc != null)
@@ -944,17 +950,19 @@ namespace DocumentBusiness
                         li.Tag = doc;
                         li.SubItems.Add(doc.docName);
                         li.SubItems.Add(doc.docAddDate);
-                        li.SubItems.Add(Global.GetUserTrueNameByName(doc.docAddUser));
+                        li.SubItems.Add(Global.GetUserTrueNameByName(doc.docAddUser ?? ""));
                         string size = WelraNor.Share.GetFileSizeWithString(doc.docSize);
                         li.SubItems.Add(size);
                         li.SubItems.Add(doc.remark);
 
                         li.SubItems.Add(doc.userName);
-                        li.SubItems.Add(doc.exInfo.Replace(";", "; "));
+                        li.SubItems.Add((doc.exInfo ?? "").Replace(";", "; "));
                         li.SubItems.Add(doc.exString);
 
                         lvList.Items.Add(li);
                     }
+                    }
+                    catch { }
                 }
             }
             catch { }
