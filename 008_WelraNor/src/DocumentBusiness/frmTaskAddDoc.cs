@@ -432,7 +432,8 @@ namespace DocumentBusiness
 			string strTemp="{0}\\{1}\\{2}\\{3}";
 			string temp = string.Format(strTemp,this.ProPath,this.ProjectId,this.UserName,this.SubPath);
 
-			frmAddFile fdoc = new frmAddFile();
+			using(frmAddFile fdoc = new frmAddFile())
+			{
 			fdoc.ProjectId = this.ProjectId;
 			fdoc.UserName = this.UserName;
 			fdoc.FilePosition = temp;
@@ -517,6 +518,8 @@ namespace DocumentBusiness
 							// Without multi-task mode the copy goes straight to the "原文" folder of
 							// the target user.
 							bool b = WelraNor.Global.netProEngine.CopyUserProDocToOtherUser(UserName,ProjectId,this.SubPath,fdoc.PureTransFileName,musr,this.ProjectId,"原文");	
+							if(!b)
+								System.Windows.Forms.MessageBox.Show("稿件转交下一译员失败！","提示信息",System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Warning);
 						}
 						else
 						{
@@ -534,9 +537,13 @@ namespace DocumentBusiness
 							try
 							{
 								bool b = WelraNor.Global.netProEngine.CopyUserProDocToOtherUser(UserName,ProjectId,this.SubPath,fdoc.PureTransFileName,musr,this.ProjectId,prs.id.ToString()+"\\原文");	
-
+								if(!b)
+									System.Windows.Forms.MessageBox.Show("稿件转交下一译员失败！","提示信息",System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Warning);
 							}
-							catch{}
+							catch
+							{
+								System.Windows.Forms.MessageBox.Show("稿件转交下一译员失败！","提示信息",System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Warning);
+							}
 							
 							if(pss.Length>1)
 							{
@@ -553,6 +560,7 @@ namespace DocumentBusiness
 				catch
 				{
 				}	
+			}
 			}
 		}
 		private model.ProState[] GetProjectState(int proId)
@@ -612,6 +620,7 @@ namespace DocumentBusiness
 				tfile.name = doc.docName;
 				fgf.SetGetFile(tfile);
 				fgf.ShowDialog();
+				fgf.Dispose();
 
 			}
 
