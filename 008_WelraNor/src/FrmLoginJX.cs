@@ -349,9 +349,6 @@ namespace WelraNor
 /////////获得设置
 
 			string s = GlobalNetEngines.netEngine.GetSettingValue("1-2_Dict");
-			bool b = GlobalNetEngines.netEngine.SetSettingValue("1-2_Dict", "Default");
-			s = GlobalNetEngines.netEngine.GetSettingValue("1-2_Dict");
-			 b = GlobalNetEngines.netEngine.SetSettingValue("1-2_Dict", "Default.did");
 			
 
 			// 初始化网络数据访问
