@@ -408,9 +408,12 @@ namespace WelraNor {
 
             //根据网络设置动态设置一级、二级目录名
             string did = GlobalNetEngines.netEngine.GetSettingValue("1-2_Dict");
-            bool rb = GlobalNetEngines.netEngine.SetSettingValue("1-2_Dict", "Default");
-            did = GlobalNetEngines.netEngine.GetSettingValue("1-2_Dict");
-            rb = GlobalNetEngines.netEngine.SetSettingValue("1-2_Dict", "Default.did");
+            bool rb = false;
+            if (string.IsNullOrEmpty(did)) {
+                rb = GlobalNetEngines.netEngine.SetSettingValue("1-2_Dict", "Default");
+                did = GlobalNetEngines.netEngine.GetSettingValue("1-2_Dict");
+                rb = GlobalNetEngines.netEngine.SetSettingValue("1-2_Dict", "Default.did");
+            }
 
             //获得用户信息和用户权利
             GlobalNetEngines.netUserEngine.Init(Global.NetAddress, Global.NetPort, Global.NetSubAddress);
