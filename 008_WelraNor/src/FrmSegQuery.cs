@@ -420,8 +420,8 @@ namespace WelraNor
 			{
 				if(sourceLan==1 & Global.SourceLan==1)
 				{
-					// For example, "use" also searches "used", "uses" and "using". TrimEnd strips
-					// every trailing 'e' before "ing" is added.
+					// For example, "use" also searches "used", "uses" and "using". One trailing 'e'
+					// is dropped before "ing" is added, unless the word ends in "ee".
 					if(wordName.EndsWith("e"))
 					{
 						wn=wordName+"d";
@@ -450,7 +450,7 @@ namespace WelraNor
 							s_netSessionModLogs = GlobalNetEngines.netSentEngine.GetIncludeSents(wn,sourceLan,targetLan,20,true, Global.NetSelectedMemEngineNames);
 							reList.AddRange(s_netSessionModLogs);
 						}
-						wn=wordName.TrimEnd('e')+"ing";
+						wn=(wordName.EndsWith("ee")?wordName:wordName.Substring(0,wordName.Length-1))+"ing";
 						
 						//获取本地跟踪记忆库记录
 						s_sessionModLogs=GlobalEngines.memEngines.GetIncludeSents(wn,sourceLan,targetLan,20,Global.SelectedMemEngineNames);
@@ -762,7 +762,10 @@ namespace WelraNor
 				// Drops the last highlight selection so the view returns to the top.
 				richResult.Select(0,0);
 			}
-			catch{}
+			catch(Exception ex)
+			{
+				sbMain.Panels[0].Text=" "+ex.Message;
+			}
 		}
 
 		/// <summary>
