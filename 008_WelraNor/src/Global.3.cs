@@ -1952,7 +1952,7 @@ namespace WelraNor
                 bool blnSame = false;
                 if (System.IO.File.Exists(desFile))
                 {
-                    if (System.IO.File.GetCreationTime(desFile) == System.IO.File.GetCreationTime(desFile))
+                    if (System.IO.File.GetLastWriteTime(orgFile) == System.IO.File.GetLastWriteTime(desFile))
                     {
                         blnSame = true;
                     }
