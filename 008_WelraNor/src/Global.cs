@@ -1120,12 +1120,16 @@ namespace WelraNor
                     IsEnableMaintainDBContent = true;
 
                 // Server lists are requested only by a net build. If a server call throws, the
-                // outer catch skips every later step in this try, including the local fallbacks
-                // and all config reads below.
+                // local fallbacks and config reads below still run.
                 if (isAppNetVer)
                 {
-                    Domains = GlobalNetEngines.netEngine.GetAllDomain();
-                    Speechs = GlobalNetEngines.netEngine.GetAllSpeech();
+                    try
+                    {
+                        Domains = GlobalNetEngines.netEngine.GetAllDomain();
+                        Speechs = GlobalNetEngines.netEngine.GetAllSpeech();
+                    }
+                    catch
+                    { }
                 }
                 // Each list falls back to local data on its own when it comes back empty. Server
                 // domains can therefore end up mixed with local word classes.
@@ -1134,7 +1138,11 @@ namespace WelraNor
                 if (Speechs.Length < 1)
                 { Speechs = appEngine.GetAllSpeechs(); }
 
-                if (isAppNetVer) { LanguageInfos = GlobalNetEngines.netEngine.GetAllLanguageInfo(); }
+                if (isAppNetVer)
+                {
+                    try { LanguageInfos = GlobalNetEngines.netEngine.GetAllLanguageInfo(); }
+                    catch { }
+                }
 
                 if (LanguageInfos.Length < 1)
                 { LanguageInfos = appEngine.GetAllLanguageInfos(); }
@@ -2396,7 +2404,7 @@ namespace WelraNor
                 bool ee = false;
                 if (System.IO.File.Exists(pluginFileName))
                 {
-                    if (System.IO.File.GetCreationTime(pluginFileName) == System.IO.File.GetCreationTime(pluginFileName))
+                    if (System.IO.File.GetLastWriteTime(pluginFileName) == System.IO.File.GetLastWriteTime(pluginSource))
                     {
                         ee = true;
                     }
