@@ -574,19 +574,19 @@ namespace WelraNor {
 		
 		//检查选择的词典是否合法，如果不合法，修改为Default
 		public static void CheckSelectedNetDataEngines() {
-			if (Global.NetSelectedDictEngineNames.Length < 3) {
+			if (Global.NetSelectedDictEngineNames.Length < 3 && Global.NetSelectedDictEngineNames != "-1") {
 				Global.NetSelectedDictEngineNames = "Default.did";
 			}
 			if (Global.NetMainDictEngineName.Length < 1) {
 				Global.NetMainDictEngineName = "Default.did";
 			}
-			if (Global.NetSelectedTermEngineNames.Length < 3) {
+			if (Global.NetSelectedTermEngineNames.Length < 3 && Global.NetSelectedTermEngineNames != "-1") {
 				Global.NetSelectedTermEngineNames = "Default.tmd";
 			}
 			if (Global.NetMainTermEngineName.Length < 1) {
 				Global.NetMainTermEngineName = "Default.tmd";
 			}
-			if (Global.NetSelectedMemEngineNames.Length < 3) {
+			if (Global.NetSelectedMemEngineNames.Length < 3 && Global.NetSelectedMemEngineNames != "-1") {
 				Global.NetSelectedMemEngineNames = "Default.mem";
 			}
 			if (Global.NetMainMemEngineName.Length < 1) {
