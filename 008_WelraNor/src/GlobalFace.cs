@@ -389,11 +389,11 @@ namespace WelraNor
 					{
 						meaning=" "+meaning;
 					}
-					// Checks selStart+1, not selStart, so the character right after the caret is
-					// not itself tested; e.g. caret 3 in "ab cd" looks at index 4.
-					if (textLength > selStart+1)
+					// Checks the character right after the caret; e.g. caret 3 in "ab cd" looks
+					// at index 3.
+					if (textLength > selStart)
 					{
-						if (richTextBox.Text[selStart+1]!=' ')
+						if (richTextBox.Text[selStart]!=' ')
 						{
 							meaning=meaning+" ";
 						}
@@ -402,9 +402,9 @@ namespace WelraNor
 				else
 				{
 					// At the start of the text only a trailing space can be needed, judged from
-					// index 1.
-					if (textLength>1 
-						&& richTextBox.Text[1]!=' ')
+					// index 0.
+					if (textLength>0 
+						&& richTextBox.Text[0]!=' ')
 						{
 							meaning=meaning+" ";
 						}
