@@ -36,6 +36,9 @@ namespace Helper
 			IntPtr hwnd,
 			int lngHotkey);
 
+		[DllImport("imm32.dll",CharSet=CharSet.Auto)]
+		public static extern bool ImmReleaseContext(IntPtr hwnd,IntPtr himc);
+
 		/// <summary>
 		/// Runs on every activation, so the IME is put back to half-width each time the form gets
 		/// focus.
@@ -67,6 +70,7 @@ namespace Helper
 						}
 					}
 				}
+				ImmReleaseContext(hwnd,HIme);
 			}
 			catch
 			{			
