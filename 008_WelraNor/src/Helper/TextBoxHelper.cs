@@ -17,6 +17,7 @@ namespace Helper
 		/// Field order, sizes and the 32-char face name must match the native layout, because
 		/// cbSize tells the control which format version it is reading.
 		/// </summary>
+		[StructLayout(LayoutKind.Sequential, CharSet=System.Runtime.InteropServices.CharSet.Auto)]
 		public struct CHARFORMAT
 		{
 			public int cbSize;
