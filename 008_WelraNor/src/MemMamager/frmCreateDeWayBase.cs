@@ -2,7 +2,7 @@
  * Builds a reverse-direction memory from the database open in Engine. The OK handler checks the
  * new name and fixes up its ending, copies the database file into the application's data\mem
  * folder, opens the copy as a new MemEngine, and swaps the source and meaning columns and the two
- * language codes with SQL. It then registers the engine globally, reloads and indexes it, raises
+ * language codes with SQL. It then reloads and indexes it, registers the engine globally, raises
  * AddFinished and closes with OK. A failure before registration deletes the copied file.
  */
 using System;
@@ -262,21 +262,26 @@ namespace WelraNor.MemMamager
 			// engine object as well.
 			engine.SetSourceLanguage(this.Engine.TargetLanguage);
 			engine.SetTargetLanguage(this.Engine.SourceLanguage);
-			// Registering the engine lets later duplicate-name checks find this database.
-			GlobalEngines.memEngines.AddEngine(engine);
 			Cursor.Current = Cursors.WaitCursor;
 			try
 			{
 				engine.ReLoadEngine();
 				engine.MakeIndex();
 			}
+			catch (Exception err)
+			{
+				Cursor.Current = Cursors.Default;
+				MessageBox.Show(err.Message,"提示信息",MessageBoxButtons.OK,MessageBoxIcon.Error);
+				System.IO.File.Delete(savePath + dbName2);
+				return;
+			}
 			finally
 			{
-				// Because it sits in finally, the completion message is shown even if reloading or
-				// indexing throws.
 				Cursor.Current = Cursors.Default;
-				MessageBox.Show("生成完毕！","提示信息",MessageBoxButtons.OK,MessageBoxIcon.Information);
 			}
+			// Registering the engine lets later duplicate-name checks find this database.
+			GlobalEngines.memEngines.AddEngine(engine);
+			MessageBox.Show("生成完毕！","提示信息",MessageBoxButtons.OK,MessageBoxIcon.Information);
 			// 触发事件
 			if (AddFinished!=null)
 				AddFinished(this,new AddEventArgs(engine));
