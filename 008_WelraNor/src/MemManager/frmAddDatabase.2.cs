@@ -306,9 +306,9 @@ namespace WelraNor.MemManager
                     string fileFullPath = Global.CurrentAppPath + "\\data\\mem\\";
                     try
                     {
-                        // Overwrite is true, so a file with this name in data\mem that is not a
-                        // loaded engine is replaced by the template.
-                        System.IO.File.Copy(templeatepath + templatefile, fileFullPath + filename, true);
+                        // Overwrite is false, so a file with this name in data\mem that is not a
+                        // loaded engine is kept and the copy fails.
+                        System.IO.File.Copy(templeatepath + templatefile, fileFullPath + filename, false);
                     }
                     catch (Exception ex)
                     {
