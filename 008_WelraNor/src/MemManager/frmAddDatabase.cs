@@ -323,8 +323,10 @@ namespace WelraNor.MemManager
 			bool bExist=false;
 			if(!Global.IsDBmanagerNetVer)
 			{
-				// Locally, a name clash means a loaded engine already has this name.
-				bExist= GlobalEngines.memEngines.GetEngineByName(dbName)!=null;
+				// Locally, a name clash means a loaded engine already has this name or the file
+				// already exists in the data folder.
+				bExist= GlobalEngines.memEngines.GetEngineByName(dbName)!=null
+					|| File.Exists(Global.CurrentAppPath+"/data/mem/"+dbName);
 			}
 			else
 			{
