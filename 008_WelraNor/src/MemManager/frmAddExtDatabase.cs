@@ -293,8 +293,14 @@ namespace WelraNor.MemManager
 				}
 				overwrite = true;
 			}
+			string backup = null;
 			try
 			{
+				if (overwrite && File.Exists(basePath+newName))
+				{
+					backup = Path.GetTempFileName();
+					File.Copy(basePath+newName,backup,true);
+				}
 				// Overwrites any file of that name in the memory folder, because the prompt above
 				// only fires for registered engine names.
 				File.Copy(filename,basePath+newName,true);
@@ -316,8 +322,29 @@ namespace WelraNor.MemManager
 			}
 			if (!engine.IsInited) 
 			{
+				if (backup != null)
+				{
+					try
+					{
+						File.Copy(backup,basePath+newName,true);
+						File.Delete(backup);
+					}
+					catch
+					{
+					}
+				}
 				MessageBox.Show("增加库失败！", "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				return ;
+			}
+			if (backup != null)
+			{
+				try
+				{
+					File.Delete(backup);
+				}
+				catch
+				{
+				}
 			}
 
 			// The old engine is removed only after the new one has initialised, so a load failure
@@ -352,7 +379,8 @@ namespace WelraNor.MemManager
 				// "Target-Source_Mem"; any other pair is not selected.
 				if(engine.SourceLanguage==Global.SourceLan && engine.TargetLanguage==Global.TargetLan)
 				{
-					Global.SelectedMemEngineNames =Global.SelectedMemEngineNames + ";" +engine.Name;
+					if ((";" + Global.SelectedMemEngineNames + ";").IndexOf(";" + engine.Name + ";") < 0)
+						Global.SelectedMemEngineNames =Global.SelectedMemEngineNames + ";" +engine.Name;
 					GlobalEngines.memEngines.SelectedEngineNames = Global.SelectedMemEngineNames ;
 
 					ss="Mem" ;
@@ -363,7 +391,8 @@ namespace WelraNor.MemManager
 				}
 				else if(engine.SourceLanguage==Global.TargetLan && engine.TargetLanguage==Global.SourceLan)
 				{
-					Global.DeWaySelectedMemEngineNames = Global.DeWaySelectedMemEngineNames + ";" +engine.Name;
+					if ((";" + Global.DeWaySelectedMemEngineNames + ";").IndexOf(";" + engine.Name + ";") < 0)
+						Global.DeWaySelectedMemEngineNames = Global.DeWaySelectedMemEngineNames + ";" +engine.Name;
 
 					ss="Mem" ;
 					keyPre= Global.TargetLan.ToString()+"-"+Global.SourceLan.ToString()+
