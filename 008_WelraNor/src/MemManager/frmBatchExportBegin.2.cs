@@ -459,6 +459,7 @@ namespace WelraNor.MemManager
 				{
 					string mess = ex.Message;
 					result = false;
+					throw;
 				}
 				finally
 				{
@@ -588,7 +589,7 @@ namespace WelraNor.MemManager
 				h =	"<header creationtool=\"PowerTrans Editor\" " +
 							"segtype=\"sentence\" " +
 							"srclang=\"" + srclang + "\" " +		//"ZH-CN"
-							"creationid=\"" + Global.UserName + "\">\r\n" +
+							"creationid=\"" + System.Security.SecurityElement.Escape(Global.UserName) + "\">\r\n" +
 							"</header>";
 				
 				string e;
@@ -625,6 +626,7 @@ namespace WelraNor.MemManager
 				catch(Exception ex)
 				{
 					string mess = ex.Message;
+					throw;
 				}
 				finally
 				{
@@ -1116,7 +1118,14 @@ namespace WelraNor.MemManager
 				//导出到记忆库文件
 				else if ( isBaseFile )
 				{
-					isOk = ExportSentsToBase(sents,toFileName,isAppend);
+					try
+					{
+						isOk = ExportSentsToBase(sents,toFileName,isAppend);
+					}
+					catch
+					{
+						System.Windows.Forms.MessageBox.Show("导出过程中发生了错误。","提示信息",System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Hand);
+					}
 				}
 			}
 		}
