@@ -458,6 +458,7 @@ namespace WelraNor.MemManager
 				{
 					string str = e.Message; 
 					result = false;
+					throw;
 				}
 				finally
 				{
@@ -481,6 +482,7 @@ namespace WelraNor.MemManager
 		private bool ExportSentsToExcel(Sent[] sents,string toFileName,bool isAppend)
 		{
 			bool result = false;
+			ExcelHelper excelHelper = null;
 			if(sents.Length<1) return false;
 
 			lblDoWithRecord.Visible = true;
@@ -500,7 +502,7 @@ namespace WelraNor.MemManager
 
 				int nowRowIndex = 0;
 				
-				ExcelHelper excelHelper = null;
+				excelHelper = null;
 				if(isFile) 
 				{
 					nowRowIndex = ExcelHelper.ReadExceRecordCount(toFileName,"Sheet1");
@@ -541,6 +543,15 @@ namespace WelraNor.MemManager
 			}
 			catch
 			{
+				if(excelHelper!=null)
+				{
+					try
+					{
+						excelHelper.Dispose();
+					}
+					catch{}
+					excelHelper = null;
+				}
 			}
 
 			lblDoWithRecord.Visible = false;
@@ -608,6 +619,7 @@ namespace WelraNor.MemManager
 				catch(Exception e)
 				{
 					string s12 = e.Message; 
+					throw;
 				}
 				finally
 				{
@@ -786,6 +798,7 @@ namespace WelraNor.MemManager
 			frm.ImportCanceled += new WelraNor.MemManager.frmBatchImportProgress.ImportHandle(DoImportCanceled);
 			frm.ErrorHandle += new WelraNor.MemManager.frmBatchImportProgress.ImportHandle(DoImportErrorHandle);
 			frm.ShowDialog();
+			frm.Dispose();
 			return true;
 		}
 
