@@ -1179,6 +1179,7 @@ namespace WelraNor.MemManager
             // Modal. Finish, cancel and error all reach DoImportFinishedHandle, so this form's
             // ImportFinished is raised in every outcome.
             fm.ShowDialog();
+            fm.Dispose();
         }
 
         #endregion
@@ -1779,6 +1780,9 @@ namespace WelraNor.MemManager
             }
             catch
             {
+                this.lvSents.Items.Clear();
+                SetRecordLabel(0);
+                System.Windows.Forms.MessageBox.Show("读取文件时发生错误！", "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
             finally
             {
