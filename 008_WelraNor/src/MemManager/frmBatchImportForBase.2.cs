@@ -98,6 +98,11 @@ namespace WelraNor.MemManager
 				{
 					components.Dispose();
 				}
+				if (SourceEngine != null)
+				{
+					SourceEngine.Destroy();
+					SourceEngine = null;
+				}
 			}
 			base.Dispose( disposing );
 		}
@@ -384,6 +389,7 @@ namespace WelraNor.MemManager
             this.btnBrowser.Size = new System.Drawing.Size(48, 23);
             this.btnBrowser.TabIndex = 12;
             this.btnBrowser.Text = "浏览";
+            this.btnBrowser.Click += new System.EventHandler(this.btnBrowser_Click);
             // 
             // edtFileName
             // 
@@ -809,11 +815,23 @@ namespace WelraNor.MemManager
             this.Close();
         }
 
+        private void btnBrowser_Click(object sender, EventArgs e)
+        {
+            using (OpenFileDialog dlg = new OpenFileDialog())
+            {
+                if (dlg.ShowDialog(this) == DialogResult.OK)
+                {
+                    edtFileName.Text = dlg.FileName;
+                }
+            }
+        }
+
         private void btnPreview_Click(object sender, EventArgs e)
         {
             Cursor.Current = Cursors.WaitCursor;
             try
             {
+                FileName = edtFileName.Text;
                 Sents = GetSentsFromBaseFile(FileName, -1, false);
                 this.Refresh();
                 AddSentsToListView(Sents, lvSents, 100);
