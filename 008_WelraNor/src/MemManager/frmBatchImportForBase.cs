@@ -90,6 +90,11 @@ namespace WelraNor.MemManager
 				{
 					components.Dispose();
 				}
+				if(SourceEngine != null)
+				{
+					SourceEngine.Destroy();
+					SourceEngine = null;
+				}
 			}
 			base.Dispose( disposing );
 		}
@@ -540,6 +545,7 @@ namespace WelraNor.MemManager
 			frm.ImportCanceled += new WelraNor.MemManager.frmBatchImportProgress.ImportHandle(this.DoImportCanceled);
 			frm.ErrorHandle += new WelraNor.MemManager.frmBatchImportProgress.ImportHandle(this.DoImportErrorHandle);
 			frm.ShowDialog();		
+			frm.Dispose();
 		}
 
 		private void InitLanguageAndDomain()
