@@ -345,6 +345,7 @@ namespace WelraNor.MemManager
 			this.btnBrowser.Size = new System.Drawing.Size(48, 23);
 			this.btnBrowser.TabIndex = 56;
 			this.btnBrowser.Text = "浏览";
+			this.btnBrowser.Click += new System.EventHandler(this.btnBrowser_Click);
 			// 
 			// edtFileName
 			// 
@@ -353,6 +354,7 @@ namespace WelraNor.MemManager
 			this.edtFileName.Size = new System.Drawing.Size(344, 21);
 			this.edtFileName.TabIndex = 55;
 			this.edtFileName.Text = "";
+			this.edtFileName.TextChanged += new System.EventHandler(this.edtFileName_TextChanged);
 			// 
 			// lblFileName
 			// 
@@ -519,7 +521,7 @@ namespace WelraNor.MemManager
 		private void SetRecordLabel(int count)
 		{
 			lblRecord.Text = "共有" + count.ToString() + "条记录";
-			lblRecord.Visible = (count > 1);
+			lblRecord.Visible = (count > 0);
 		}
 
 		//导入数据到DB
@@ -980,6 +982,20 @@ namespace WelraNor.MemManager
 			{
 				ImportFinishedHandle -= value;
 			}
+		}
+
+		private void btnBrowser_Click(object sender, System.EventArgs e)
+		{
+			using (OpenFileDialog dlg = new OpenFileDialog())
+			{
+				if (dlg.ShowDialog(this) == DialogResult.OK)
+					edtFileName.Text = dlg.FileName;
+			}
+		}
+
+		private void edtFileName_TextChanged(object sender, System.EventArgs e)
+		{
+			FileName = edtFileName.Text;
 		}
 
 		private void gbxFileOptions_Enter(object sender, System.EventArgs e)
