@@ -548,12 +548,12 @@ namespace WelraNor.MemManager
 
         /// <summary>
         /// Shows the file's full record count, not the number of pairs kept; the label is hidden
-        /// for 0 and also for exactly 1.
+        /// for 0.
         /// </summary>
         private void SetRecordLabel(int count)
         {
             lblRecord.Text = "共有" + count.ToString() + "条记录";
-            lblRecord.Visible = (count > 1);
+            lblRecord.Visible = (count > 0);
         }
 
         /// <summary>
@@ -577,6 +577,7 @@ namespace WelraNor.MemManager
             frm.ErrorHandle += new frmBatchImportProgress.ImportHandle(this.DoImportErrorHandle);
 
             frm.ShowDialog();
+            frm.Dispose();
         }
 
         /// <summary>
