@@ -448,11 +448,12 @@ namespace WelraNor.MemManager
         System.Text.Encoding FileCode=System.Text.Encoding.Default;
         // Encoding.Default is the system ANSI code page, so a file saved as Unicode will not split
         // into readable pairs here.
-        StreamReader myReader=new StreamReader(fileName,FileCode);
+        StreamReader myReader=null;
         char split = GetSplitChar();
         string line;
         try
         {
+          myReader=new StreamReader(fileName,FileCode);
           int nLen=0; //当前行有数据就是非空行
           string enStr,cnStr;
 
@@ -538,7 +539,7 @@ namespace WelraNor.MemManager
         private void SetRecordLabel(int count)
         {
             lblRecord.Text = "共有" + count.ToString() + "条记录";
-            lblRecord.Visible = (count > 1);
+            lblRecord.Visible = (count > 0);
         }
 
         private void ImportSentsToDB(Sent[] sents, Database  db, int domain)
@@ -554,6 +555,7 @@ namespace WelraNor.MemManager
           frm.ErrorHandle += new frmBatchImportProgress.ImportHandle(DoImportErrorHandle);
 
           frm.ShowDialog();
+          frm.Dispose();
         }
 
         /// <summary>
@@ -869,7 +871,8 @@ namespace WelraNor.MemManager
           Cursor.Current = Cursors.WaitCursor;
           try
           {
-            // Re-reads from the FileName field, not from the text in edtFileName.
+            // Re-reads from the path currently in edtFileName.
+            FileName = edtFileName.Text;
             Sents = GetSentsFromCyraren25File(FileName);
             this.Refresh();
             AddSentsToListView(Sents, lvSents, 100);
