@@ -559,7 +559,7 @@ namespace WelraNor.MemManager
 		private void SetRecordLabel(int count)
 		{
 			lblRecord.Text = "共有"+count.ToString()+"条记录";
-			lblRecord.Visible = (count>1);
+			lblRecord.Visible = (count>0);
 		}
 
 		/// <summary>
@@ -591,8 +591,8 @@ namespace WelraNor.MemManager
 		{
 			model.Language[] languages = Global.Languages;
 			model.Domain[] domains = Global.Domains;
-			model.Language sLanguage = Global.GetLanguageById(this.SourceLan);
-			model.Language tLanguage = Global.GetLanguageById(this.TargetLan);
+			model.Language sLanguage = Global.GetLanguageById(this.DB.SourceLanguage);
+			model.Language tLanguage = Global.GetLanguageById(this.DB.TargetLanguage);
 			model.Domain domain = Global.GetDomainById(this.Domain);
 			if(this.DB.SourceLanguage<1)
 			{
