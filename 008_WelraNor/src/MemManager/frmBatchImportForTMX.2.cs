@@ -471,8 +471,8 @@ namespace WelraNor.MemManager
         private void SetRecordLabel(int count)
         {
             lblRecord.Text = "共有" + count.ToString() + "条记录";
-            // The label is hidden for 0 or 1 records, though its text is still updated.
-            lblRecord.Visible = count > 1;
+            // The label is hidden for 0 records, though its text is still updated.
+            lblRecord.Visible = count > 0;
         }
         private void ImportSentsToDB(model.Sent[] sents, model.Database db, int domain)
         {
@@ -492,6 +492,7 @@ namespace WelraNor.MemManager
             frm.ImportCanceled += new frmBatchImportProgress.ImportHandle(this.DoImportCanceled);
             frm.ErrorHandle += new frmBatchImportProgress.ImportHandle(this.DoImportErrorHandle);
             frm.ShowDialog();
+            frm.Dispose();
         }
         private void InitLanguageAndDomain()
         {
