@@ -426,8 +426,7 @@ namespace WelraNor.MemManager
         public Database DB = null;
 
         /// <summary>
-        /// Used on load to look up the single fixed language shown when DB has one, and overwritten
-        /// on Start with the combo selection.
+        /// Overwritten on Start with the combo selection.
         /// </summary>
         public int SourceLan = 0;
         public int TargetLan = 0;
@@ -483,13 +482,13 @@ namespace WelraNor.MemManager
 		}
 
 		/// <summary>
-		/// The label is visible only when the count exceeds one, so a file with zero or one record
+		/// The label is visible only when the count is above zero, so a file with no record
 		/// shows no count.
 		/// </summary>
 		private void SetRecordLabel(int count)
 		{
 			lblRecord.Text = "共有" + count.ToString() + "条记录";
-            lblRecord.Visible = (count > 1);
+            lblRecord.Visible = (count > 0);
 		}
 
 		/// <summary>
@@ -509,11 +508,12 @@ namespace WelraNor.MemManager
             frm.ImportCanceled += new frmBatchImportProgress.ImportHandle(DoImportCanceled);
             frm.ErrorHandle += new frmBatchImportProgress.ImportHandle(DoImportErrorHandle);
             frm.ShowDialog();
+            frm.Dispose();
         }
 
         /// <summary>
         /// When DB already has a language id of 1 or more, that combo holds only the language
-        /// looked up from this form's SourceLan or TargetLan; otherwise it holds all languages.
+        /// looked up from DB's SourceLanguage or TargetLanguage; otherwise it holds all languages.
         /// Nothing is selected afterwards, so the user must pick each entry before Start, or
         /// GetSelectLanId yields -1.
         /// </summary>
@@ -522,8 +522,8 @@ namespace WelraNor.MemManager
             Language[] lans = Global.Languages;
             Domain[] doms = Global.Domains;
 
-            Language sourceLan = Global.GetLanguageById(this.SourceLan);
-            Language targetLan = Global.GetLanguageById(this.TargetLan);
+            Language sourceLan = Global.GetLanguageById(this.DB.SourceLanguage);
+            Language targetLan = Global.GetLanguageById(this.DB.TargetLanguage);
             Domain dom = Global.GetDomainById(this.Domain);
 
             if (this.DB.SourceLanguage < 1)
