@@ -631,8 +631,8 @@ namespace WelraNor.MemManager
 		private void SetRecordLabel(int count)
 		{
 			lblRecord.Text = "共有" + count.ToString() + "条记录";
-			// The label is hidden for 0 or 1 records and shown only from 2 up.
-			lblRecord.Visible = (count > 1);
+			// The label is hidden for 0 records and shown from 1 up.
+			lblRecord.Visible = (count > 0);
 
 		}
 		 #endregion
@@ -658,6 +658,7 @@ namespace WelraNor.MemManager
 
 			// Modal, so this method returns only after the progress form closes.
 			frm.ShowDialog();
+			frm.Dispose();
 		}
 		 #endregion
 		#region 初始化语言和专业combobox框
