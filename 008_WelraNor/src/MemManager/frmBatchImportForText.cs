@@ -658,6 +658,7 @@ namespace WelraNor.MemManager
 			f.ErrorHandle += new frmBatchImportProgress.ImportHandle(DoImportErrorHandle);
 
 			f.ShowDialog();
+			f.Dispose();
 		}
 
 		/// <summary>
