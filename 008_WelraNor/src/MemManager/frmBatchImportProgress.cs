@@ -257,10 +257,10 @@ namespace WelraNor.MemManager
 				// The local mode needs an engine named DB.name. SetDB must be called before the
 				// first tick in both modes.
 				engine = this.Engine != null ? this.Engine : GlobalEngines.memEngines.GetEngineByName(DB.name);
-				if(engine == null) return;
+				if(engine == null) { HasError = true; Close(); return; }
 			}
 
-			if (mysents.Length<1) return;
+			if (mysents.Length<1) { Close(); return; }
 			
 			CanImport = true;
 			
@@ -312,7 +312,7 @@ namespace WelraNor.MemManager
 					}
 				}
 				this.Refresh();
-				Finished = true;
+				Finished = CanImport;
 			}
 			catch(Exception)
 			{
