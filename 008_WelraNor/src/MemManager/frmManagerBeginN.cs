@@ -645,7 +645,12 @@ namespace WelraNor.MemManager
 			}
 
 			bool ok = false;
-			ok = GlobalNetEngines.netSentEngine.DeleteMemDB(engineName);
+			if(FileType == 1)
+				ok = GlobalNetEngines.netDictEngine.DeleteDictDB(engineName);
+			else if(FileType == 2)
+				ok = GlobalNetEngines.netDictEngine.DeleteTermDB(engineName);
+			else if(FileType == 3)
+				ok = GlobalNetEngines.netSentEngine.DeleteMemDB(engineName);
 
 			// The row is removed only when the server reports success, so a failed delete leaves
 			// the list unchanged.
@@ -746,7 +751,12 @@ namespace WelraNor.MemManager
 			// An exception is reported the same as a failed build, because ok stays false.
 			try
 			{
-				ok = GlobalNetEngines.netSentEngine.MakeMemIndex(engineName);
+				if(FileType == 1)
+					ok = GlobalNetEngines.netDictEngine.MakeDictIndex(engineName);
+				else if(FileType == 2)
+					ok = GlobalNetEngines.netDictEngine.MakeTermIndex(engineName);
+				else if(FileType == 3)
+					ok = GlobalNetEngines.netSentEngine.MakeMemIndex(engineName);
 			}
 			catch
 			{
