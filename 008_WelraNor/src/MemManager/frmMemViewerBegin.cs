@@ -442,6 +442,7 @@ namespace WelraNor.MemManager
 			f.ModifyFinished += new frmModifyDatabase.ModifyHandle(DoModifyFinished);
 			f.SetLanguages(Global.Languages);
 			f.ShowDialog();
+			f.Dispose();
 		}
 
 		private void DoAddFinished(object sender, frmAddDatabase.AddEventArgs e)
@@ -482,6 +483,7 @@ namespace WelraNor.MemManager
 			f.AddFinished += new frmAddDatabase.AddHandle(DoAddFinished);
 			f.SetLanguages(Global.Languages);
 			f.ShowDialog();
+			f.Dispose();
 		}
 
 		private void btnDelete_Click(object sender, System.EventArgs e)
@@ -583,6 +585,7 @@ namespace WelraNor.MemManager
 			frmAddExtDatabase f = new frmAddExtDatabase();
 			f.AddFinished += new frmAddExtDatabase.AddHandle(DoAddExtFinished);
 			f.ShowDialog();
+			f.Dispose();
 		}
 
 		private void lvDict_DoubleClick(object sender, System.EventArgs e)
