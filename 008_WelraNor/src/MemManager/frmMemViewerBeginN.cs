@@ -105,7 +105,7 @@ namespace WelraNor.MemManager
 							item1.Text = database1.name;
 							item1.StateImageIndex = 0;
 							string text4 = database1.Description;
-							if (text4.Length < 1)
+							if (string.IsNullOrEmpty(text4))
 							{
 								text4 = "无说明";
 							}
@@ -131,6 +131,7 @@ namespace WelraNor.MemManager
 			}
 			catch
 			{
+				MessageBox.Show("读取库列表失败！", "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			}
 			finally
 			{
