@@ -535,9 +535,16 @@ namespace WelraNor.MemManager
             if (Sent != null)
             {
                 // sent refers to the same object as Sent. The assignments below change it before
-                // validation and saving, so it already holds the edited values if either step
-                // returns early.
+                // validation and saving, so the previous values are kept and put back if either
+                // step fails.
                 model.Sent sent = Sent;
+                string oldMeaning = sent.Meaning;
+                int oldSourceLanguage = sent.SourceLanguage;
+                int oldTargetLanguage = sent.TargetLanguage;
+                int oldDomain = sent.Domain;
+                string oldRemark = sent.Remark;
+                var oldModifyUser = sent.ModifyUser;
+                string oldExString = sent.ExString;
                 sent.Meaning = edtMeaning.Text.Trim();
                 sent.SourceLanguage = GetSelectLanId(cbxSourceLan);
                 sent.TargetLanguage = GetSelectLanId(cbxTargetLan);
@@ -549,6 +556,13 @@ namespace WelraNor.MemManager
                 // closing, and the user can correct the text.
                 if (!Share.CheckSubDomain(sent.ExString, true))               
                 {
+                    sent.Meaning = oldMeaning;
+                    sent.SourceLanguage = oldSourceLanguage;
+                    sent.TargetLanguage = oldTargetLanguage;
+                    sent.Domain = oldDomain;
+                    sent.Remark = oldRemark;
+                    sent.ModifyUser = oldModifyUser;
+                    sent.ExString = oldExString;
                     return;
                 }
 
@@ -564,6 +578,13 @@ namespace WelraNor.MemManager
                 }
                 if (!res)
                 {
+                    sent.Meaning = oldMeaning;
+                    sent.SourceLanguage = oldSourceLanguage;
+                    sent.TargetLanguage = oldTargetLanguage;
+                    sent.Domain = oldDomain;
+                    sent.Remark = oldRemark;
+                    sent.ModifyUser = oldModifyUser;
+                    sent.ExString = oldExString;
                     MessageBox.Show("修改失败!");
                 }
                 else
