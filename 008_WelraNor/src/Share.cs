@@ -601,6 +601,7 @@ namespace WelraNor
 			for(int i=0; i<wordList.Count; i++)
 			{
 				word = (string)wordList[i] ;
+				meaning = "" ;
 				try
 				{
 					meaning = GlobalFace.wordBox.GetWordFirstMeaning(word) ;
@@ -1169,10 +1170,12 @@ namespace WelraNor
 				// 99% matches are sorted as if they were 59%, so they land after every 60% match,
 				// and they are set back to 99 after the sort. The array is sorted in place, and
 				// the returned array is the same object as the one passed in.
+				ArrayList sents99 = new ArrayList() ;
 				for(int i=0; i<sents.Length; i++)
 				{
 					if(sents[i].Similarity == 99)
 					{
+						sents99.Add(sents[i]) ;
 						sents[i].Similarity = 59 ;
 					}
 				}
@@ -1192,7 +1195,7 @@ namespace WelraNor
 				}
 				for(int i=0; i<sents.Length; i++)
 				{
-					if(sents[i].Similarity == 59)
+					if(sents[i].Similarity == 59 && sents99.Contains(sents[i]))
 					{
 						sents[i].Similarity = 99 ;
 					}
@@ -1297,18 +1300,20 @@ namespace WelraNor
 
 			string path = GetPathFromWholeFileName(fileName) ;
 			XmlDocument doc = null ;
+			bool hasOwnDtd = HasTMXDtdFile(path) ;
 			try
 			{
-				// The tmx*.dtd files are copied next to the TMX file only for the duration of the
-				// load. The finally block removes them again whether the load succeeds or fails.
-				CopyTMXDtdFile(path) ;
+				// When the folder has no tmx*.dtd files of its own, they are copied next to the TMX
+				// file only for the duration of the load. The finally block removes them again
+				// whether the load succeeds or fails.
+				if(!hasOwnDtd) CopyTMXDtdFile(path) ;
 				doc = org.quanora.helper.XmlHelper.loadXmlFromFile(fileName) ;
 			}
 			catch
 			{}
 			finally
 			{
-				DeleteTMXDtdFile(path) ;
+				if(!hasOwnDtd) DeleteTMXDtdFile(path) ;
 			}
 			if(doc == null) return new model.Sent[0] ;
 
@@ -1777,8 +1782,8 @@ namespace WelraNor
 			try
 			{
 				string appName = appPathAndName.Substring(appPathAndName.LastIndexOfAny(new char[] { '\\', '/' }) + 1) ; 
-				// Even this read opens the Run key for writing and creates it if it is absent.
-				key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run", true) ;
+				// This read opens the Run key read-only and creates it if it is absent.
+				key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run", false) ;
 				if(key == null)
 				{
 					//如果为空则创建一个
@@ -2238,6 +2243,7 @@ namespace WelraNor
 					{
 						sents.RemoveAt(i-1) ;
 						sents.Insert(i, tempSent1) ;
+						if(i > 1) i -= 2 ;
 					}
 				}
 				catch
@@ -2368,6 +2374,20 @@ namespace WelraNor
 			}
 			catch{}
 		}
+		/// <summary>
+		/// 判断目录中是否已有TMX的DTD文件
+		/// </summary>
+		/// <param name="path"></param>
+		/// <returns></returns>
+		private static bool HasTMXDtdFile(string path)
+		{
+			if(path == null || path.Length < 1) return false ;
+			for(int i=1; i<=5; i++)
+			{
+				if(File.Exists(path + "/tmx1" + i + ".dtd")) return true ;
+			}
+			return false ;
+		}
 		#endregion
 
 		#region 拿到计算机的唯一号
@@ -2479,6 +2499,7 @@ namespace WelraNor
 				return false ;
 			}
 
+			ExcelHelper eh = null ;
 			try
 			{
 				// Only isAppend false deletes an existing file. Otherwise rows are added to it.
@@ -2492,7 +2513,7 @@ namespace WelraNor
 
 				bool fileExists = File.Exists(toFileName) ;
 				int rowCount = 0 ;
-				ExcelHelper eh = null ;
+				eh = null ;
 				if(fileExists)
 				{
 					rowCount = ExcelHelper.ReadExceRecordCount(toFileName, "Sheet1") ;
@@ -2541,6 +2562,15 @@ namespace WelraNor
 			{ }
 			finally
 			{
+				if(eh != null)
+				{
+					try
+					{
+						eh.Dispose() ;
+					}
+					catch
+					{ }
+				}
 				Cursor.Current = Cursors.Default ;
 			}
 
@@ -2561,6 +2591,7 @@ namespace WelraNor
 				return false ;
 			}
 
+			ExcelHelper eh = null ;
 			try
 			{
 				if(File.Exists(toFileName))
@@ -2573,7 +2604,7 @@ namespace WelraNor
 
 				bool fileExists = File.Exists(toFileName) ;
 				int rowCount = 0 ;
-				ExcelHelper eh = null ;
+				eh = null ;
 				if(fileExists)
 				{
 					rowCount = ExcelHelper.ReadExceRecordCount(toFileName, "Sheet1") ;
@@ -2619,6 +2650,15 @@ namespace WelraNor
 			{ }
 			finally
 			{
+				if(eh != null)
+				{
+					try
+					{
+						eh.Dispose() ;
+					}
+					catch
+					{ }
+				}
 				Cursor.Current = Cursors.Default ;
 			}
 
