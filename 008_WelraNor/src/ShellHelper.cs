@@ -22,7 +22,8 @@ namespace WelraNor
             int i = -1;
             try
             {
-                System.Diagnostics.Process proc = new System.Diagnostics.Process();
+                using (System.Diagnostics.Process proc = new System.Diagnostics.Process())
+                {
                 // With shell execute on, appName may be a document or URL opened by its associated
                 // program.
                 proc.StartInfo.UseShellExecute = isUseShell; 
@@ -30,6 +31,7 @@ namespace WelraNor
                 proc.StartInfo.Arguments = Arguments;
                 proc.Start();
                 i = proc.Id;
+                }
             }
             catch { }//do nothing;
             return i;
