@@ -300,10 +300,10 @@ namespace WelraNor.TermManager
 
                 try
                 {
-                    // Overwrite is true, but the existence check above has already rejected a name
+                    // Overwrite is false, and the existence check above has already rejected a name
                     // that the local engine list knows about. A file on disk that no loaded engine
-                    // names would be replaced silently.
-                    System.IO.File.Copy(tplPath + tplName, targetPath + fileName, true);
+                    // names makes the copy fail, and the error is shown below.
+                    System.IO.File.Copy(tplPath + tplName, targetPath + fileName, false);
                 }
                 catch (Exception ee)
                 {
