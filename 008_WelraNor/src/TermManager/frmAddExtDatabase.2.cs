@@ -281,8 +281,14 @@ namespace WelraNor.TermManager
 				}
 
 			}
+			string backupFile=null;
 			try
 			{
+				if(isExisted&&System.IO.File.Exists(termPath+fileName))
+				{
+					backupFile=System.IO.Path.GetTempFileName();
+					System.IO.File.Copy(termPath+fileName,backupFile,true);
+				}
 				// The copy overwrites an existing file of the same name and runs before the engine
 				// is loaded.
 				System.IO.File.Copy(fullFileName,termPath+fileName,true);
@@ -305,9 +311,30 @@ namespace WelraNor.TermManager
 			}
 			if(!engine.IsInited)
 			{
+				if(backupFile!=null)
+				{
+					try
+					{
+						System.IO.File.Copy(backupFile,termPath+fileName,true);
+						System.IO.File.Delete(backupFile);
+					}
+					catch
+					{
+					}
+				}
 				MessageBox.Show("增加库失败！","提示信息",MessageBoxButtons.OK,MessageBoxIcon.Exclamation);
 				return;	
 
+			}
+			if(backupFile!=null)
+			{
+				try
+				{
+					System.IO.File.Delete(backupFile);
+				}
+				catch
+				{
+				}
 			}
 			// The old engine is removed before the new one is added, so only one engine keeps this
 			// name.
@@ -338,7 +365,8 @@ namespace WelraNor.TermManager
 				// selected.
 				if(engine.SourceLanguage==Global.SourceLan&&engine.TargetLanguage==Global.TargetLan)
 				{
-					Global.SelectedTermEngineNames=Global.SelectedTermEngineNames+";"+engine.Name;
+					if(Array.IndexOf((Global.SelectedTermEngineNames+"").Split(';'),engine.Name)<0)
+						Global.SelectedTermEngineNames=Global.SelectedTermEngineNames+";"+engine.Name;
 					GlobalEngines.termEngines.SelectedEngineNames =Global.SelectedTermEngineNames;
 					// The settings key is "source-target_Term", e.g. "A-B_Term".
 					string dic=Global.SourceLan.ToString()+"-"+Global.TargetLan.ToString()+"_";
@@ -348,7 +376,8 @@ namespace WelraNor.TermManager
 				else if(engine.SourceLanguage==Global.TargetLan&&engine.TargetLanguage==Global.SourceLan)
 				{
 					// Only the forward list is also pushed to termEngines.SelectedEngineNames.
-					Global.DeWaySelectedTermEngineNames=Global.DeWaySelectedTermEngineNames+";"+engine.Name;
+					if(Array.IndexOf((Global.DeWaySelectedTermEngineNames+"").Split(';'),engine.Name)<0)
+						Global.DeWaySelectedTermEngineNames=Global.DeWaySelectedTermEngineNames+";"+engine.Name;
 
 					string dic=Global.TargetLan.ToString()+"-"+Global.SourceLan.ToString()+"_";
 					string registryItemName=dic+dbType;
