@@ -278,8 +278,14 @@ namespace WelraNor.TermManager
 				}
 				bIsDel = true;
 			}
+			string sBackFile = null;
 			try
 			{
+				if(bIsDel && File.Exists(sToFile+strSheetName))
+				{
+					sBackFile = Path.GetTempFileName();
+					File.Copy(sToFile+strSheetName,sBackFile,true);
+				}
 				// Overwrite is allowed here because a same-named base was either absent or
 				// confirmed for replacement above.
 				File.Copy(sFile,sToFile+strSheetName,true);
@@ -302,8 +308,27 @@ namespace WelraNor.TermManager
 			// A base that failed to initialise is not registered.
 			if(!engine.IsInited)
 			{
+				if(sBackFile!=null)
+				{
+					try
+					{
+						File.Copy(sBackFile,sToFile+strSheetName,true);
+						File.Delete(sBackFile);
+					}
+					catch
+					{}
+				}
 				MessageBox.Show("增加库失败！","提示信息",MessageBoxButtons.OK,MessageBoxIcon.Warning);
 				return;
+			}
+			if(sBackFile!=null)
+			{
+				try
+				{
+					File.Delete(sBackFile);
+				}
+				catch
+				{}
 			}
 			// The old engine is removed before the new one is added, so the list keeps one engine
 			// per name.
@@ -334,7 +359,8 @@ namespace WelraNor.TermManager
 				// ';'.
 				if(engine.SourceLanguage == Global.SourceLan && engine.TargetLanguage == Global.TargetLan)
 				{
-					Global.SelectedTermEngineNames += ";"+engine.Name;
+					if((";"+Global.SelectedTermEngineNames+";").IndexOf(";"+engine.Name+";")<0)
+						Global.SelectedTermEngineNames += ";"+engine.Name;
 					GlobalEngines.termEngines.SelectedEngineNames=Global.SelectedTermEngineNames;
 					sPrefix = Global.SourceLan.ToString()+"-"+Global.TargetLan.ToString()+"_";
 					sKey = sPrefix+sTermKey;
@@ -342,7 +368,8 @@ namespace WelraNor.TermManager
 				}
 				else if(engine.SourceLanguage == Global.TargetLan && engine.TargetLanguage == Global.SourceLan)
 				{
-					Global.DeWaySelectedTermEngineNames += ";"+engine.Name;
+					if((";"+Global.DeWaySelectedTermEngineNames+";").IndexOf(";"+engine.Name+";")<0)
+						Global.DeWaySelectedTermEngineNames += ";"+engine.Name;
 					sPrefix = Global.TargetLan.ToString()+"-"+Global.SourceLan.ToString()+"_";
 					sKey = sPrefix+sTermKey;
 					Global.appEngine.SetSettingValue(sKey,Global.DeWaySelectedTermEngineNames);
