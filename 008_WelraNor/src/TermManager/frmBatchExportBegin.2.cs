@@ -521,6 +521,7 @@ namespace WelraNor.TermManager
                         }
                         sw.WriteLine(line);
                     }
+                    result = true;
                 }
                 catch (Exception err)
                 {
@@ -533,7 +534,6 @@ namespace WelraNor.TermManager
                     {
                         sw.Flush();
                         sw.Close();
-                        result = true;
                     }
                 }
             }
@@ -561,6 +561,7 @@ namespace WelraNor.TermManager
             // Shows per-row progress. It is hidden again at the end whether or not the export
             // succeeded.
             lblDoWithRecord.Visible = true;
+            ExcelHelper xls = null;
             try
             {
                 //处理文件存在时的逻辑
@@ -575,7 +576,7 @@ namespace WelraNor.TermManager
                 // on, an existing file means append mode.
                 bool fileExists = File.Exists(toFileName);
                 int startLine = 0;
-                ExcelHelper xls = null;
+                xls = null;
                 if (fileExists)
                 {
                     // The number of rows already in Sheet1, used as the offset for the new rows.
@@ -618,6 +619,13 @@ namespace WelraNor.TermManager
             }
             catch
             {
+                try
+                {
+                    if (xls != null) xls.Dispose();
+                }
+                catch
+                {
+                }
             }
             // Also reached after a swallowed exception, so the progress label never stays visible.
             lblDoWithRecord.Visible = false;
