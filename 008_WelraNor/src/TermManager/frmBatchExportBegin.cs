@@ -550,6 +550,7 @@ namespace WelraNor.TermManager
                 {
                     string info = e.Message;
                     isOk = false;
+                    throw;
                 }
                 finally
                 {
@@ -583,6 +584,7 @@ namespace WelraNor.TermManager
             bool isOk = false;
             if (words.Length < 1) return false;
             lblDoWithRecord.Visible = true;
+            ExcelHelper aExcel = null;
             try
             {
                 if (System.IO.File.Exists(toFileName))
@@ -597,7 +599,6 @@ namespace WelraNor.TermManager
                 // creating a new one saved to the path.
                 bool hasFile = System.IO.File.Exists(toFileName);
                 int aReadRecordCount = 0;
-                ExcelHelper aExcel = null;
                 if (hasFile)
                 {
                     aReadRecordCount = ExcelHelper.ReadExceRecordCount(toFileName, "Sheet1");
@@ -640,7 +641,17 @@ namespace WelraNor.TermManager
                 isOk = true;
             }catch
             {
-
+                if (aExcel != null)
+                {
+                    try
+                    {
+                        aExcel.Dispose();
+                    }
+                    catch
+                    {
+                    }
+                    aExcel = null;
+                }
             }
             lblDoWithRecord.Visible = false;
             return isOk;
