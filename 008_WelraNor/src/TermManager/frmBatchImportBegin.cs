@@ -283,6 +283,7 @@ namespace WelraNor.TermManager
                 fImport.TargetLan = this.TargetLan;
                 fImport.Domain = this.Domain;
                 fImport.ShowDialog();
+                fImport.Dispose();
             }
             else if (i == 1)
             {
@@ -304,11 +305,13 @@ namespace WelraNor.TermManager
                 {
                     MessageBox.Show("准备打开文件时发生错误！错误信息为: " + ex.Message +
                         "\r\n请检查是否已正确安装MS Excel程序。", "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    fImport.Dispose();
                     return;
                 }
 
                 fImport.ImportFinished += new frmBatchImportForExcel.ImportHandle(this.DoImportFinished);
                 fImport.ShowDialog();
+                fImport.Dispose();
             }
             else if (i == 2)
             {
@@ -327,6 +330,7 @@ namespace WelraNor.TermManager
                 fImport.Domain = -1;
                 fImport.ImportFinished += new frmBatchImportForBase.ImportHandle(this.DoImportFinished);
                 fImport.ShowDialog();
+                fImport.Dispose();
             }
             else if (i == 3)
             {
@@ -338,6 +342,7 @@ namespace WelraNor.TermManager
                 fImport.Domain = this.Domain;
                 fImport.ImportFinished += new frmBatchImportForCyraren25.ImportHandle(this.DoImportFinished);
                 fImport.ShowDialog();
+                fImport.Dispose();
             }
             else if (i == 4)
             {
@@ -349,6 +354,7 @@ namespace WelraNor.TermManager
                 fImport.Domain = this.Domain;
                 fImport.ImportFinished += new frmBatchImportForCyraren.ImportHandle(this.DoImportFinished);
                 fImport.ShowDialog();
+                fImport.Dispose();
             }
         }
 
