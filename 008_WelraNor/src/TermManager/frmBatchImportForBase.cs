@@ -109,6 +109,11 @@ namespace WelraNor.TermManager
 				{
 					components.Dispose();
 				}
+				if (this.SourceEngine != null)
+				{
+					this.SourceEngine.Destroy();
+					this.SourceEngine = null;
+				}
 			}
 			base.Dispose( disposing );
 		}
@@ -615,6 +620,9 @@ namespace WelraNor.TermManager
 			{
 				this.AddLanguageToComboBox(selTargetLan, this.cbxTargetLan, true);
 			}
+
+			this.SelectLanguageItemByLanId(this.cbxSourceLan, this.SourceLan);
+			this.SelectLanguageItemByLanId(this.cbxTargetLan, this.TargetLan);
 
 			this.AddDomainsToCombox(doms, this.cbxDomain, true);
 		}
