@@ -537,9 +537,8 @@ namespace WelraNor.TermManager
 		private void SetRecordLabel(int count)
 		{
 			lblRecord.Text = "共有" + count.ToString() + "条记录";
-			// The label is shown only for two or more records; a file with exactly one record
-			// hides the count.
-			lblRecord.Visible = count > 1;
+			// The label is shown for one or more records; an empty file hides the count.
+			lblRecord.Visible = count > 0;
 		}
 
 		/// <summary>
