@@ -551,7 +551,14 @@ namespace WelraNor.TermManager
 			fm.ImportFinished += new frmBatchImportProgress.ImportHandle(DoImportFinished);
 			fm.ImportCanceled += new frmBatchImportProgress.ImportHandle(DoImportCanceled);
 			fm.ErrorHandle += new frmBatchImportProgress.ImportHandle(DoImportErrorHandle);
-			fm.ShowDialog();			
+			try
+			{
+				fm.ShowDialog();
+			}
+			finally
+			{
+				fm.Dispose();
+			}
 		}
 
 		private void InitLanguageAndDomain()
