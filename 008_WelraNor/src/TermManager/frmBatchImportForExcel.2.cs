@@ -895,8 +895,8 @@ namespace WelraNor.TermManager
 		private void SetRecordLabel(int count)
 		{
 			lblRecord.Text = "共有" + count.ToString() + "条记录";
-			// The label is hidden for a count of 0 or 1, so a single record is never shown.
-			lblRecord.Visible = count>1;
+			// The label is hidden for a count of 0.
+			lblRecord.Visible = count>0;
 		}
 
 		/// <summary>
