@@ -83,8 +83,8 @@ namespace WelraNor.TermManager
 		/// </summary>
 		public ExcelHelper ExcelObj = null;
 		/// <summary>
-		/// Any value set before showing the form is looked up in InitLanguageAndDomain; Start then
-		/// overwrites it with the id picked in the combo box.
+		/// Start overwrites any value set before showing the form with the id picked in the
+		/// combo box.
 		/// </summary>
 		public int SourceLan = 0;
 		public int TargetLan = 0;
@@ -923,8 +923,8 @@ namespace WelraNor.TermManager
 		private void SetRecordLabel(int count)
 		{
 			this.lblRecord.Text = "共有"+count.ToString()+"条记录";
-			// The label is shown only for a count above 1.
-			this.lblRecord.Visible=count>1;
+			// The label is shown only for a count of 1 or more.
+			this.lblRecord.Visible=count>0;
 		}
 
 		/// <summary>
@@ -949,6 +949,7 @@ namespace WelraNor.TermManager
 			frm.ImportCanceled+=new frmBatchImportProgress.ImportHandle(this.DoImportCanceled);
 			frm.ErrorHandle+=new frmBatchImportProgress.ImportHandle(this.DoImportErrorHandle);
 			frm.ShowDialog();
+			frm.Dispose();
 		}
 
 		#endregion
@@ -964,8 +965,8 @@ namespace WelraNor.TermManager
 			// must pick one before Start.
 			Language[] allLan = Global.Languages;
 			Domain[] allDomain = Global.Domains;
-			Language sLan = Global.GetLanguageById(this.SourceLan);
-			Language tLan = Global.GetLanguageById(this.TargetLan);
+			Language sLan = Global.GetLanguageById(DB.SourceLanguage);
+			Language tLan = Global.GetLanguageById(DB.TargetLanguage);
 			Domain domain = Global.GetDomainById(this.Domain);
 
 			if(DB.SourceLanguage < 1)
@@ -1500,8 +1501,7 @@ namespace WelraNor.TermManager
 			int count = ExcelHelper.ReadExceRecordCount(this.FileName,this.cbxWorkSheet.SelectedItem.ToString());
 			SetRecordLabel(count);
 
-			// Runs last and needs DB set; it also reads SourceLan, TargetLan and Domain as preset
-			// by the caller.
+			// Runs last and needs DB set; it also reads Domain as preset by the caller.
 			InitLanguageAndDomain();
 		}
 
