@@ -985,7 +985,7 @@ namespace WelraNor.TermManager
 		private void SetRecordLabel(int count)
 		{
 			this.lblRecord.Text = "共有" + count.ToString() + "条记录";
-			lblRecord.Visible = count > 1;
+			lblRecord.Visible = true;
 		}
 
 		private void ImportWordsToDB(Word[] words, Database db, int domain)
@@ -1003,7 +1003,14 @@ namespace WelraNor.TermManager
 			frm.ImportCanceled += new frmBatchImportProgress.ImportHandle(DoImportCanceled);
 			frm.ErrorHandle += new frmBatchImportProgress.ImportHandle(DoImportErrorHandle);
 
-			frm.ShowDialog();
+			try
+			{
+				frm.ShowDialog();
+			}
+			finally
+			{
+				frm.Dispose();
+			}
 		}
 
 		private void InitLanguageAndDomain()
