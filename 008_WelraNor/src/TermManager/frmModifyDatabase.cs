@@ -395,6 +395,7 @@ namespace WelraNor.TermManager
 			{
 				this.edtName.Text = db.name ;
 				this.edtDesc.Text = db.Description;
+				IsDescChanged = false;
 				// Before Load runs, the language combos are still empty, so these calls select
 				// nothing. SetLanguages repeats the selection once the items exist.
 				SelectLanguageItemByLanId(this.cbxSourceLan,db.SourceLanguage);
