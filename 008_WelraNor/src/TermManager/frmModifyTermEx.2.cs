@@ -333,9 +333,8 @@ namespace WelraNor.TermManager
 			edtMeaning.Text = this.Word.Meaning;
 			AddLanguagesToComboBox(Languages,cbxSourceLan);
 			AddLanguagesToComboBox(Languages,cbxTargetLan);
-			// When DB is null, the language boxes keep no selection, and saving then writes -1 for
-			// both languages.
-			if( DB != null)
+			// The language boxes are selected from the term whether or not DB is set yet.
+			if( this.Word != null)
 			{
 				SelectLanguageItemByLanId(cbxSourceLan,this.Word.SourceLanguage);
 				SelectLanguageItemByLanId(cbxTargetLan,this.Word.TargetLanguage);
