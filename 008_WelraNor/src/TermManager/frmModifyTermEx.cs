@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using Global = WelraNor.Global;
@@ -546,12 +547,14 @@ namespace WelraNor.TermManager
                 // This is the same object as this.Word, not a copy, so the edits below are made
                 // directly on the caller's Word.
                 model.Word word = this.Word;
+                Dictionary<FieldInfo, object> savedFields = SaveWordFields(word);
 
                 word.Meaning = this.edtMeaning.Text.Trim();
                 // The text is trimmed first, so a meaning of only spaces counts as empty.
                 if (word.Meaning.Length == 0)
                 {
                     System.Windows.Forms.MessageBox.Show("术语解释不能为空，请填写！", "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    RestoreWordFields(word, savedFields);
                     return;
                 }
 
@@ -568,6 +571,7 @@ namespace WelraNor.TermManager
                 // A false result stops the save before any engine call is made.
                 if (!Share.CheckSubDomain(word.ExString, true))
                 {
+                    RestoreWordFields(word, savedFields);
                     return;
                 }
 
@@ -592,6 +596,7 @@ namespace WelraNor.TermManager
                 if (!b)
                 {
                     System.Windows.Forms.MessageBox.Show("修改失败!");
+                    RestoreWordFields(word, savedFields);
                     return;
                 }
                 // Listeners are told only after the engine reports success, and before the dialog
@@ -611,6 +616,20 @@ namespace WelraNor.TermManager
         {
             // Keeps the label in step with the checkbox, as the load handler does.
             lblWholeName.Visible = cbhxSaveAsAcronym.Checked;
+        }
+
+        private static Dictionary<FieldInfo, object> SaveWordFields(model.Word w)
+        {
+            Dictionary<FieldInfo, object> saved = new Dictionary<FieldInfo, object>();
+            foreach (FieldInfo f in typeof(model.Word).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                saved[f] = f.GetValue(w);
+            return saved;
+        }
+
+        private static void RestoreWordFields(model.Word w, Dictionary<FieldInfo, object> saved)
+        {
+            foreach (KeyValuePair<FieldInfo, object> p in saved)
+                p.Key.SetValue(w, p.Value);
         }
     }
 
