@@ -78,7 +78,7 @@ namespace WelteTia
 			string strInfo = "";
 			try {
 			ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT * FROM Win32_PhysicalMedia");          
-			string id = null;
+			string id = "";
 			foreach (ManagementObject mo in searcher.Get())            
 			{
 				// Only the first physical medium is read, with surrounding whitespace trimmed.
