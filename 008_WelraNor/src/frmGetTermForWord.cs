@@ -137,7 +137,7 @@ namespace WelraNor
 					catch
 					{
 					}
-					if(sent == null)MsApp.RunMacro("Trans_GetNextSource");
+					if(sent == null)sent = "";
 					if(sent != "")
 					{
 						model.Word[] terms = new model.Word[0];
@@ -497,6 +497,16 @@ namespace WelraNor
 			string t = MsApp.GetDocFileText();
 			if(t.Length < 1)
 			{
+				MsApp.CloseFile();
+				try
+				{
+					object o = System.Type.Missing;
+					((Word._Application)MsApp.App).Quit(ref o, ref o, ref o);
+					MsApp = null;
+				}
+				catch
+				{
+				}
 				MessageBox.Show("文件内容为空。");
 				return;
 			}
@@ -609,7 +619,11 @@ namespace WelraNor
             if(dlgFile.ShowDialog() != DialogResult.OK)return;
             string fileName = dlgFile.FileName;
             dlgFile.Dispose();
-            ExportWordsToExcel(lvTerms,fileName,false);
+            if (!ExportWordsToExcel(lvTerms,fileName,false))
+            {
+                MessageBox.Show(" 术语导出失败！");
+                return;
+            }
             MessageBox.Show( " 术语导出完毕！");
 
         }
@@ -618,6 +632,7 @@ namespace WelraNor
         {
             bool result = false;
             if(lv.Items.Count < 1)return false;
+            ExcelHelper excel = null;
             try
             {
                 // With isAppend false an existing file is deleted, so recordCount stays 0 and the
@@ -632,7 +647,7 @@ namespace WelraNor
 
                 bool fileExists = File.Exists(toFileName);
                 int recordCount = 0;
-                ExcelHelper excel = null;
+                excel = null;
                 if (fileExists)
                 {
                     recordCount = ExcelHelper.ReadExceRecordCount(toFileName, "Sheet1");
@@ -682,6 +697,13 @@ namespace WelraNor
             }
             catch
             {
+                try
+                {
+                    if (excel != null) excel.Dispose();
+                }
+                catch
+                {
+                }
             }
             return result;
         }
@@ -698,7 +720,11 @@ namespace WelraNor
             if (dlgFile.ShowDialog() != DialogResult.OK) return;
             string fileName = dlgFile.FileName;
             dlgFile.Dispose();
-            CreateTextFile(lvTerms, fileName);
+            if (!CreateTextFile(lvTerms, fileName))
+            {
+                MessageBox.Show(" 文件生成失败。");
+                return;
+            }
             MessageBox.Show(" 文件生成完毕。");
 
         }
@@ -718,6 +744,8 @@ namespace WelraNor
                 string zyTerm = "";
                 string term = "";
                 string content = this.textBox1.Text;
+                string source = content;
+                string[] notes = new string[lv.Items.Count];
                 for (int i = 0; i < lv.Items.Count; i++)
                 {
                     lyTerm = lv.Items[i].SubItems[1].Text;
@@ -726,11 +754,13 @@ namespace WelraNor
                     // Each source term becomes the term plus an inline note. For example, "cell"
                     // with meaning "单元" becomes "cell {*cell=单元*}".
                     term = lyTerm + " {*" + lyTerm + "=" + zyTerm + "*}";
+                    notes[i] = term;
                     try
                     {
                         // Replace is ordinal and case-sensitive, and it also matches the term
-                        // inside longer words. Rows are applied in list order.
-                        content = content.Replace(lyTerm, term);
+                        // inside longer words. Rows are applied in list order, each through a
+                        // marker that becomes its note after all rows are applied.
+                        content = content.Replace(lyTerm, "\u0001" + new string('\u0002', i + 1) + "\u0001");
                     }
                     catch
                     {
@@ -738,12 +768,17 @@ namespace WelraNor
 
 
                 }
+                for (int i = 0; i < notes.Length; i++)
+                {
+                    content = content.Replace("\u0001" + new string('\u0002', i + 1) + "\u0001", notes[i]);
+                }
                 this.textBox1.Text = content;
 
                 ArrayList strings = new ArrayList();
                 strings.AddRange(this.textBox1.Lines);
-                SaveStringsToFile(strings,toFileName);
-                result = true;
+                this.textBox1.Text = source;
+                if (SaveStringsToFile(strings,toFileName))
+                    result = true;
             }
             catch(Exception ex2)
             {
