@@ -182,7 +182,7 @@ namespace WelraNor
 		
 			DrawPen.Color = Color.Gray;
             DrawPen.Width = 1;
-            e.Graphics.DrawRectangle(DrawPen,e.ClipRectangle.X,e.ClipRectangle.Y ,this.Width - 1 ,this.Height - 1);
+            e.Graphics.DrawRectangle(DrawPen,0,0 ,this.Width - 1 ,this.Height - 1);
            
 		}
 
