@@ -372,7 +372,7 @@ namespace WelraNor
 			//设定线宽
 			DrawPen.Width = 1.0F;
 			//绘制直角矩形
-            e.Graphics.DrawRectangle(DrawPen, e.ClipRectangle.X, e.ClipRectangle.Y, this.Width - 1, this.Height - 1);
+            e.Graphics.DrawRectangle(DrawPen, 0, 0, this.Width - 1, this.Height - 1);
 
 		}
 		private void frmIME2_Load(object sender, System.EventArgs e)
