@@ -343,14 +343,16 @@ namespace WelraNor
       }
       // 创建数据引擎!!
       Cursor.Current = Cursors.WaitCursor; //打开沙漏光标
-      // Engine failures are swallowed, and the dialog still closes with OK; finally always
-      // restores the cursor.
+      // Engine failures are reported, and the switch still completes because the language
+      // settings above are already set; finally always restores the cursor.
       try
       {
         GlobalEngines.InitDataEngines();
       }
-      catch
+      catch (Exception ex)
       {
+        MessageBox.Show("创建数据引擎失败：" + ex.Message,
+          "错误信息", MessageBoxButtons.OK, MessageBoxIcon.Error);
       }
       finally
       {
@@ -370,8 +372,10 @@ namespace WelraNor
             Global.IsTransWithProject, Global.IsCanSetNetDataBaseBySelf);
         }
       }
-      catch
+      catch (Exception ex)
       {
+        MessageBox.Show("获取引擎名称失败：" + ex.Message,
+          "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Warning);
       }
       finally
       {
