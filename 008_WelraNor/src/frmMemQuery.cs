@@ -467,7 +467,9 @@ namespace WelraNor {
                 // The count is taken after trimming to top, so it never exceeds numTop.
                 sbMain.Panels[0].Text = " 共" + sents.Length.ToString() + "句";
                 Application.DoEvents();
-            } catch {
+            } catch (Exception ex) {
+                sbMain.Panels[0].Text = " " + ex.Message;
+                MessageBox.Show(ex.Message);
             }
         }
 
