@@ -118,7 +118,7 @@ namespace WelraNor
 
 					// An empty trimmed sentence is not counted; it only moves on to the next
 					// sentence.
-					if(Source != "")
+					else if(Source != "")
 					{
 						model.Sent[] sa = new model.Sent[0];
 						try
@@ -127,7 +127,7 @@ namespace WelraNor
 							// sentence with nothing at 50% or above goes into the last bucket.
 							sa = Share.GetMatchSents(Source, Global.SourceLanguage.id, Global.TargetLanguage.id, MinSimilarity, 1, Global.IsSearchLocalSentInTime, Global.IsSearchNetSentInTime);
 						}
-						catch{}
+						catch{ throw; }
 						
 						// This counts characters, not words: "Hello world." adds 12.
 						int wordnum = Source.Length;
@@ -784,8 +784,9 @@ namespace WelraNor
 				// form in Closed.
 				this.com.AppHandle = this.Handle.ToInt32();
 			}
-			catch
+			catch(Exception err)
 			{
+				MessageBox.Show("创建分析组件时发生错误！\nErr: " + err.Message, "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Information);
 			}
 				
 			this.Top = 80;
@@ -811,6 +812,16 @@ namespace WelraNor
 			for(int i=0; i<words.Length; i++)
 			{
 				words[i] = 0;
+			}
+
+			if(MsApp != null)
+			{
+				try
+				{
+					object missing = Type.Missing;
+					((Microsoft.Office.Interop.Word._Application)MsApp.App).Quit(ref missing, ref missing, ref missing);
+				}
+				catch{}
 			}
 
 			MSWordHelper wordapp = new MSWordHelper(false);
