@@ -94,15 +94,18 @@ namespace WelraNor
 			}
 			else if (m.Msg==11023)
 			{
+				bool saved=false;
 				try
 				{
 					// Message 11023 ends the run: the result is saved under the target name and
 					// the user is told.
 					this.MsApp.SaveToFile(this.edtTarget.Text.Trim());
+					saved=true;
 				}
 				catch{MessageBox.Show("保存文件时发生错误，请先关闭所有已打开的文档！","提示信息",MessageBoxButtons.OK,MessageBoxIcon.Information);}
 				this.Focus();
-				MessageBox.Show("文件翻译结束！翻译后的文件被保存至指定目录。","提示信息",MessageBoxButtons.OK,MessageBoxIcon.Information);
+				if (saved)
+					MessageBox.Show("文件翻译结束！翻译后的文件被保存至指定目录。","提示信息",MessageBoxButtons.OK,MessageBoxIcon.Information);
 			}
 			// Handled messages are also passed to the base handler.
 			base.WndProc (ref m);
@@ -335,7 +338,7 @@ namespace WelraNor
 				// to the main form.
 				this.com.AppHandle=this.Handle.ToInt32();
 			}
-			catch{}
+			catch{MessageBox.Show("初始化翻译组件时发生错误，无法进行翻译！","提示信息",MessageBoxButtons.OK,MessageBoxIcon.Information);}
 			this.Top=80;
 		}
 
