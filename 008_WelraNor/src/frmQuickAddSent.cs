@@ -384,7 +384,7 @@ namespace WelraNor
 			item.Meaning= edtMeaning.Text.Trim();
 			item.SourceLanguage= Global.SourceLan;
 			item.TargetLanguage= Global.TargetLan;
-			item.Domain= ((Domain)cbxDomain.SelectedItem).id;
+			item.Domain= cbxDomain.SelectedItem!=null ? ((Domain)cbxDomain.SelectedItem).id : Global.Domain;
 			item.Remark="";
 			item.UserId= Global.UserId;
              
