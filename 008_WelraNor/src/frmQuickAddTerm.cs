@@ -401,6 +401,11 @@ namespace WelraNor
 			mydWord.SourceLanguage = Global.SourceLan;
 			mydWord.TargetLanguage = Global.TargetLan;
 			// Relies on a domain being selected in the list.
+			if(cbxDomain.SelectedItem == null)
+			{
+				MessageBox.Show("请选择专业！","提示信息",MessageBoxButtons.OK,MessageBoxIcon.Exclamation);
+				return;
+			}
 			mydWord.Domain = ((model.Domain)cbxDomain.SelectedItem).id;
 			mydWord.Speech = 0;
 			mydWord.Remark = "";
@@ -445,11 +450,12 @@ namespace WelraNor
 
 		private void imgName_Click(object sender, System.EventArgs e)
 		{
+			string txt = null;
 			try
 			{
 				// The clipboard is saved first and restored last, because the copy command
-				// overwrites it. Any exception is swallowed, so restoring may be skipped.
-				string txt = Share.GetClipboardText();
+				// overwrites it. It is restored even when an exception occurs.
+				txt = Share.GetClipboardText();
 				int hOldWnd = OsApi.GetActiveWindow();
 				OsApi.SetActiveWindow(0);
 				OsApi.SendCopyCmd();
@@ -457,26 +463,47 @@ namespace WelraNor
 				edtName.Focus();
 				// Gives activation back to the window that was active before the copy.
 				OsApi.SetActiveWindow(hOldWnd);
-				Share.SetClipboardText(txt);					
 			}
-			catch{}
+			catch
+			{
+				lblInfo.Text = "提取失败";
+			}
+			finally
+			{
+				if(txt != null)
+				{
+					try{ Share.SetClipboardText(txt); }
+					catch{}
+				}
+			}
 		}
 
 		private void imgMeaning_Click(object sender, System.EventArgs e)
 		{
+			string txt = null;
 			try
 			{
 				// Same sequence as imgName_Click, filling the meaning instead.
-				string txt = Share.GetClipboardText();
+				txt = Share.GetClipboardText();
 				int hOldWnd = OsApi.GetActiveWindow();
 				OsApi.SetActiveWindow(0);
 				OsApi.SendCopyCmd();
 				edtMeaning.Text = Share.GetClipboardText();
 				edtMeaning.Focus();
 				OsApi.SetActiveWindow(hOldWnd);
-				Share.SetClipboardText(txt);		
 			}
-			catch{}
+			catch
+			{
+				lblInfo.Text = "提取失败";
+			}
+			finally
+			{
+				if(txt != null)
+				{
+					try{ Share.SetClipboardText(txt); }
+					catch{}
+				}
+			}
 		}
 
 		private void imgClearName_Click(object sender, System.EventArgs e)
