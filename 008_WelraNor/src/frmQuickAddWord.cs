@@ -403,6 +403,11 @@ namespace WelraNor
 			word.Meaning=this.edtMeaning.Text.Trim();
 			word.SourceLanguage=Global.SourceLan;
 			word.TargetLanguage=Global.TargetLan;
+			if (this.cbxDomain.SelectedItem==null)
+			{
+				MessageBox.Show("请选择专业！","提示信息",MessageBoxButtons.OK,MessageBoxIcon.Warning);
+				return;
+			}
 			word.Domain=((model.Domain)(this.cbxDomain.SelectedItem)).id;
 			word.Speech=0;
 			word.Remark="";
