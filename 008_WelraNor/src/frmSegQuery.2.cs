@@ -567,11 +567,11 @@ namespace WelraNor
 							//英语（包括空格分隔语言）完整包含，不区分大小写
 							if(Global.SourceLanInfo.IsSpacedLanguage)
 							{
-								findIndex = richResult.Find(wordName,findIndex+2,richResult.Text.Length-1,RichTextBoxFinds.WholeWord);
+								findIndex = richResult.Find(wordName,findIndex<0?0:findIndex+wordName.Length,richResult.Text.Length-1,RichTextBoxFinds.WholeWord);
 							}
 							else //其它语言模糊包含，不区分大小写
 							{
-								findIndex = richResult.Find(wordName,findIndex+2,richResult.Text.Length-1,RichTextBoxFinds.None);
+								findIndex = richResult.Find(wordName,findIndex<0?0:findIndex+wordName.Length,richResult.Text.Length-1,RichTextBoxFinds.None);
 							}
 						
 							// Find returns -1 when nothing remains, which ends the loop.
@@ -604,7 +604,11 @@ namespace WelraNor
 				// Drops the last highlighted selection and puts the caret at the start.
 				richResult.Select(0,0);					
 			}
-			catch{}
+			catch(Exception ex)
+			{
+				sbMain.Panels[0].Text = " 就绪";
+				MessageBox.Show(ex.Message);
+			}
 		}
 
 		/// <summary>
@@ -670,7 +674,7 @@ namespace WelraNor
 			{
 				for(int i=0;i<sents.Length-1;i++)
 				{
-					for(int j=i;j<sents.Length-1;j++)
+					for(int j=0;j<sents.Length-1-i;j++)
 					{
 						if(sents[j+1].Similarity > sents[j].Similarity)
 						{
@@ -718,6 +722,7 @@ namespace WelraNor
 		/// </summary>
 		private void frmSegQuery_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
+			if(sender==edtInput && this.KeyPreview) return;
 			if(e.KeyData == Keys.Escape)
 			{//如果按下了退出键
 
