@@ -822,7 +822,7 @@ namespace WelraNor
 
 		/// <summary>
 		/// Disables itself first so Act_Init runs only once. An exception from Act_Init is
-		/// swallowed, and the form may then stay hidden.
+		/// reported to the user, and the form is then shown.
 		/// </summary>
 		private void timer1_Tick(object sender, EventArgs e)
 		{
@@ -831,8 +831,10 @@ namespace WelraNor
 			{
 				this.Act_Init();
 			}
-			catch
+			catch (Exception ex)
 			{
+				MessageBox.Show(ex.Message, "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				base.Show();
 			}
 		}
 
