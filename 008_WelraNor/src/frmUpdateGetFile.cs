@@ -134,7 +134,7 @@ namespace WelraNor
 					else if (retPos < 0)
 						sErrMsg = "下载过程中发生错误，不能完成下载。";
 
-                    if (retPos != 0)
+                    if (retPos > 0)
                     {
 					    destFile.Position = wantPos;
 					    destFile.Write(buf, 0, buf.Length);
@@ -200,8 +200,16 @@ namespace WelraNor
                         Process pro = null;
                         //程序启动参数
                         string cmdLine = String.Format("{0} {1} {2}", Global.NetAddress, Global.NetPort, Global.NetSubAddress);
-                        pro = Process.Start(this.SaveToFileName, cmdLine);
-                        pro.Close();
+                        try
+                        {
+                            pro = Process.Start(this.SaveToFileName, cmdLine);
+                            if (pro != null)
+                                pro.Close();
+                        }
+                        catch (System.Exception ex)
+                        {
+                            MessageBox.Show(ex.Message, "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        }
                         DialogResult = DialogResult.OK;
                     }
                 }
