@@ -1050,6 +1050,7 @@ namespace WelraNor
             if (frm.ShowDialog() == DialogResult.OK)
             {
             }
+            frm.Dispose();
         }
     }
 }
