@@ -61,6 +61,7 @@ namespace WelraNor
         /// background.
         /// </summary>
         private TextBoxHelper helperTT = new TextBoxHelper();
+        private int searchSeq = 0;
 
         public frmWordQuery()
         {
@@ -724,7 +725,7 @@ namespace WelraNor
             		}
 		            else
 		            {
-		                w3 = GlobalNetEngines.netDictEngine.SearchWord(wordName, sourceLan, targetLan, false, true, "", Global.NetSelectedTermEngineNames);
+		                w3 = GlobalNetEngines.netDictEngine.SearchWord(wordName, sourceLan, targetLan, false, true, "", Global.DeWayNetSelectedTermEngineNames);
             		}
                 }
             }
@@ -1088,8 +1089,8 @@ namespace WelraNor
                 if (tmpStr.EndsWith("(")) continue;
                 if (tmpStr.EndsWith("〔")) continue;
                 //如果只包含一对括号中的一个符号
-                if (tmpStr.IndexOf("(") >= 0 & tmpStr.IndexOf("）") < 0) continue;
-                if (tmpStr.IndexOf("(") < 0 & tmpStr.IndexOf("）") >= 0) continue;
+                if ((tmpStr.IndexOf("(") >= 0 & tmpStr.IndexOf(")") < 0) | (tmpStr.IndexOf("（") >= 0 & tmpStr.IndexOf("）") < 0)) continue;
+                if ((tmpStr.IndexOf("(") < 0 & tmpStr.IndexOf(")") >= 0) | (tmpStr.IndexOf("（") < 0 & tmpStr.IndexOf("）") >= 0)) continue;
                 lv.Items.Add(tmpStr);
                 // State image 0 is the first image in imageList.
                 lv.Items[lv.Items.Count - 1].StateImageIndex = 0;
@@ -1136,6 +1137,7 @@ namespace WelraNor
         public void DoSearch(string wordName, bool isChangeWordIndex)
         {
             if (wordName == null) return;
+            int seq = ++searchSeq;
             // The cleaned text is shown in the box before lowercasing, so the box keeps the user's
             // case while the search uses lowercase.
             wordName = Share.TrimSpecialChar(wordName);
@@ -1172,6 +1174,7 @@ namespace WelraNor
                 }
                 richWordDetails.Clear();
                 Application.DoEvents();
+                if (seq != searchSeq) return;
                 //词语释义
                 Word[] words = GetWordMeanings(wordName, sourceLan, targetLan);
                 string ss2 = GetWordMeaningsText(words);
@@ -1182,6 +1185,7 @@ namespace WelraNor
                     richWordDetails.AppendText(ss2);
                 }
                 Application.DoEvents();
+                if (seq != searchSeq) return;
                 //相关例句
                 Sent[] sents = GetWordSampleSents(wordName, sourceLan, targetLan);
                 string ss1 = GetSampleSentsText(sents);
@@ -1229,11 +1233,13 @@ namespace WelraNor
                     }
                 }
                 Application.DoEvents();
+                if (seq != searchSeq) return;
                 // Picking from the index passes false, so the list and its selection stay as they
                 // are.
                 if (isChangeWordIndex)
                 {
                     string[] indexNames = GetWordIndexNames(wordName, sourceLan, targetLan);
+                    if (seq != searchSeq) return;
                     AddWordIndexNamesToListView(indexNames, lvIndex);
                     for (int i = 0; i < lvIndex.Items.Count; i++)
                     {
@@ -1415,7 +1421,7 @@ namespace WelraNor
             }
             else
             {
-                name1 = name.Substring(0, 1).ToLower();
+                name1 = name.Length > 0 ? name.Substring(0, 1).ToLower() : "";
             }
             SortedList sl = new SortedList();
             int i = 0;
