@@ -31,11 +31,11 @@ namespace DictEngine
 				return "";
 			}
 			//转换为字节数组
-			byte[] arr = StringToByteArr(str);
+			byte[] arr = CharsToRawBytes(str);
 			//对字节数组加密
 			EncryptByteArr(ref arr, key);
 			//转换为字符串
-			return ByteArrToString(arr);
+			return RawBytesToChars(arr);
 		}
 		/// <summary>
 		/// 解密字符串
@@ -54,11 +54,11 @@ namespace DictEngine
 				return "";
 			}
 			//转换为字节数组
-			byte[] arr = StringToByteArr(str);
+			byte[] arr = CharsToRawBytes(str);
 			//对字节数组解密
 			DecryptByteArr(ref arr, key);
 			//转换为字符串
-			return ByteArrToString(arr);
+			return RawBytesToChars(arr);
 		}
 		/// <summary>
 		/// 加密字节数组
@@ -124,6 +124,31 @@ namespace DictEngine
 			}
 			return result;
 		}	
+		/// <summary>
+		/// Splits each char into two bytes, little-endian, without validating surrogates.
+		/// </summary>
+		private static byte[] CharsToRawBytes(string str)
+		{
+			byte[] result = new byte[str.Length * 2];
+			for (int i = 0; i < str.Length; i++)
+			{
+				result[2 * i] = (byte)str[i];
+				result[2 * i + 1] = (byte)(str[i] >> 8);
+			}
+			return result;
+		}
+		/// <summary>
+		/// Joins byte pairs, little-endian, into chars without validating surrogates.
+		/// </summary>
+		private static string RawBytesToChars(byte[] arr)
+		{
+			char[] chars = new char[arr.Length / 2];
+			for (int i = 0; i < chars.Length; i++)
+			{
+				chars[i] = (char)(arr[2 * i] | (arr[2 * i + 1] << 8));
+			}
+			return new string(chars);
+		}
 		#endregion
 	}
 }
