@@ -29,6 +29,7 @@ namespace Helper
         /// Field order and sizes must match the native CHARFORMAT2 layout, since cbSize is computed
         /// from this struct.
         /// </summary>
+        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
         public struct CHARFORMAT
         {
             public int cbSize;
@@ -66,7 +67,6 @@ namespace Helper
 			// The control uses cbSize to decide which structure version it received, so it is set
 			// on every call.
 			fmt.cbSize = Marshal.SizeOf(fmt);
-			fmt.dwMask = CFM_BACKCOLOR;
 			// Wrapping the control in HandleRef keeps it from being collected during the native
 			// call.
 			SendMessage(new HandleRef(textbox, textbox.Handle), EM_SETCHARFORMAT, SCF_SELECTION, ref fmt);
