@@ -209,6 +209,11 @@ namespace WelraNor.DataTransFile
 
 			if(selectFileName.Length>0)
 			{
+				if(Share.GetFileSize(selectFileName) > int.MaxValue)
+				{
+					MessageBox.Show("文件过大，不能进行传输。","提示信息",MessageBoxButtons.OK,MessageBoxIcon.Warning);
+					return;
+				}
 				this.edtFileName.Text  =  selectFileName;
 				XTransFileName = selectFileName;
 				int fileSize = int.Parse(Share.GetFileSize(selectFileName).ToString());
