@@ -330,9 +330,9 @@ namespace WelraNor.DictManager
                 string dbpath = Global.CurrentAppPath + "\\data\\dict\\";
 				try
 				{
-					// Overwrite is true, so a file left in the data folder but not loaded as an
-					// engine is replaced by the template.
-					System.IO.File.Copy(templatepath + templatefilename,dbpath + dbName,true);
+					// Overwrite is false, so a file left in the data folder but not loaded as an
+					// engine is kept and the copy fails.
+					System.IO.File.Copy(templatepath + templatefilename,dbpath + dbName,false);
 				}
 				catch(Exception ex)
 				{

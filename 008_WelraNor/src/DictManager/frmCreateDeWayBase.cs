@@ -173,8 +173,8 @@ namespace WelraNor.DictManager
             }
             string subPath;
             subPath = Global.CurrentAppPath + "/data/dict/";
-            // The duplicate check runs before copying, because the copy overwrites any existing
-            // file of that name.
+            // The duplicate check runs before copying; the copy does not overwrite, so an
+            // unregistered file of that name is kept and the copy fails.
             if (GlobalEngines.dictEngines.GetEngineByName(sDestFile) != null)
             {
                 MessageBox.Show("已存在一个相同名称的库,请重新定义名称！","提示信息",MessageBoxButtons.OK,
@@ -182,7 +182,7 @@ namespace WelraNor.DictManager
                 return;
             }
             try { 
-				System.IO.File.Copy(sSourceFile,subPath+sDestFile,true);
+				System.IO.File.Copy(sSourceFile,subPath+sDestFile,false);
 			} catch (Exception ex) { 
 				MessageBox.Show(ex.Message,"提示信息",MessageBoxButtons.OK,MessageBoxIcon.Error);
 				return;

@@ -189,8 +189,8 @@ namespace WelraNor.MemMamager
 				dbName2 = dbName2 + ".mem";
 			}
 			string savePath = Global.CurrentAppPath + @"/data/mem/";
-			// Only registered engines are checked here. The copy below passes overwrite true, so
-			// an unregistered file with the same name in the folder is replaced.
+			// Only registered engines are checked here. The copy below passes overwrite false, so
+			// an unregistered file with the same name in the folder is kept and the copy fails.
 			if (GlobalEngines.memEngines.GetEngineByName(dbName2) != null)
 			{
 				MessageBox.Show("已存在一个相同名称的库,请重新定义名称！","提示信息",MessageBoxButtons.OK,MessageBoxIcon.Asterisk);
@@ -198,7 +198,7 @@ namespace WelraNor.MemMamager
 			}
 			try
 			{
-				System.IO.File.Copy(dbName1,savePath + dbName2,true);
+				System.IO.File.Copy(dbName1,savePath + dbName2,false);
 			}
 			catch (Exception err)
 			{

@@ -184,7 +184,7 @@ namespace WelraNor.TermMamager
 
 			try
 			{
-				System.IO.File.Copy(SourcePath,NewPath+NewName,true);
+				System.IO.File.Copy(SourcePath,NewPath+NewName,false);
 			}
 			catch(Exception ex)
 			{

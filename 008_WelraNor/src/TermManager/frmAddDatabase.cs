@@ -347,9 +347,9 @@ namespace WelraNor.TermManager
 				
 				try
 				{
-					// The copy overwrites an existing file of the same name, which can only be one
-					// that is not registered as an engine.
-					System.IO.File.Copy(sourceDir + sourceDictName, destDir + dictName, true);
+					// The copy does not overwrite, so an existing file of the same name that is not
+					// registered as an engine is kept and the copy fails.
+					System.IO.File.Copy(sourceDir + sourceDictName, destDir + dictName, false);
 				}
 				catch(Exception ex)
 				{
