@@ -95,6 +95,12 @@ namespace WelraNor.DictManager
 			DictEngine.DictEngine engine;
 			try
 			{
+				// 先试开所选文件，打不开就不覆盖原有的库
+				if (!new DictEngine.DictEngine(fileName, false).IsInited)
+				{
+					MessageBox.Show("增加库失败！", "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					return;
+				}
 				File.Copy(fileName, dictPath + newName, true);
 				engine = new DictEngine.DictEngine(dictPath + newName, false);
 			}
@@ -114,8 +120,9 @@ namespace WelraNor.DictManager
 			// 语言对与当前方向相同或相反的库加入选择，记在 "源-目标_Dict" 设置中
 			bool forward = engine.SourceLanguage == Global.SourceLan && engine.TargetLanguage == Global.TargetLan;
 			bool backward = engine.SourceLanguage == Global.TargetLan && engine.TargetLanguage == Global.SourceLan;
-			if (forward) GlobalEngines.dictEngines.SelectedEngineNames = Global.SelectedDictEngineNames += ";" + engine.Name;
-			if (backward) Global.DeWaySelectedDictEngineNames += ";" + engine.Name;
+			if (forward && (";" + Global.SelectedDictEngineNames + ";").IndexOf(";" + engine.Name + ";") < 0) Global.SelectedDictEngineNames += ";" + engine.Name;
+			if (forward) GlobalEngines.dictEngines.SelectedEngineNames = Global.SelectedDictEngineNames;
+			if (backward && (";" + Global.DeWaySelectedDictEngineNames + ";").IndexOf(";" + engine.Name + ";") < 0) Global.DeWaySelectedDictEngineNames += ";" + engine.Name;
 			if (forward || backward) Global.appEngine.SetSettingValue(engine.SourceLanguage + "-" + engine.TargetLanguage + "_Dict", forward ? Global.SelectedDictEngineNames : Global.DeWaySelectedDictEngineNames);
 			if (AddFinished != null) AddFinished(this, new AddEventArgs(engine));
 			this.DialogResult = DialogResult.OK;
