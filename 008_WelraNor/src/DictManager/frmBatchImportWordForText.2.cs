@@ -961,8 +961,8 @@ namespace WelraNor.DictManager
 		private void SetRecordLabel(int count)
 		{
 			this.lblRecord.Text = "共有"+count.ToString()+"条记录";
-			// The label is hidden for a count of 0 or 1, and shown from 2 upward.
-			this.lblRecord.Visible = count>1;
+			// The label is hidden for a count of 0, and shown from 1 upward.
+			this.lblRecord.Visible = count>0;
 		}
 
 		/// <summary>

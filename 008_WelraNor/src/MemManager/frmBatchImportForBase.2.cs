@@ -512,8 +512,8 @@ namespace WelraNor.MemManager
         private void SetRecordLabel(int count)
         {
             lblRecord.Text = "共有" + count.ToString() + "条记录";
-            // The label shows only for two or more records. It is hidden for zero or one.
-            lblRecord.Visible = (count) > 1;
+            // The label shows only for one or more records. It is hidden for zero.
+            lblRecord.Visible = (count) > 0;
         }
         /// <summary>
         /// Opens the progress form modally. Every outcome (finished, cancelled or error) raises

@@ -516,9 +516,9 @@ namespace WelraNor.MemManager
 		private void SetRecordLabel(int count)
 		{
 			lblRecord.Text = "共有" + count.ToString() + "条记录";
-			// A count of 0 or 1 hides the label; two or more show it with the full count, not the
+			// A count of 0 hides the label; one or more show it with the full count, not the
 			// number of preview rows.
-			if(count <= 1)
+			if(count < 1)
 			{
 				lblRecord.Visible = false;
 			}

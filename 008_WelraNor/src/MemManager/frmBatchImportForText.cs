@@ -634,8 +634,8 @@ namespace WelraNor.MemManager
 		private void SetRecordLabel(int count)
 		{
 			lblRecord.Text = "共有"+ count + "条记录";
-			// Hidden when the count is 0 or 1, so a file with a single pair shows no count.
-			lblRecord.Visible = count > 1;
+			// Hidden when the count is 0.
+			lblRecord.Visible = count > 0;
 		}
 
 		/// <summary>

@@ -559,7 +559,7 @@ namespace WelraNor.TermManager
 		{
 			this.lblRecord.Text = "共有" + count.ToString() + "条记录";
 
-			this.lblRecord.Visible = count > 1;
+			this.lblRecord.Visible = count > 0;
 		}
 
 		/// <summary>

@@ -529,9 +529,8 @@ namespace WelraNor.TermManager
 		private void SetRecordLabel(int count)
 		{
 			lblRecord.Text = "共有" + count.ToString() + "条记录";
-			// The label is hidden for a count of 0 or 1, so a file with a single record shows no
-			// total.
-			lblRecord.Visible = (count > 1);
+			// The label is hidden only when there are no records.
+			lblRecord.Visible = (count > 0);
 		}
 
 		//把数据导入到DB数据库中，语言和专业都指定了
