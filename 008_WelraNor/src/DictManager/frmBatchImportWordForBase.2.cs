@@ -620,6 +620,8 @@ namespace WelraNor.DictManager
 			{
 				AddLanguageToComboBox(dbtarget, cbxTargetLan, true);
 			}
+			SelectLanguageItemByLanId(cbxSourceLan, SourceLan);
+			SelectLanguageItemByLanId(cbxTargetLan, TargetLan);
 			AddDomainsToCombox(doms, cbxDomain, true);
 		}
 

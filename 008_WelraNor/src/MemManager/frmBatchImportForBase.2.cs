@@ -563,6 +563,8 @@ namespace WelraNor.MemManager
             {
                 AddLanguageToComboBox(wtlan, cbxTargetLan, true);
             }
+            SelectLanguageItemByLanId(cbxSourceLan, SourceLan);
+            SelectLanguageItemByLanId(cbxTargetLan, TargetLan);
             AddDomainsToCombox(domains, cbxDomain, true);
         }
         private void DoImportFinished(object sender, EventArgs e)

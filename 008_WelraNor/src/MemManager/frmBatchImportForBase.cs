@@ -586,8 +586,8 @@ namespace WelraNor.MemManager
 			{
 				AddLanguageToComboBox(lanT2,cbxTargetLan,true);
 			}
-			// The import-side combos are filled but not preselected. In a DropDownList nothing is
-			// selected until the user picks, so GetSelectLanId gives -1 and Start refuses.
+			SelectLanguageItemByLanId(cbxSourceLan,SourceLan);
+			SelectLanguageItemByLanId(cbxTargetLan,TargetLan);
 			AddDomainsToCombox(doms,cbxDomain,true);
 		}
 		private void DoImportFinished(object sender, System.EventArgs e)
