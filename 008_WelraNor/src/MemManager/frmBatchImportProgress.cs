@@ -368,11 +368,14 @@ namespace WelraNor.MemManager
 		{
 			try
 			{
-				// Exceptions thrown by DoImport are swallowed here.
+				// An exception thrown by DoImport is reported as an error and closes the dialog.
 				DoImport();
 			}
 			catch
-			{}
+			{
+				HasError = true;
+				Close();
+			}
 		}
 
 		
