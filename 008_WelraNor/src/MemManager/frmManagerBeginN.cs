@@ -398,7 +398,7 @@ namespace WelraNor.MemManager
 						lv.Items.Add(db.name);
 						lv.Items[i].StateImageIndex = 0;
 
-						string dbDesc = db.Description.Trim();
+						string dbDesc = (db.Description==null) ? "" : db.Description.Trim();
 						if(dbDesc.Length < 1)
 						{
 							dbDesc = "无说明";

@@ -376,7 +376,7 @@ namespace WelraNor.TermManager
 						db=dbs[i];
 						lv.Items.Add(db.name);
 						lv.Items[i].StateImageIndex=0;
-						string strBackup = db.Description.Trim();
+						string strBackup = (db.Description==null) ? "" : db.Description.Trim();
 						if(strBackup.Length<1)
 							strBackup="无说明";
 						lv.Items[i].SubItems.Add(strBackup);
