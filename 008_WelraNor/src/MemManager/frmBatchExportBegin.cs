@@ -590,7 +590,7 @@ namespace WelraNor.MemManager
 <tmx version=""1.1"">";
 				string header = @"<header creationtool=""PowerTrans Editor"" segtype=""sentence"" srclang=""{0}"" creationid=""{1}"">
 </header>";
-				header = string.Format(header,sourceLan,Global.UserName);
+				header = string.Format(header,sourceLan,System.Security.SecurityElement.Escape(Global.UserName));
 				string bottom = @"</tmx>";
 
 				StringBuilder stb = new StringBuilder("");
@@ -680,7 +680,7 @@ namespace WelraNor.MemManager
 			if(sent==null) return "";
 			StringBuilder stb = new StringBuilder("");
 
-			stb.Append(string.Format(@"<tu creationid=""{0}"">",Global.UserName));
+			stb.Append(string.Format(@"<tu creationid=""{0}"">",System.Security.SecurityElement.Escape(Global.UserName)));
 			stb.Append("\r\n");
 			stb.Append(string.Format(@"<tuv lang=""{0}"">",sourceLan));
 			stb.Append("\r\n");
@@ -1067,7 +1067,15 @@ namespace WelraNor.MemManager
 			{
 				if(isBase)
 				{
-					result = ExportSentsToBase(itemSents,toFileName,isAppend);
+					try
+					{
+						result = ExportSentsToBase(itemSents,toFileName,isAppend);
+					}
+					catch
+					{
+						MessageBox.Show("导出过程中发生了错误。","提示信息",
+							MessageBoxButtons.OK,MessageBoxIcon.Error);
+					}
 				}
 			}
 		}
