@@ -334,6 +334,27 @@ namespace WelraNor
 		}
 
 		/// <summary>
+		/// A copy of every format now on the clipboard. The object Clipboard.GetDataObject returns
+		/// follows later clipboard changes, so it cannot bring the old contents back.
+		/// </summary>
+		public static IDataObject CopyClipboard()
+		{
+			IDataObject src=Clipboard.GetDataObject();
+			if (src==null) return null;
+			DataObject copy=new DataObject();
+			foreach (string fmt in src.GetFormats(false))
+			{
+				try
+				{
+					object data=src.GetData(fmt,false);
+					if (data!=null) copy.SetData(fmt,false,data);
+				}
+				catch{}
+			}
+			return copy;
+		}
+
+		/// <summary>
 		/// 复制源术语到剪贴板并粘贴到RichTextBox上
 		/// </summary>
 		/// <param name="sourceWord"></param>
@@ -346,7 +367,7 @@ namespace WelraNor
 			{
 			// The old clipboard contents are saved and put back after pasting, so the user's
 			// clipboard is not lost.
-			IDataObject oldClip=Clipboard.GetDataObject();
+			IDataObject oldClip=CopyClipboard();
 
 			Clipboard.SetText(curWord,TextDataFormat.UnicodeText);
 
@@ -413,7 +434,7 @@ namespace WelraNor
 
 			try
 			{
-			IDataObject oldClip=Clipboard.GetDataObject();
+			IDataObject oldClip=CopyClipboard();
 
 			Clipboard.SetText(meaning,TextDataFormat.UnicodeText);
 

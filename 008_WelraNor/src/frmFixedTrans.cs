@@ -265,25 +265,7 @@ namespace WelraNor
             {
                 // Capture what the clipboard held before it is overwritten. This may be null when
                 // the clipboard is empty, and then nothing is restored.
-                IDataObject idata = null;
-                IDataObject clipData = Clipboard.GetDataObject();
-                if (clipData != null)
-                {
-                    idata = new DataObject();
-                    foreach (string fmt in clipData.GetFormats(false))
-                    {
-                        try
-                        {
-                            object data = clipData.GetData(fmt, false);
-                            if (data != null)
-                            {
-                                idata.SetData(fmt, false, data);
-                            }
-                        }
-                        catch
-                        { }
-                    }
-                }
+                IDataObject idata = GlobalFace.CopyClipboard();
                 Clipboard.SetText(text, TextDataFormat.UnicodeText);
                 this.edtMeaningContent.Paste();
 

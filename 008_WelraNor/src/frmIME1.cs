@@ -211,7 +211,7 @@ namespace WelraNor
 				// The old clipboard is kept so it can be restored after pasting. Any clipboard
 				// failure is swallowed, so the text may not be pasted or the old content may not
 				// come back.
-				System.Windows.Forms.IDataObject objDataOld = System.Windows.Forms.Clipboard.GetDataObject();			
+				System.Windows.Forms.IDataObject objDataOld = GlobalFace.CopyClipboard();			
 				System.Windows.Forms.Clipboard.SetText(text, System.Windows.Forms.TextDataFormat.UnicodeText);
 				richTextBox.Paste();
 				// Restored only when there was something to keep.
