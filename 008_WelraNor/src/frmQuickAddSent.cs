@@ -433,11 +433,11 @@ namespace WelraNor
 
 		private void imgName_Click(object sender, System.EventArgs e)
 		{
+			// The user's clipboard is saved here and restored at the end, even when a step fails,
+			// because the copy command overwrites it.
+			String oldContent=Share.GetClipboardText();
 			try
 			{
-				// The user's clipboard is saved here and restored at the end, because the copy
-				// command overwrites it.
-				String oldContent=Share.GetClipboardText();
 				int fHwnd=OsApi.GetActiveWindow();
                  
 				// This window is deactivated so the copy command reaches the window holding the
@@ -448,11 +448,11 @@ namespace WelraNor
 				edtName.Text=Share.GetClipboardText();
 				edtName.Focus();
 				OsApi.SetActiveWindow(fHwnd);//设置窗口焦点
-				 
-				Share.SetClipboardText(oldContent);
 			}
-			catch
+			catch{ lblInfo.Text="提取失败"; }
+			finally
 			{
+				Share.SetClipboardText(oldContent);
 			}
              
 		}
@@ -460,16 +460,20 @@ namespace WelraNor
 		private void imgMeaning_Click(object sender, System.EventArgs e)
 		{
 			String oldContent=Share.GetClipboardText();
-			int fHwnd=OsApi.GetActiveWindow();
-			 
-			OsApi.SetActiveWindow(0);//转移窗口焦点
-			OsApi.SendCopyCmd();
-             
-			edtMeaning.Text=Share.GetClipboardText();
-			edtMeaning.Focus();
-			OsApi.SetActiveWindow(fHwnd);//设置窗口焦点
-			 
-			Share.SetClipboardText(oldContent);
+			try
+			{
+				int fHwnd=OsApi.GetActiveWindow();
+				OsApi.SetActiveWindow(0);//转移窗口焦点
+				OsApi.SendCopyCmd();
+				edtMeaning.Text=Share.GetClipboardText();
+				edtMeaning.Focus();
+				OsApi.SetActiveWindow(fHwnd);//设置窗口焦点
+			}
+			catch{ lblInfo.Text="提取失败"; }
+			finally
+			{
+				Share.SetClipboardText(oldContent);
+			}
 		}
 
 		private void imgClearName_Click(object sender, System.EventArgs e)

@@ -467,11 +467,11 @@ namespace WelraNor
 		private void imgName_Click(object sender, System.EventArgs e)
 		{
 			//extract content
+			// The user's clipboard is read before the copy command overwrites it, so it can be
+			// put back afterwards, even when a step below fails.
+			string curClipboardText=Share.GetClipboardText();
 			try
 			{
-				// The user's clipboard is read before the copy command overwrites it, so it can be
-				// put back afterwards.
-				string curClipboardText=Share.GetClipboardText();
 				//发送拷贝命令,这里必须使用外部的拷贝命令
 				int hWnd=OsApi.GetActiveWindow();//保存原来的locus windows
 				OsApi.SetActiveWindow(0);//防止原来的窗口接受此次消息 
@@ -480,19 +480,22 @@ namespace WelraNor
 				// Focus is taken before the old active window is restored.
 				this.edtName.Focus();
 				OsApi.SetActiveWindow(hWnd);//恢复原来的活动窗口
+			}
+			catch{ this.lblInfo.Text="提取失败"; }
+			finally
+			{
 				//恢复原来的剪贴板内容
 				Share.SetClipboardText(curClipboardText);
-			}
-			catch{}  
+			}  
 		}
 
 		private void imgMeaning_Click(object sender, System.EventArgs e)
 		{
 			//把活动窗口设置成无窗体，使得原来的活动窗口不接收拷贝的消息了，防止不必要的错误
+			// Same sequence as imgName_Click, but the grabbed text goes into the meaning box.
+			string curClipboardText=Share.GetClipboardText();
 			try
 			{
-				// Same sequence as imgName_Click, but the grabbed text goes into the meaning box.
-				string curClipboardText=Share.GetClipboardText();
 				//发送拷贝命令,这里必须使用外部的拷贝命令
 				int hWnd=OsApi.GetActiveWindow();//保存原来的Locus windows .
 				OsApi.SetActiveWindow(0);//防止原来的窗口接受此次消息 
@@ -500,10 +503,13 @@ namespace WelraNor
 				this.edtMeaning.Text=Share.GetClipboardText();
 				this.edtMeaning.Focus();
 				OsApi.SetActiveWindow(hWnd);//恢复原来的活动窗口
+			}
+			catch{ this.lblInfo.Text="提取失败"; }
+			finally
+			{
 				//恢复原来的剪贴板内容
 				Share.SetClipboardText(curClipboardText);
 			}
-			catch{}
 		}
 
 		private void imgClearName_Click(object sender, System.EventArgs e)
