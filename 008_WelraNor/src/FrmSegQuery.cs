@@ -716,8 +716,8 @@ namespace WelraNor
 					// highlighting early.
 					richResult.AppendText("\r\n");
 					richResult.AppendText(str);
-					// Starting at -2 makes the first Find begin at 0. Each later Find starts two
-					// characters past the previous hit's start.
+					// Starting at -2 makes the first Find begin at 0. Each later Find starts just
+					// past the previous hit.
 					int index=-2;
 					try
 					{
@@ -727,11 +727,11 @@ namespace WelraNor
 							// because words there are not separated by spaces.
 							if(Global.SourceLanInfo.IsSpacedLanguage)
 							{
-								index=richResult.Find(wordName, (int)(index+2), richResult.Text.Length - 1, RichTextBoxFinds.WholeWord);
+								index=richResult.Find(wordName, index<0?0:index+wordName.Length, richResult.Text.Length - 1, RichTextBoxFinds.WholeWord);
 							}
 							else 
 							{
-								index=richResult.Find(wordName, (int)(index+2), richResult.Text.Length - 1, RichTextBoxFinds.None);
+								index=richResult.Find(wordName, index<0?0:index+wordName.Length, richResult.Text.Length - 1, RichTextBoxFinds.None);
 							}
 							if(index>0)
 							{

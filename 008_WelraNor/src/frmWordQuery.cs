@@ -1192,8 +1192,10 @@ namespace WelraNor
                 if (ss1.Length > 1)
                 {
                     // pos marks the end of the meanings text, so only the example section is
-                    // highlighted. The first pos + 2 skips the "\r\n" appended just below.
+                    // highlighted. The first Find starts at pos + 2, past the "\r\n" appended just
+                    // below, and each later one just past the previous hit.
                     int pos = richWordDetails.Text.Length;
+                    int next = pos + 2;
                     // When the direction was switched, the searched language is the configured
                     // target, so its spacing rule applies.
                     bool isSpaced = Global.SourceLanInfo.IsSpacedLanguage;
@@ -1213,15 +1215,16 @@ namespace WelraNor
                                 // Whole-word matching means inflected forms added by
                                 // GetWordSampleSents, such as "turned", are not highlighted in
                                 // spaced languages. Non-spaced languages match any substring.
-                                pos = richWordDetails.Find(wordName, pos + 2, richWordDetails.Text.Length - 1, RichTextBoxFinds.WholeWord);
+                                pos = richWordDetails.Find(wordName, next, richWordDetails.Text.Length - 1, RichTextBoxFinds.WholeWord);
                             }
                             else
                             {
-                                pos = richWordDetails.Find(wordName, pos + 2, richWordDetails.Text.Length - 1, RichTextBoxFinds.None);
+                                pos = richWordDetails.Find(wordName, next, richWordDetails.Text.Length - 1, RichTextBoxFinds.None);
                             }
                             // Find returns -1 when no more hits remain, which ends the loop.
                             if (pos > 0)
                             {
+                                next = pos + wordName.Length;
                                 richWordDetails.Select(pos, wordName.Length);
                                 helperTT.SetSelectioBackColor(richWordDetails, Color.Yellow);
                             }
@@ -1255,8 +1258,9 @@ namespace WelraNor
                 // Clears the selection left by the last highlight and puts the caret at the start.
                 richWordDetails.Select(0, 0);
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
             finally
             {
