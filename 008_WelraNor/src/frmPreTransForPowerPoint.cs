@@ -362,6 +362,14 @@ namespace WelraNor
 				return;
 			}
 			this.MinSimilarity=(int)this.numMinSimilarity.Value;
+			if (this.MsApp!=null)
+			{
+				try
+				{
+					this.MsApp.Dispose();
+				}
+				catch{}
+			}
 			MSPowerPointHelper  MsApp=new MSPowerPointHelper(true);
 			this.MsApp=MsApp;
 			if (MsApp==null) return;
