@@ -864,15 +864,17 @@ namespace WelraNor
 		private void timer1_Tick(object sender, System.EventArgs e)
 		{
 			// The timer is switched off before Act_Init runs, so Act_Init runs once even if it is
-			// slow or throws. Exceptions from Act_Init are swallowed here, which leaves the list
-			// empty.
+			// slow or throws. An exception from Act_Init is reported to the user, and the form is
+			// then shown.
 			this.timer1.Enabled = false;
 			try 
 			{
 				this.Act_Init();
 			} 
-			catch 
+			catch (Exception ex)
 			{
+				MessageBox.Show(ex.Message, "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				Show();
 			}
 		}
 
