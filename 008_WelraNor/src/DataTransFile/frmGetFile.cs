@@ -171,7 +171,7 @@ namespace WelraNor.DataTransFile
 					{
 						errMsg="下载过程中发生错误，不能完成下载。";
 					}
-					if(curSize!=0)
+					if(curSize>0)
 					{
 						stream.Position = startPos;
 						stream.Write(buffer, 0, buffer.Length);
