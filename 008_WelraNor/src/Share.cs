@@ -530,7 +530,8 @@ namespace WelraNor
 
 			try
 			{
-				System.Diagnostics.Process.Start(address) ;
+				System.Diagnostics.Process proc = System.Diagnostics.Process.Start(address) ;
+				if(proc != null) proc.Close() ;
 			}
 			catch
 			{}
