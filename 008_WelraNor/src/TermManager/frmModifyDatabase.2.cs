@@ -433,6 +433,7 @@ namespace WelraNor.TermManager
 			{
 				edtName.Text = db.name;
 				edtDesc.Text = db.Description;
+				IsDescChanged = false;
 				// The combos may still be empty here; selection is applied again in SetLanguages
 				// when the form loads.
 				SelectLanguageItemByLanId( cbxSourceLan, db.SourceLanguage );
