@@ -261,22 +261,26 @@ namespace WelraNor.TermMamager
 			Extenal.SetSourceLanguage(this.Engine.TargetLanguage);
 			Extenal.SetTargetLanguage(this.Engine.SourceLanguage);
 
-            //将反向库Engine加入数据管理对象中
-			GlobalEngines.termEngines.AddEngine(Extenal);
-
 			Cursor.Current=Cursors.WaitCursor ;
 			try
 			{
 				Extenal.ReLoadEngine();//加载反向库
                 Extenal.MakeIndex();//生成索引
 			}
+			catch (Exception err)
+			{
+				Cursor.Current = Cursors.Default;
+				MessageBox.Show(err.Message,"提示信息",MessageBoxButtons.OK,MessageBoxIcon.Error);
+				System.IO.File.Delete(NewPath + NewName);
+				return;
+			}
 			finally
 			{
 				Cursor.Current =Cursors.Default ;
-				// This sits in finally, so the completion message appears even if reloading or
-				// indexing throws.
-				MessageBox.Show("生成完毕！","提示信息",MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 			}
+            //将反向库Engine加入数据管理对象中
+			GlobalEngines.termEngines.AddEngine(Extenal);
+			MessageBox.Show("生成完毕！","提示信息",MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
 			#region Event fired
 			if (this.AddFinished != null)
