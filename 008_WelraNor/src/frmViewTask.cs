@@ -1138,6 +1138,7 @@ namespace WelraNor
 			if(frm.ShowDialog() == DialogResult.OK)
 			{
 			}
+			frm.Dispose();
 		}
 
 	}

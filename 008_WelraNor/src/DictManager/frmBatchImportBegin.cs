@@ -274,6 +274,7 @@ namespace WelraNor.DictManager
                         frmEngine.Domain = this.Domain;
 
                         frmEngine.ShowDialog();
+                        frmEngine.Dispose();
                         break;
                     }
                 case 1:
@@ -297,6 +298,7 @@ namespace WelraNor.DictManager
                         }
                         frmEngine.ImportFinished += new frmBatchImportWordForExcel.ImportHandle(DoImportFinished);
                         frmEngine.ShowDialog();
+                        frmEngine.Dispose();
 
                         break;
                     }
@@ -316,6 +318,7 @@ namespace WelraNor.DictManager
 
                         frmEngine.ImportFinished += new frmBatchImportWordForBase.ImportHandle(DoImportFinished);
                         frmEngine.ShowDialog();
+                        frmEngine.Dispose();
                         break;
                     }
                 case 3:
@@ -329,6 +332,7 @@ namespace WelraNor.DictManager
 
                         frmEngine.ImportFinished += new frmBatchImportWordForCyraren25.ImportHandle(DoImportFinished);
                         frmEngine.ShowDialog();
+                        frmEngine.Dispose();
                         break;
                     }
                 case 4:
@@ -342,6 +346,7 @@ namespace WelraNor.DictManager
 
                         frmEngine.ImportFinished += new frmBatchImportWordForCyraren.ImportHandle(DoImportFinished);
                         frmEngine.ShowDialog();
+                        frmEngine.Dispose();
                         break;
                     }
 

@@ -541,6 +541,7 @@ namespace WelraNor.DictManager
 			frm.ImportCanceled += new frmBatchImportProgress.ImportHandle(this.DoImportCanceled);
 			frm.ErrorHandle += new frmBatchImportProgress.ImportHandle(this.DoImportErrorHandle);
 			frm.ShowDialog();
+			frm.Dispose();
 		}
 
 		private void InitLanguageAndDomain()

@@ -1007,6 +1007,7 @@ namespace WelraNor.DictManager
 			f.ImportCanceled+=new frmBatchImportProgress.ImportHandle(DoImportCanceled);
 			f.ErrorHandle+=new frmBatchImportProgress.ImportHandle(DoImportErrorHandle);
 			f.ShowDialog();
+			f.Dispose();
 		}
 
 		private void InitLanguageAndDomain()

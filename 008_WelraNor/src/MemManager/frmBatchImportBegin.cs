@@ -86,6 +86,7 @@ namespace WelraNor.MemManager
 			}
 			frmLibManager.OnFinished(frm, new EventHandler(this.DoImportFinished));
 			frm.ShowDialog();
+			frm.Dispose();
 		}
 
 		private void DoImportFinished(object sender, EventArgs e)

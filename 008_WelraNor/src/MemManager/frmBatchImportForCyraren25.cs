@@ -580,6 +580,7 @@ namespace WelraNor.MemManager
 			f.ImportCanceled += new frmBatchImportProgress.ImportHandle(this.DoImportCanceled);
 			f.ErrorHandle += new frmBatchImportProgress.ImportHandle(this.DoImportErrorHandle);
 			f.ShowDialog();
+			f.Dispose();
 		}
 
 		/// <summary>

@@ -743,6 +743,7 @@ namespace WelraNor.TermManager
                 aProgress.ImportCanceled += new frmBatchImportProgress.ImportHandle(DoImportCanceled);
                 aProgress.ErrorHandle += new frmBatchImportProgress.ImportHandle(DoImportErrorHandle);
                 aProgress.ShowDialog();
+                aProgress.Dispose();
                 return true;
             }
         }

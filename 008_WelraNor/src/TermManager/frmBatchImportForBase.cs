@@ -579,6 +579,7 @@ namespace WelraNor.TermManager
 			frm.ImportCanceled += new frmBatchImportProgress.ImportHandle(this.DoImportCanceled);
 			frm.ErrorHandle += new frmBatchImportProgress.ImportHandle(this.DoImportErrorHandle);
 			frm.ShowDialog();
+			frm.Dispose();
 		}
 
 		/// <summary>
