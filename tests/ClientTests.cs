@@ -126,6 +126,22 @@ namespace Tests
             Assert.Equal("译文", GlobalEngines.termEngines.SearchWord("target text", 1, 2)[0].Meaning);
             model.Sent[] sents = GlobalEngines.memEngines.GetMatchSents("The mouse is broken.", 1, 2, 100, 5);
             Assert.Equal("鼠标坏了。", sents[0].Meaning);
+
+            // 没选专业时，句子记在默认专业下，词语先要用户选专业
+            Ui.Get<ComboBox>(sent, "cbxDomain").SelectedIndex = -1;
+            sent.SetWordName("The keyboard is new.");
+            sent.SetWordMeaning("键盘是新的。");
+            Ui.Call(sent, "btnOk_Click");
+            Assert.Equal("键盘是新的。", GlobalEngines.memEngines.GetMatchSents("The keyboard is new.", 1, 2, 100, 5)[0].Meaning);
+            word.Show();
+            Ui.Get<ComboBox>(word, "cbxDomain").SelectedIndex = -1;
+            word.SetWordName("trackball");
+            word.SetWordMeaning("轨迹球");
+            using (var boxes = new MessageBoxes())
+            {
+                Ui.Call(word, "btnOk_Click");
+                Assert.Equal(new[] { "请选择专业！" }, boxes.Texts);
+            }
         }
 
         [Fact]

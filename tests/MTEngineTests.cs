@@ -43,6 +43,8 @@ namespace Tests
         public void YahooTranslatesThroughTheBrowserWithTheClientsCheckString()
         {
             Assert.Equal("你好世界", engine.TranslateText("Hello world", Lan("1", "yahoo"), Lan("2", "yahoo"), "yahoo"));
+            // 原文里的加号照原样送出，不被当成空格
+            Assert.Equal("你好+世界", engine.TranslateText("Hello+world", Lan("1", "yahoo"), Lan("2", "yahoo"), "yahoo"));
         }
 
         [Fact]
@@ -50,6 +52,9 @@ namespace Tests
         {
             Assert.Equal("Hello world", engine.TranslateText("Hello world", Lan("1", "google"), Lan("2", "google"), "google"));
             Assert.Equal("Hello world", engine.TranslateText("Hello world", Lan("1", "microsoft"), Lan("2", "microsoft"), "microsoft"));
+            // 挪威语和繁体中文用各自的语言代码
+            Assert.Equal("no", Lan("13", "google"));
+            Assert.Equal("zh-tw", Lan("101", "google"));
         }
     }
 }

@@ -182,6 +182,22 @@ namespace Tests
             Assert.Equal(2, de.TargetLanguage);
             Assert.Equal(1, GlobalEngines.termEngines.GetEngineByName("newterm.tmd").SourceLanguage);
             Assert.NotNull(GlobalEngines.memEngines.GetEngineByName("newmem.mem"));
+
+            // 数据目录里有同名而未登记的库文件时，新建不用模板覆盖它
+            string name = Unique("kept");
+            string[] files = { ManagerApp.Dir + "/data/dict/" + name + ".did", ManagerApp.Dir + "/data/term/" + name + ".tmd", ManagerApp.Dir + "/data/mem/" + name + ".mem" };
+            foreach (string file in files) File.Copy(ManagerApp.Dir + "/template/template" + Path.GetExtension(file), file);
+            new DictEngine.DictEngine(files[0], false).AddyWord(new Word { Name = "court", Meaning = "法院" });
+            new TermEngine.TermEngine(files[1], false).AddyWord(new Word { Name = "court", Meaning = "法院" });
+            new MemEngine.MemEngine(Global.LanguageInfoList, files[2], false).AddySent(new Sent { Source = "Keep me.", Meaning = "保留。" });
+            byte[][] before = files.Select(File.ReadAllBytes).ToArray();
+            using (new MessageBoxes())
+            {
+                NewDict(name);
+                NewTerm(name);
+                NewMem(name);
+            }
+            Assert.Equal(before, files.Select(File.ReadAllBytes).ToArray());
         }
 
         [Fact]
@@ -210,6 +226,26 @@ namespace Tests
                 Assert.Equal(new[] { "不能选择该路径下的库文件！" }, boxes.Texts);
             }
             Assert.Equal(GlobalEngines.dictEngines.GetAllEngineNames().Length, GlobalEngines.dictEngines.GetEnginesCount());
+
+            // 用打不开的文件覆盖时，词典、术语库和记忆库原有的内容都保留
+            Database term = NewTerm(Unique("ext"));
+            Database mem = NewMem(Unique("ext"));
+            GlobalEngines.termEngines.GetEngineByName(term.name).AddyWord(new Word { Name = "court", Meaning = "法院", SourceLanguage = 1, TargetLanguage = 2 });
+            GlobalEngines.memEngines.GetEngineByName(mem.name).AddySent(new Sent { Source = "Old.", Meaning = "旧。", SourceLanguage = 1, TargetLanguage = 2 });
+            var replaces = new Dictionary<Form, string> { { new WelraNor.DictManager.frmAddExtDatabase(), name + ".did" }, { new WelraNor.TermManager.frmAddExtDatabase(), term.name }, { new WelraNor.MemManager.frmAddExtDatabase(), mem.name } };
+            foreach (var replace in replaces)
+            {
+                replace.Key.SetText("edtName", ManagerApp.NewFile(replace.Value, "not a library"));
+                replace.Key.SetText("edtNewName", replace.Value);
+                using (var boxes = new MessageBoxes())
+                {
+                    replace.Key.Press();
+                    Assert.Contains("增加库失败！", boxes.Texts);
+                }
+            }
+            Assert.Equal("法院", new DictEngine.DictEngine(engine.WholeName, false).SearchWord("court", 0, 0)[0].Meaning);
+            Assert.Equal("法院", new TermEngine.TermEngine(ManagerApp.Dir + "/data/term/" + term.name, false).SearchWord("court", 1, 2).Single().Meaning);
+            Assert.Single(GlobalEngines.memEngines.GetEngineByName(mem.name).GetSentsByCondition("1=1"));
         }
 
         [Fact]
@@ -253,6 +289,18 @@ namespace Tests
             return manager.PageItems.Single();
         }
 
+        /// <summary>
+        /// 经编辑窗口改条目（控件名、文字成对给出），而修改被拒绝或保存失败
+        /// </summary>
+        static void RefusedEdit(Form modify, Database db, string itemField, object item, params string[] controlTexts)
+        {
+            FormDriver.Set(modify, "DB", db);
+            FormDriver.Set(modify, itemField, item);
+            modify.Show();
+            for (int i = 0; i < controlTexts.Length; i += 2) modify.SetText(controlTexts[i], controlTexts[i + 1]);
+            using (new MessageBoxes()) modify.Press();
+        }
+
         [Fact]
         public void WordAddedAndEditedThroughTheManagerFormsIsListedByTheManager()
         {
@@ -262,6 +310,10 @@ namespace Tests
             Assert.Equal("契约", listed.Meaning);
             Assert.Equal(1, listed.SourceLanguage);
             Assert.Equal(2, listed.TargetLanguage);
+
+            // 保存失败时调用方的词条不变
+            RefusedEdit(new WelraNor.DictManager.frmModifyWordEx(), new Database { name = "missing.did", SourceLanguage = 1, TargetLanguage = 2 }, "Word", listed, "edtMeaning", "合约");
+            Assert.Equal("契约", listed.Meaning);
         }
 
         [Fact]
@@ -271,6 +323,10 @@ namespace Tests
                 new WelraNor.TermManager.frmAddTermEx(), new WelraNor.TermManager.frmModifyTermEx(), "Word", "due diligence", "尽职调查", "审慎调查");
             Assert.Equal("审慎调查", listed.Meaning);
             Assert.Equal(2, listed.Types);
+
+            // 译文为空被拒绝时调用方的术语不变
+            RefusedEdit(new WelraNor.TermManager.frmModifyTermEx(), NewTerm(Unique("terms")), "Word", listed, "edtMeaning", "  ");
+            Assert.Equal("审慎调查", listed.Meaning);
         }
 
         [Fact]
@@ -279,6 +335,10 @@ namespace Tests
             Sent listed = (Sent)AddAndEdit(new WelraNor.MemManager.frmMemManager(), NewMem(Unique("sents")),
                 new WelraNor.MemManager.frmAddSentEx(), new WelraNor.MemManager.frmModifySentEx(), "Sent", "The contract is void.", "合同无效。", "该合同无效。");
             Assert.Equal("The contract is void.", listed.Source);
+            Assert.Equal("该合同无效。", listed.Meaning);
+
+            // 子专业被拒绝时调用方的句子不变
+            RefusedEdit(new WelraNor.MemManager.frmModifySentEx(), NewMem(Unique("sents")), "Sent", listed, "edtMeaning", "合同作废。", "edtSubDomain", Global.Domains[0].name);
             Assert.Equal("该合同无效。", listed.Meaning);
         }
 
@@ -363,6 +423,26 @@ namespace Tests
             Word[] words = GlobalEngines.dictEngines.GetEngineByName(db.name).GetWordsByCondition("1=1");
             Assert.Equal(new[] { "apple:苹果", "book:书", "book:书" }, words.Select(w => w.Name + ":" + w.Meaning));
             Assert.All(words, w => Assert.Equal(1, w.Domain));
+
+            // 要导入的库不存在时，词典和记忆库的导入进度窗口报错并关闭（5 秒后仍开着就由测试关掉）
+            var dictProgress = new WelraNor.DictManager.frmBatchImportProgress();
+            dictProgress.SetWords(words);
+            dictProgress.SetDB(new Database { name = "missing.did" });
+            var memProgress = new WelraNor.MemManager.frmBatchImportProgress();
+            memProgress.SetSents(new[] { new Sent { Source = "x", Meaning = "y" } });
+            memProgress.SetDB(new Database { name = "missing.mem" });
+            int errors = 0;
+            dictProgress.ErrorHandle += delegate { errors++; };
+            memProgress.ErrorHandle += delegate { errors++; };
+            foreach (Form progress in new Form[] { dictProgress, memProgress })
+            {
+                var guard = new Timer { Interval = 5000 };
+                guard.Tick += delegate { guard.Stop(); progress.Close(); };
+                guard.Start();
+                using (new MessageBoxes()) progress.ShowDialog();
+                guard.Dispose();
+            }
+            Assert.Equal(2, errors);
         }
 
         [Fact]
@@ -374,6 +454,13 @@ namespace Tests
             string text = ManagerApp.NewFile("out.txt");
             Assert.True((bool)export.Call("ExportWordsToText", words, text, 0, '\t', '|', false));
             Assert.Equal(new[] { "apple\t苹果", "law\t法律|n." }, File.ReadAllLines(text).Where(l => l.Length > 0));
+            // 中途出错的导出不算导出完毕（词典和术语库的导出）
+            Word[] broken = { words[0], null };
+            Assert.False((bool)export.Call("ExportWordsToText", broken, ManagerApp.NewFile("part.txt"), 0, '\t', '|', false));
+            var termExport = new WelraNor.TermManager.frmBatchExportBegin { SourceLan = 1, TargetLan = 2 };
+            termExport.Show();
+            Assert.False((bool)termExport.Call("ExportWordsToText", broken, ManagerApp.NewFile("part.txt"), 0, '\t', '|', false));
+            termExport.Close();
 
             string xlsx = ManagerApp.NewFile("out.xlsx");
             Assert.True((bool)export.Call("ExportWordsToExcel", words, xlsx, false));
@@ -444,6 +531,9 @@ namespace Tests
             export.Show();
             string tmx = ManagerApp.NewFile("out.tmx");
             Assert.True((bool)export.Call("ExportSentsToTMX", sents, tmx, false));
+            // 文件夹里用户自己的 DTD 在导入后还在
+            string dtd = Path.Combine(Path.GetDirectoryName(tmx), "tmx14.dtd");
+            File.WriteAllText(dtd, "<!-- own -->");
 
             var frm = new WelraNor.MemManager.frmBatchImportForTMX { FileName = tmx, DB = db, SourceLan = 1, TargetLan = 2 };
             ChooseTarget(frm);
@@ -454,6 +544,7 @@ namespace Tests
             }
             Sent[] back = GlobalEngines.memEngines.GetEngineByName(db.name).GetSentsByCondition("1=1");
             Assert.Equal(new[] { "Hello.=你好。", "Bye & see you.=再见。" }, back.Select(s => System.Net.WebUtility.HtmlDecode(s.Source) + "=" + s.Meaning));
+            Assert.Equal("<!-- own -->", File.ReadAllText(dtd));
         }
 
         [Fact]

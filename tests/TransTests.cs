@@ -290,6 +290,7 @@ namespace Tests
             string docx = MakeDocx("The database is on the server.", "Back up the database.");
             string xlsx = TempFile(".xlsx");
             string txt = TempFile(".txt");
+            string txt2 = TempFile(".txt");
             using (Dialogs dialogs = new Dialogs())
             {
                 frmGetTermForWord form = new frmGetTermForWord();
@@ -306,8 +307,17 @@ namespace Tests
                 dialogs.Files.Enqueue(txt);
                 Click(form, "btnCreateTextFile");
                 dialogs.WaitMessage("文件生成完毕");
+                // 再生成一次，注释不套在已加的注释里
+                dialogs.Files.Enqueue(txt2);
+                Click(form, "btnCreateTextFile");
+                dialogs.WaitMessage("文件生成完毕");
+                // 写不出的导出报失败
+                dialogs.Files.Enqueue("/nonexistent_dir/terms.xlsx");
+                Click(form, "btnExport");
+                dialogs.WaitMessage("术语导出失败");
                 form.Close();
             }
+            Assert.Equal(File.ReadAllLines(txt), File.ReadAllLines(txt2));
             var table = ExcelHelper.ReadExceToDataSet(xlsx, "Sheet1", 10).Tables[0];
             Assert.Equal("database", table.Rows[0]["术语"].ToString());
             Assert.Equal("数据库", table.Rows[0]["解释"].ToString());
