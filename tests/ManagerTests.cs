@@ -564,7 +564,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Yaxin25FilesImportIntoDictionaryTermBaseAndMemory()
+        public void Cyraren25FilesImportIntoDictionaryTermBaseAndMemory()
         {
             string saw = ManagerApp.NewFile("dict.saw", "contract^vt]合同|契约^x\nbroken line without fields\n");
             Database dict = NewDict(Unique("y25"));
@@ -590,7 +590,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Yaxin35ReaderGivesNothingForAFileThatIsNoAccessDatabase()
+        public void Cyraren35ReaderGivesNothingForAFileThatIsNoAccessDatabase()
         {
             string notMdb = ManagerApp.NewFile("dict.yxd", "not an access file");
             Assert.Equal(0, CyrarenDictHelper.ReadRecordCount(notMdb));
