@@ -7,7 +7,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The standalone client's screens reached from the main window (issue 6), driven through their
+    /// The standalone client's screens reached from the main window, driven through their
     /// own handlers after the real start chain.
     /// </summary>
     [Collection("client")]
