@@ -46,7 +46,7 @@ namespace WelraNor
             }
             catch (Exception ex)
             {
-                string dr = ex.Message;
+                string err = ex.Message;
                 return 0;
             }
             finally
@@ -89,7 +89,7 @@ namespace WelraNor
             }
             catch (Exception ex)
             {
-                string dr = ex.Message;
+                string err = ex.Message;
                 return null;
             }
             finally

@@ -393,12 +393,12 @@ namespace WelraNor
 			model.Sent[] sysSampleSents=GlobalEngines.sysSentEngines.GetIncludeSents(wordName,sourceLan,targetLan,50);
 
 			//获取本地跟踪记忆库记录
-			model.Sent[] sessionModLogs=GlobalEngines.memEngines.GetIncludeSents(wordName,sourceLan,targetLan,20,Global.SelectedMemEngineNames);
+			model.Sent[] memSents=GlobalEngines.memEngines.GetIncludeSents(wordName,sourceLan,targetLan,20,Global.SelectedMemEngineNames);
 
-            model.Sent[] netSessionModLogs = new model.Sent[0];
+            model.Sent[] netMemSents = new model.Sent[0];
 			if(Global.isAppNetVer) //是否为网络版（如是，则添加网上的记忆库记录）
 			{
-                netSessionModLogs = GlobalNetEngines.netSentEngine.GetIncludeSents(wordName, sourceLan, targetLan, 20, true, Global.NetSelectedMemEngineNames);
+                netMemSents = GlobalNetEngines.netSentEngine.GetIncludeSents(wordName, sourceLan, targetLan, 20, true, Global.NetSelectedMemEngineNames);
 			}
 
 
@@ -406,8 +406,8 @@ namespace WelraNor
 			// hits. Nothing is deduplicated here, so one sentence found by several forms appears
 			// several times.
 			ArrayList reList=new ArrayList();
-			reList.AddRange(netSessionModLogs);
-			reList.AddRange(sessionModLogs);
+			reList.AddRange(netMemSents);
+			reList.AddRange(memSents);
 			reList.AddRange(sysSampleSents);
 
 
@@ -427,14 +427,14 @@ namespace WelraNor
 						wn=wordName+"d";
 
 						//获取本地跟踪记忆库记录
-						model.Sent[] s_sessionModLogs=GlobalEngines.memEngines.GetIncludeSents(wn,sourceLan,targetLan,20,Global.SelectedMemEngineNames);
-						reList.AddRange(s_sessionModLogs);
+						model.Sent[] formMemSents=GlobalEngines.memEngines.GetIncludeSents(wn,sourceLan,targetLan,20,Global.SelectedMemEngineNames);
+						reList.AddRange(formMemSents);
 
-                        model.Sent[] s_netSessionModLogs = new model.Sent[0];
+                        model.Sent[] formNetMemSents = new model.Sent[0];
 						if(Global.isAppNetVer) //是否为网络版（如是，则添加网上的记忆库记录）
 						{
-                            s_netSessionModLogs = GlobalNetEngines.netSentEngine.GetIncludeSents(wn, sourceLan, targetLan, 20, true, Global.NetSelectedMemEngineNames);
-							reList.AddRange(s_netSessionModLogs);
+                            formNetMemSents = GlobalNetEngines.netSentEngine.GetIncludeSents(wn, sourceLan, targetLan, 20, true, Global.NetSelectedMemEngineNames);
+							reList.AddRange(formNetMemSents);
 						}
 
 
@@ -442,24 +442,24 @@ namespace WelraNor
 						wn=wordName+"s";
 						
 						//获取本地跟踪记忆库记录
-						s_sessionModLogs=GlobalEngines.memEngines.GetIncludeSents(wn,sourceLan,targetLan,20,Global.SelectedMemEngineNames);
-						reList.AddRange(s_sessionModLogs);
+						formMemSents=GlobalEngines.memEngines.GetIncludeSents(wn,sourceLan,targetLan,20,Global.SelectedMemEngineNames);
+						reList.AddRange(formMemSents);
 						
 						if(Global.isAppNetVer) //是否为网络版（如是，则添加网上的记忆库记录）
 						{
-							s_netSessionModLogs = GlobalNetEngines.netSentEngine.GetIncludeSents(wn,sourceLan,targetLan,20,true, Global.NetSelectedMemEngineNames);
-							reList.AddRange(s_netSessionModLogs);
+							formNetMemSents = GlobalNetEngines.netSentEngine.GetIncludeSents(wn,sourceLan,targetLan,20,true, Global.NetSelectedMemEngineNames);
+							reList.AddRange(formNetMemSents);
 						}
 						wn=(wordName.EndsWith("ee")?wordName:wordName.Substring(0,wordName.Length-1))+"ing";
 						
 						//获取本地跟踪记忆库记录
-						s_sessionModLogs=GlobalEngines.memEngines.GetIncludeSents(wn,sourceLan,targetLan,20,Global.SelectedMemEngineNames);
-						reList.AddRange(s_sessionModLogs);
+						formMemSents=GlobalEngines.memEngines.GetIncludeSents(wn,sourceLan,targetLan,20,Global.SelectedMemEngineNames);
+						reList.AddRange(formMemSents);
 						
 						if(Global.isAppNetVer) //是否为网络版（如是，则添加网上的记忆库记录）
 						{
-							s_netSessionModLogs = GlobalNetEngines.netSentEngine.GetIncludeSents(wn,sourceLan,targetLan,20,true, Global.NetSelectedMemEngineNames);
-							reList.AddRange(s_netSessionModLogs);
+							formNetMemSents = GlobalNetEngines.netSentEngine.GetIncludeSents(wn,sourceLan,targetLan,20,true, Global.NetSelectedMemEngineNames);
+							reList.AddRange(formNetMemSents);
 						}
 					}
 					else if(wordName.EndsWith("y"))
@@ -467,37 +467,37 @@ namespace WelraNor
 						wn=wordName+"ed";
 						
 						//获取本地跟踪记忆库记录
-						model.Sent[] s_sessionModLogs=GlobalEngines.memEngines.GetIncludeSents(wn,sourceLan,targetLan,20,Global.SelectedMemEngineNames);
-						reList.AddRange(s_sessionModLogs);
+						model.Sent[] formMemSents=GlobalEngines.memEngines.GetIncludeSents(wn,sourceLan,targetLan,20,Global.SelectedMemEngineNames);
+						reList.AddRange(formMemSents);
 						
-                        model.Sent[] s_netSessionModLogs = new model.Sent[0];
+                        model.Sent[] formNetMemSents = new model.Sent[0];
 						if(Global.isAppNetVer) //是否为网络版（如是，则添加网上的记忆库记录）
 						{
-                            s_netSessionModLogs = GlobalNetEngines.netSentEngine.GetIncludeSents(wn, sourceLan, targetLan, 20, true, Global.NetSelectedMemEngineNames);
-							reList.AddRange(s_netSessionModLogs);
+                            formNetMemSents = GlobalNetEngines.netSentEngine.GetIncludeSents(wn, sourceLan, targetLan, 20, true, Global.NetSelectedMemEngineNames);
+							reList.AddRange(formNetMemSents);
 						}
 
 						wn=wordName.TrimEnd('y')+"ies";
 						
 						//获取本地跟踪记忆库记录
-						s_sessionModLogs=GlobalEngines.memEngines.GetIncludeSents(wn,sourceLan,targetLan,20,Global.SelectedMemEngineNames);
-						reList.AddRange(s_sessionModLogs);
+						formMemSents=GlobalEngines.memEngines.GetIncludeSents(wn,sourceLan,targetLan,20,Global.SelectedMemEngineNames);
+						reList.AddRange(formMemSents);
 						
 						if(Global.isAppNetVer) //是否为网络版（如是，则添加网上的记忆库记录）
 						{
-							s_netSessionModLogs = GlobalNetEngines.netSentEngine.GetIncludeSents(wn,sourceLan,targetLan,20,true, Global.NetSelectedMemEngineNames);
-							reList.AddRange(s_netSessionModLogs);
+							formNetMemSents = GlobalNetEngines.netSentEngine.GetIncludeSents(wn,sourceLan,targetLan,20,true, Global.NetSelectedMemEngineNames);
+							reList.AddRange(formNetMemSents);
 						}
 						wn=wordName+"ing";
 						
 						//获取本地跟踪记忆库记录
-						s_sessionModLogs=GlobalEngines.memEngines.GetIncludeSents(wn,sourceLan,targetLan,20,Global.SelectedMemEngineNames);
-						reList.AddRange(s_sessionModLogs);
+						formMemSents=GlobalEngines.memEngines.GetIncludeSents(wn,sourceLan,targetLan,20,Global.SelectedMemEngineNames);
+						reList.AddRange(formMemSents);
 						
 						if(Global.isAppNetVer) //是否为网络版（如是，则添加网上的记忆库记录）
 						{
-							s_netSessionModLogs = GlobalNetEngines.netSentEngine.GetIncludeSents(wn,sourceLan,targetLan,20,true, Global.NetSelectedMemEngineNames);
-							reList.AddRange(s_netSessionModLogs);
+							formNetMemSents = GlobalNetEngines.netSentEngine.GetIncludeSents(wn,sourceLan,targetLan,20,true, Global.NetSelectedMemEngineNames);
+							reList.AddRange(formNetMemSents);
 						}
 					}
 					else
@@ -507,48 +507,48 @@ namespace WelraNor
 						wn=wordName+"ed";
 						
 						//获取本地跟踪记忆库记录
-						model.Sent[] s_sessionModLogs=GlobalEngines.memEngines.GetIncludeSents(wn,sourceLan,targetLan,20,Global.SelectedMemEngineNames);
-						reList.AddRange(s_sessionModLogs);
+						model.Sent[] formMemSents=GlobalEngines.memEngines.GetIncludeSents(wn,sourceLan,targetLan,20,Global.SelectedMemEngineNames);
+						reList.AddRange(formMemSents);
 						
-                        model.Sent[] s_netSessionModLogs = new model.Sent[0];
+                        model.Sent[] formNetMemSents = new model.Sent[0];
 						if(Global.isAppNetVer) //是否为网络版（如是，则添加网上的记忆库记录）
 						{
-                            s_netSessionModLogs = GlobalNetEngines.netSentEngine.GetIncludeSents(wn, sourceLan, targetLan, 20, true, Global.NetSelectedMemEngineNames);
-							reList.AddRange(s_netSessionModLogs);
+                            formNetMemSents = GlobalNetEngines.netSentEngine.GetIncludeSents(wn, sourceLan, targetLan, 20, true, Global.NetSelectedMemEngineNames);
+							reList.AddRange(formNetMemSents);
 						}
 
 						wn=wordName+"s";
 						
 						//获取本地跟踪记忆库记录
-						s_sessionModLogs=GlobalEngines.memEngines.GetIncludeSents(wn,sourceLan,targetLan,20,Global.SelectedMemEngineNames);
-						reList.AddRange(s_sessionModLogs);
+						formMemSents=GlobalEngines.memEngines.GetIncludeSents(wn,sourceLan,targetLan,20,Global.SelectedMemEngineNames);
+						reList.AddRange(formMemSents);
 						
 						if(Global.isAppNetVer) //是否为网络版（如是，则添加网上的记忆库记录）
 						{
-							s_netSessionModLogs = GlobalNetEngines.netSentEngine.GetIncludeSents(wn,sourceLan,targetLan,20,true, Global.NetSelectedMemEngineNames);
-							reList.AddRange(s_netSessionModLogs);
+							formNetMemSents = GlobalNetEngines.netSentEngine.GetIncludeSents(wn,sourceLan,targetLan,20,true, Global.NetSelectedMemEngineNames);
+							reList.AddRange(formNetMemSents);
 						}
 						wn=wordName+"ing";
 						
 						//获取本地跟踪记忆库记录
-						s_sessionModLogs=GlobalEngines.memEngines.GetIncludeSents(wn,sourceLan,targetLan,20,Global.SelectedMemEngineNames);
-						reList.AddRange(s_sessionModLogs);
+						formMemSents=GlobalEngines.memEngines.GetIncludeSents(wn,sourceLan,targetLan,20,Global.SelectedMemEngineNames);
+						reList.AddRange(formMemSents);
 						
 						if(Global.isAppNetVer) //是否为网络版（如是，则添加网上的记忆库记录）
 						{
-							s_netSessionModLogs = GlobalNetEngines.netSentEngine.GetIncludeSents(wn,sourceLan,targetLan,20,true, Global.NetSelectedMemEngineNames);
-							reList.AddRange(s_netSessionModLogs);
+							formNetMemSents = GlobalNetEngines.netSentEngine.GetIncludeSents(wn,sourceLan,targetLan,20,true, Global.NetSelectedMemEngineNames);
+							reList.AddRange(formNetMemSents);
 						}
 						wn=wordName+"es";
 						
 						//获取本地跟踪记忆库记录
-						s_sessionModLogs=GlobalEngines.memEngines.GetIncludeSents(wn,sourceLan,targetLan,20,Global.SelectedMemEngineNames);
-						reList.AddRange(s_sessionModLogs);
+						formMemSents=GlobalEngines.memEngines.GetIncludeSents(wn,sourceLan,targetLan,20,Global.SelectedMemEngineNames);
+						reList.AddRange(formMemSents);
 						
 						if(Global.isAppNetVer) //是否为网络版（如是，则添加网上的记忆库记录）
 						{
-							s_netSessionModLogs = GlobalNetEngines.netSentEngine.GetIncludeSents(wn,sourceLan,targetLan,20,true, Global.NetSelectedMemEngineNames);
-							reList.AddRange(s_netSessionModLogs);
+							formNetMemSents = GlobalNetEngines.netSentEngine.GetIncludeSents(wn,sourceLan,targetLan,20,true, Global.NetSelectedMemEngineNames);
+							reList.AddRange(formNetMemSents);
 						}
 					}
 				}
@@ -735,7 +735,7 @@ namespace WelraNor
 							}
 							if(index>0)
 							{
-								richResult.Select((int)index,(int)wordName.Length);
+								richResult.Select(index,wordName.Length);
 								helperT.SetSelectioBackColor(richResult,Color.Yellow);
 							}
 
@@ -781,7 +781,7 @@ namespace WelraNor
 			listTmp.Add(sents[0]);
 			for(int i=1;i<sents.Length;i++)
 			{
-				aSent=(model.Sent)sents[i];
+				aSent=sents[i];
 				bool theSame=false;
 				for(int j=0;j<listTmp.Count;j++)
 				{

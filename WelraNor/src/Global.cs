@@ -1514,7 +1514,7 @@ namespace WelraNor
                 }
                 try
                 {
-                    object objName = (object)fileName;
+                    object objName = fileName;
                     // The add-in is unloaded by the same full path it was added with, so it is not
                     // left installed in the instance.
                     wordApp.AddIns.Item(ref objName).Installed = false;
@@ -1973,18 +1973,18 @@ namespace WelraNor
         ///</summary>
         public static model.Language GetLanguageById(int id)
         {
-            model.Language str;
-            str = null;
+            model.Language language;
+            language = null;
             for (int i = 0; i < Languages.Length; i++)
             {
                 if (Languages[i].id == id)
                 {
-                    str = Languages[i];
+                    language = Languages[i];
                     break;
                 }
             }
 
-            return str;
+            return language;
         }
 
         /// <summary>
@@ -2537,12 +2537,12 @@ namespace WelraNor
             }
             try
             {
-                string dafFile = CurrentAppPath + "/TransData.dll";
+                string dllFile = CurrentAppPath + "/TransData.dll";
                 // The quotes keep a path containing spaces as one argument. /s registers without
                 // dialogs.
-                dafFile = "\"" + dafFile + "\"";
+                dllFile = "\"" + dllFile + "\"";
                 string FileName = "regsvr.exe";
-                string Args = "/s " + dafFile;
+                string Args = "/s " + dllFile;
                 ShellHelper.RunApp(FileName, Args, true);
                 System.Threading.Thread.Sleep(200);
             }
@@ -2559,11 +2559,11 @@ namespace WelraNor
         {
             try
             {
-                string dafFile = CurrentAppPath + "/TransData.dll";
-                dafFile = "\"" + dafFile + "\"";
+                string dllFile = CurrentAppPath + "/TransData.dll";
+                dllFile = "\"" + dllFile + "\"";
                 string FileName = "regsvr.exe";
                 // /u unregisters, again without dialogs.
-                string Args = " /u /s " + dafFile;
+                string Args = " /u /s " + dllFile;
                 ShellHelper.RunApp(FileName, Args, true);
                 System.Threading.Thread.Sleep(200);
             }
@@ -2581,8 +2581,7 @@ namespace WelraNor
         {
             // Any unknown value maps to 0, the same as 男.
             int n = 0;
-            string sn = sexName;
-            switch (sn)
+            switch (sexName)
             {
                 case "男":
                     n = 0;
@@ -2893,20 +2892,20 @@ namespace WelraNor
                 // The target language comes first in the key. With source 1 and target 2, the key
                 // is "2-1_Dict".
                 string wayIndex = targetLan.ToString() + "-" + sourceLan.ToString() + "_";
-                string mySION = wayIndex + "Dict";
-                string r = appEngine.GetSettingValue(mySION).Trim();
+                string key = wayIndex + "Dict";
+                string r = appEngine.GetSettingValue(key).Trim();
                 if (r.Length > 0)
                 {
                     DeWaySelectedDictEngineNames = r;
                 }
-                mySION = wayIndex + "Term";
-                r = appEngine.GetSettingValue(mySION).Trim();
+                key = wayIndex + "Term";
+                r = appEngine.GetSettingValue(key).Trim();
                 if (r.Length > 0)
                 {
                     DeWaySelectedTermEngineNames = r;
                 }
-                mySION = wayIndex + "Mem";
-                r = appEngine.GetSettingValue(mySION).Trim();
+                key = wayIndex + "Mem";
+                r = appEngine.GetSettingValue(key).Trim();
                 if (r.Length > 0)
                 {
                     DeWaySelectedMemEngineNames = r;
@@ -2968,20 +2967,20 @@ namespace WelraNor
                 // These are read from local app settings. With source 1 and target 2, the key is
                 // "2-1_NetDict".
                 string wayIndex = targetLan.ToString() + "-" + sourceLan.ToString() + "_";
-                string mySION = wayIndex + "NetDict";
-                string r = appEngine.GetSettingValue(mySION).Trim();
+                string key = wayIndex + "NetDict";
+                string r = appEngine.GetSettingValue(key).Trim();
                 if (r.Length > 0)
                 {
                     DeWayNetSelectedDictEngineNames = r;
                 }
-                mySION = wayIndex + "NetTerm";
-                r = appEngine.GetSettingValue(mySION).Trim();
+                key = wayIndex + "NetTerm";
+                r = appEngine.GetSettingValue(key).Trim();
                 if (r.Length > 0)
                 {
                     DeWayNetSelectedTermEngineNames = r;
                 }
-                mySION = wayIndex + "NetMem";
-                r = appEngine.GetSettingValue(mySION).Trim();
+                key = wayIndex + "NetMem";
+                r = appEngine.GetSettingValue(key).Trim();
                 if (r.Length > 0)
                 {
                     DeWayNetSelectedMemEngineNames = r;
@@ -3011,20 +3010,20 @@ namespace WelraNor
                 // Server keys carry the UserId prefix. With UserId 12, source 1 and target 2, the
                 // key is "12_2-1_NetDict".
                 wayIndex = UserId.ToString() + "_" + wayIndex;
-                string mySION = wayIndex + "NetDict";
-                string r = GlobalNetEngines.netEngine.GetSettingValue(mySION).Trim();
+                string key = wayIndex + "NetDict";
+                string r = GlobalNetEngines.netEngine.GetSettingValue(key).Trim();
                 if (r.Length > 0)
                 {
                     DeWayNetSelectedDictEngineNames = r;
                 }
-                mySION = wayIndex + "NetTerm";
-                r = GlobalNetEngines.netEngine.GetSettingValue(mySION).Trim();
+                key = wayIndex + "NetTerm";
+                r = GlobalNetEngines.netEngine.GetSettingValue(key).Trim();
                 if (r.Length > 0)
                 {
                     DeWayNetSelectedTermEngineNames = r;
                 }
-                mySION = wayIndex + "NetMem";
-                r = GlobalNetEngines.netEngine.GetSettingValue(mySION).Trim();
+                key = wayIndex + "NetMem";
+                r = GlobalNetEngines.netEngine.GetSettingValue(key).Trim();
                 if (r.Length > 0)
                 {
                     DeWayNetSelectedMemEngineNames = r;

@@ -12,7 +12,7 @@ namespace WelraNor
         /// </summary>
         public static int GetMessageTimeNap = 6170;
         public static int GetSysMessageTimeNap = 15110;
-        public static int GetFileTimeNap = 0x2715;
+        public static int GetFileTimeNap = 10005;
         public static int CheckOnlineUserTimeNap = 11990;
         public static int BumpTimeNap = 180000;
         /// <summary>

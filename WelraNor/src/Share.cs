@@ -1993,8 +1993,8 @@ namespace WelraNor
 		{
 			string condition = string.Format("ProjectId={0}",
 				proId) ;
-			model.ProMark[] orgStates = Global.netProEngine.GetProMarkByCondition(condition) ;
-			return orgStates ;
+			model.ProMark[] marks = Global.netProEngine.GetProMarkByCondition(condition) ;
+			return marks ;
 		}
 
 		/// <summary>
@@ -2005,35 +2005,35 @@ namespace WelraNor
 		{
 			string condition = string.Format("ProjectId={0} and username='{1}'",
 				proId, EscapeSqlText(userName)) ;
-			model.ProMark[] orgStates = Global.netProEngine.GetProMarkByCondition(condition) ;
-			model.ProMark state = null ;
-			if(orgStates.Length < 1) //则是新增
+			model.ProMark[] marks = Global.netProEngine.GetProMarkByCondition(condition) ;
+			model.ProMark mark = null ;
+			if(marks.Length < 1) //则是新增
 			{
-				state = new model.ProMark() ;
-				state.id = -10000 ; //临时记录
-				state.projectId = proId ;
-				state.userId = -1 ;
-				state.userName = userName ;
+				mark = new model.ProMark() ;
+				mark.id = -10000 ; //临时记录
+				mark.projectId = proId ;
+				mark.userId = -1 ;
+				mark.userName = userName ;
 			}
 			else
 			{
-				state = orgStates[orgStates.Length-1] ;
+				mark = marks[marks.Length-1] ;
 				// Every match except the last is deleted, so each user keeps at most one mark per
 				// project. Failed deletes are ignored.
-				if(orgStates.Length > 1)
+				if(marks.Length > 1)
 				{
-					for(int i=0; i<orgStates.Length-1; i++)
+					for(int i=0; i<marks.Length-1; i++)
 					{
 						try
 						{
-							Global.netProEngine.DeleteProMark(orgStates[i]) ;
+							Global.netProEngine.DeleteProMark(marks[i]) ;
 						}
 						catch{}
 					}
 				}
 			}
 
-			return state ;
+			return mark ;
 		}
 
 		/// <summary>
@@ -2786,9 +2786,9 @@ namespace WelraNor
 			}
 
 			string condition = string.Format("id in ({0})", ids) ;
-			model.Project[] states = Global.netProEngine.GetProjectByCondition(condition) ;
+			model.Project[] projects = Global.netProEngine.GetProjectByCondition(condition) ;
 
-			return states ;
+			return projects ;
 		}
 
 		/// <summary>
@@ -2849,9 +2849,9 @@ namespace WelraNor
 			//冒泡排序法
 			if (objs == null) return ;
 			if (objs.Length < 2) return ;
-			model.ProState tempISate = new model.ProState() ;
-			model.ProState tempISate1 = null ;
-			model.ProState tempISate2 = null ;
+			model.ProState tempState = new model.ProState() ;
+			model.ProState tempState1 = null ;
+			model.ProState tempState2 = null ;
 
 			if(objs.Length > 1)
 			{
@@ -2864,14 +2864,14 @@ namespace WelraNor
 						{
 							// Ascending by projectId, and equal ids keep their order. A null entry
 							// throws inside the try and that pair is left as it is.
-							tempISate1 = objs[j] ;
-							tempISate2 = objs[j+1] ;
+							tempState1 = objs[j] ;
+							tempState2 = objs[j+1] ;
 							//如果后一个记录的项目编号小于前一个，就交换
-							if(tempISate2.projectId < tempISate1.projectId)
+							if(tempState2.projectId < tempState1.projectId)
 							{
-								tempISate = objs[j+1] ;
+								tempState = objs[j+1] ;
 								objs[j+1] = objs[j] ;
-								objs[j] = tempISate ;
+								objs[j] = tempState ;
 							}
 						}
 						catch{}
@@ -3513,7 +3513,7 @@ namespace WelraNor
 		{
 			if(textBox == null) return ;
 
-			System.Windows.Forms.TextBox t = (System.Windows.Forms.TextBox)textBox ;
+			System.Windows.Forms.TextBox t = textBox ;
 			string text = t.Text ;
 
 			// The trailing space the user typed is put back after formatting, because

@@ -29,7 +29,7 @@ namespace WelraNor
 		private System.Windows.Forms.Label lblSubDomain;
 		private System.Windows.Forms.CheckBox cbhxSaveAsAcronym;
 		private System.Windows.Forms.Label lblWholeName;
-		private AddHandle ab = null;
+		private AddHandle addFinished = null;
 
 		#region 构造与释放
 
@@ -287,16 +287,16 @@ namespace WelraNor
 
 		public event AddHandle AddFinished
 		{
-			// Both accessors lock the form instance while changing the handler chain in ab.
+			// Both accessors lock the form instance while changing the handler chain in addFinished.
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				ab += value;
+				addFinished += value;
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				ab -= value;
+				addFinished -= value;
 			}
 		}
 		#endregion
@@ -400,7 +400,7 @@ namespace WelraNor
 					MessageBox.Show("没有保存到本地权限！","提示信息",MessageBoxButtons.OK,MessageBoxIcon.Exclamation);
 					return;					
 				}
-				success = GlobalEngines.termEngines.AddyWord((model.Word)word);
+				success = GlobalEngines.termEngines.AddyWord(word);
 			}
 			else
 			{
@@ -409,7 +409,7 @@ namespace WelraNor
 					MessageBox.Show("没有增加术语到服务器权限！","提示信息",MessageBoxButtons.OK,MessageBoxIcon.Exclamation);
 					return;
 				}
-				success = GlobalNetEngines.netDictEngine.AddTerm((model.Word)word);//添加术语
+				success = GlobalNetEngines.netDictEngine.AddTerm(word);//添加术语
 			}
 			// A negative result from either engine counts as failure. The dialog then stays open
 			// for another try, and listeners are notified only after a successful save.
@@ -417,8 +417,8 @@ namespace WelraNor
 				MessageBox.Show("增加失败！","提示信息",MessageBoxButtons.OK,MessageBoxIcon.Information);
 			else
 			{
-				if( ab!=null )
-					ab(this,new AddEventArgs(word));
+				if( addFinished!=null )
+					addFinished(this,new AddEventArgs(word));
 				Close();
 			}
 		}

@@ -32,7 +32,7 @@ namespace WelraNor
 		/// </summary>
 		private System.ComponentModel.Container components = null;
 		// 事件
-		private AddHandle af = null;
+		private AddHandle addFinished = null;
 	
 
 		#region event Args
@@ -59,9 +59,9 @@ namespace WelraNor
 		// 增加词条的事件
 		public event AddHandle AddFinished
 		{
-			// Handlers are kept in af, which btnOk_Click invokes directly.
-			add { af += value; }
-			remove { af -= value; }
+			// Handlers are kept in addFinished, which btnOk_Click invokes directly.
+			add { addFinished += value; }
+			remove { addFinished -= value; }
 		}
 		#endregion
 
@@ -398,7 +398,7 @@ namespace WelraNor
 						return;
 					}
 				}
-				result = GlobalEngines.dictEngines.AddyWord((model.Word)word);
+				result = GlobalEngines.dictEngines.AddyWord(word);
 			}
 			else
 			{
@@ -408,7 +408,7 @@ namespace WelraNor
 					System.Windows.Forms.MessageBox.Show("没有增加词条到服务器权限！", "提示信息", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
 					return;
 				}	
-				result = GlobalNetEngines.netDictEngine.AddWord((model.Word)word);
+				result = GlobalNetEngines.netDictEngine.AddWord(word);
 			}
 			
 			// A negative result means failure. The dialog stays open with its input so the user
@@ -420,11 +420,11 @@ namespace WelraNor
 			else
 			{
 				// 增加事件
-				if(af != null)
+				if(addFinished != null)
 				{
 					// Listeners run synchronously before the dialog hides. An exception in a
 					// handler skips the Close() below.
-					af(this, new AddEventArgs(word));
+					addFinished(this, new AddEventArgs(word));
 				}
 	
 				Close();

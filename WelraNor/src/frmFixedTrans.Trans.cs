@@ -152,11 +152,11 @@ namespace WelraNor
             }
             else if (c >= '1' && c <= '9')
             {
-                OsApi.PostMessage(ime.Handle.ToInt32(), 3025, c - '1', 0);
+                OsApi.PostMessage(ime.Handle.ToInt32(), UserMessage.GETIMEMEANING, c - '1', 0);
             }
             else if (c == ' ' || c == '\r')
             {
-                OsApi.PostMessage(ime.Handle.ToInt32(), 3025, 0, 0);
+                OsApi.PostMessage(ime.Handle.ToInt32(), UserMessage.GETIMEMEANING, 0, 0);
             }
             else if (c == '\b')
             {

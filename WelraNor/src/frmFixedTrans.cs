@@ -395,22 +395,22 @@ namespace WelraNor
             // The main form does the work. PostMessage queues the request and returns at once, so
             // nothing is known here about the outcome. The message number must match the main
             // form's handler.
-            OsApi.PostMessage(mainFormHandle, 1055, 0, 0);
+            OsApi.PostMessage(mainFormHandle, UserMessage.DICTMANAGE, 0, 0);
         }
 
         private void stpmiTermManager_Click(object sender, EventArgs e)
         {
-            OsApi.PostMessage(mainFormHandle, 1056, 0, 0);
+            OsApi.PostMessage(mainFormHandle, UserMessage.TERMMANAGE, 0, 0);
         }
 
         private void stpmiMemManager_Click(object sender, EventArgs e)
         {
-            OsApi.PostMessage(mainFormHandle, 1057, 0, 0);
+            OsApi.PostMessage(mainFormHandle, UserMessage.MEMMANAGE, 0, 0);
         }
 
         private void stpmiDBSetup_Click(object sender, EventArgs e)
         {
-            OsApi.PostMessage(mainFormHandle, 1073, 0, 0);
+            OsApi.PostMessage(mainFormHandle, UserMessage.DATASETUP, 0, 0);
         }
 
         /// <summary>
@@ -651,7 +651,6 @@ namespace WelraNor
                 // posted, because the posted message carries no data. The main form reads them
                 // when it handles the message, which is after this handler returns. The same
                 // applies to adding a term.
-                frmAddWord ff = GlobalFace.AddWordForm;
                 string strCurWordName = wordBox.SelectedWords;
                 if (strCurWordName.Length > 0)
                 {
@@ -660,11 +659,10 @@ namespace WelraNor
                 }
                 Global.ShareWordMeaning = edtMeaningContent.SelectedText;
 
-                OsApi.PostMessage(mainFormHandle, 1045, 0, 0);
+                OsApi.PostMessage(mainFormHandle, UserMessage.ADDWORD, 0, 0);
             }
             else if (e.ClickedItem == this.tsbtnAddTerm)
             {
-                frmAddTerm ff = GlobalFace.AddTermForm;
                 string strCurWordName = wordBox.SelectedWords;
                 if (strCurWordName.Length > 0)
                 {
@@ -673,7 +671,7 @@ namespace WelraNor
                 }
                 Global.ShareWordMeaning = edtMeaningContent.SelectedText;
 
-                OsApi.PostMessage(mainFormHandle, 1046, 0, 0);
+                OsApi.PostMessage(mainFormHandle, UserMessage.ADDTERM, 0, 0);
             }
         }
 
@@ -874,17 +872,17 @@ namespace WelraNor
         /// </summary>
         private void mmiFixedFormStyle_Click(object sender, EventArgs e)
         {
-            OsApi.PostMessage(mainFormHandle, 1524, 1, 0);
+            OsApi.PostMessage(mainFormHandle, UserMessage.CHANGETRANSFORMSTYLE, 1, 0);
         }
 
         private void mmiFloatFormStyle_Click(object sender, EventArgs e)
         {
-            OsApi.PostMessage(mainFormHandle, 1524, 0, 0);
+            OsApi.PostMessage(mainFormHandle, UserMessage.CHANGETRANSFORMSTYLE, 0, 0);
         }
 
         private void mmiPluginFormStyle_Click(object sender, EventArgs e)
         {
-            OsApi.PostMessage(mainFormHandle, 1524, -1, 0);
+            OsApi.PostMessage(mainFormHandle, UserMessage.CHANGETRANSFORMSTYLE, -1, 0);
         }
 
         private void mmiTransFormStyle_Popup(object sender, EventArgs e)

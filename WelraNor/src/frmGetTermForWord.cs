@@ -119,7 +119,7 @@ namespace WelraNor
 		/// </summary>
 		protected override void WndProc(ref System.Windows.Forms.Message m) 
 		{
-			if(m.Msg == 1025)
+			if(m.Msg == UserMessage.GETSOURCE)
 			{
 				if(IsSourceEnd)
 				{
@@ -185,7 +185,7 @@ namespace WelraNor
 
 				}
 			}
-			else if(m.Msg == 11023)
+			else if(m.Msg == UserMessage.SOURCEEND)
 			{
 				if(IsSourceEnd)
 				{
@@ -489,9 +489,8 @@ namespace WelraNor
 			}
 			terms.Clear();
 			
-			MSWordHelper wh = new MSWordHelper(false);
-			MsApp = wh;
-			if(wh == null)return;
+			MsApp = new MSWordHelper(false);
+			if(MsApp == null)return;
 			MsApp.OpenFile(edtSource.Text.Trim());
 			string t1 = MsApp.GetDocFileText();
 			string t = MsApp.GetDocFileText();

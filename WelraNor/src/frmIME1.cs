@@ -104,11 +104,11 @@ namespace WelraNor
 		{
 			// Message 3024 hides and resets the box; 3025 carries a candidate index in WParam. An
 			// empty candidate leaves the box open and the input unchanged.
-			if(m.Msg == 3024)
+			if(m.Msg == UserMessage.CLOSEIMEFORM)
 			{
 				Exit();
 			}
-			else if(m.Msg == 3025)
+			else if(m.Msg == UserMessage.GETIMEMEANING)
 			{
 				int meaningIndex = (int)m.WParam;
 				string meaning = GetMeaning(meaningIndex);

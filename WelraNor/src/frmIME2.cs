@@ -1100,7 +1100,6 @@ namespace WelraNor
 					//不显示拼音
 					if (Global.IsIMECanChinese)
 					{
-						string oldName=wordPY.Name;
 						// For target language 2, the entry is keyed by the pinyin of its meaning,
 						// and only when IsIMECanChinese is set.
 						wordPY.Name = PYHelper.GetPY(wordPY.Meaning);
@@ -1110,7 +1109,6 @@ namespace WelraNor
 				else if (sourceLan == 2)
 				{
 					//显示拼音
-					string oldName = wordPY.Name;
 					// For source language 2, one entry is keyed by the pinyin of the name and a
 					// second by the meaning text itself.
 					wordPY.Name = PYHelper.GetPY(wordPY.Name);
@@ -1179,14 +1177,14 @@ namespace WelraNor
 		private void frmIME2_DoubleClick(object sender, System.EventArgs e)
 		{
 			// Double-click and Escape post the same message, 3024, to the owner.
-			OsApi.PostMessage(this.ParentHandle, 3024, 0, 0);
+			OsApi.PostMessage(this.ParentHandle, UserMessage.CLOSEIMEFORM, 0, 0);
 		}
 		private void frmIME2_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
 			// KeyPreview is on, so the form sees Escape before its controls.
 			if (e.KeyCode == Keys.Escape)
 			{
-				OsApi.PostMessage(this.ParentHandle, 3024, 0, 0);
+				OsApi.PostMessage(this.ParentHandle, UserMessage.CLOSEIMEFORM, 0, 0);
 			}
 		}
 
@@ -1198,7 +1196,7 @@ namespace WelraNor
 				index=int.Parse(((Label)sender).Tag.ToString());
 				// The index sent is the label's Tag, 0 to 8. It is a position on the current page,
 				// not an index into MeaningList. lbl9 has no click handler.
-				OsApi.PostMessage(this.ParentHandle, 3025, index, 0);
+				OsApi.PostMessage(this.ParentHandle, UserMessage.GETIMEMEANING, index, 0);
 			}
 			catch
 			{

@@ -407,22 +407,22 @@ namespace WelraNor {
             if (sents.Length > 0) {
                 for (int i = 0; i < sents.Length; i++) {
                     string sim = "[" + sents[i].Similarity.ToString() + "%]";
-                    string um = "";
-                    um = um + "[" + Share.GetFileNameFromWholeName(sents[i].VarString) + "]";
+                    string locationStr = "";
+                    locationStr = locationStr + "[" + Share.GetFileNameFromWholeName(sents[i].VarString) + "]";
                     // An entry with VarInt 1000 is labelled as network memory and also gets its
                     // user names looked up below.
                     if (sents[i].VarInt == 1000)
-                        um += "(Net)";
+                        locationStr += "(Net)";
 
                     if (sents[i].VarInt == 1000) {
                         string userName = "";
                         string trueName = "";
                         Global.GetUserNameAndTrueNameById(sents[i].UserId, ref userName, ref trueName);
-                        um += string.Format("[{0}|{1}]", userName, trueName);
+                        locationStr += string.Format("[{0}|{1}]", userName, trueName);
                     }
                     // Each match prints three lines with the same number: the header, then the
                     // source, then the meaning, followed by a blank line.
-                    sb.Append("    " + (i + 1).ToString() + ". " + sim + um + sents[i].CreateDate + "\r\n");
+                    sb.Append("    " + (i + 1).ToString() + ". " + sim + locationStr + sents[i].CreateDate + "\r\n");
                     sb.Append("    " + (i + 1).ToString() + ". " + sents[i].Source + "\r\n");
                     sb.Append("    " + (i + 1).ToString() + ". " + sents[i].Meaning + "\r\n\r\n");
                 }

@@ -90,7 +90,7 @@ namespace WelraNor
 		/// </summary>
 		protected override void WndProc(ref System.Windows.Forms.Message m)
 		{
-			if(m.Msg == 0x400 + 1)
+			if(m.Msg == UserMessage.GETSOURCE)
 			{
 				// After the end message, later sentence messages pass straight to the base
 				// handler.
@@ -138,7 +138,7 @@ namespace WelraNor
 							// The cast truncates, so 89.9 becomes 89 and lands in the 80-89 band.
 							// A value outside 50..100 fits no band, so that sentence is counted
 							// nowhere but the run still moves on.
-							int sim = (int)s.Similarity;
+							int sim = s.Similarity;
 
 							// Buckets are 0=100, 1=90-99, 2=80-89, 3=70-79, 4=60-69, 5=50-59 and
 							// 6=below 50 or no match. The same index is used in sents, words and
@@ -216,7 +216,7 @@ namespace WelraNor
 				}
 			}
 				
-			else if(m.Msg == 11023)
+			else if(m.Msg == UserMessage.SOURCEEND)
 			{
 				// The flag makes the summary run once per analysis, even if the end message
 				// repeats.
@@ -779,7 +779,7 @@ namespace WelraNor
 			
 			try
 			{
-				this.com = new TransDataComClass() as ITransDataCom;
+				this.com = new TransDataComClass();
 				// The form's handle is given to the COM object here and handed back to the main
 				// form in Closed.
 				this.com.AppHandle = this.Handle.ToInt32();
@@ -824,8 +824,7 @@ namespace WelraNor
 				catch{}
 			}
 
-			MSWordHelper wordapp = new MSWordHelper(false);
-			MsApp = wordapp as MSWordHelper;
+			MsApp = new MSWordHelper(false);
 
 			if(MsApp == null)	return;
 			MsApp.OpenFile(edtSource.Text.Trim());
@@ -889,12 +888,12 @@ namespace WelraNor
 				return;
 			}
 
-			OsApi.PostMessage(Global.MainFormHandle, 1024+48, 0, 0);
+			OsApi.PostMessage(Global.MainFormHandle, UserMessage.LANGUAGESETUP, 0, 0);
 		}
 
 		private void btnSelDatabase_Click(object sender, System.EventArgs e)
 		{
-			OsApi.PostMessage(Global.MainFormHandle, 1024+49, 0, 0);
+			OsApi.PostMessage(Global.MainFormHandle, UserMessage.DATASETUP, 0, 0);
 		}
 
 	

@@ -47,7 +47,7 @@ namespace WelraNor
 			// Each 1025 message brings one source sentence in com.Source. Every branch ends by
 			// running Trans_GetNextSource, or Trans_Stop on error, so empty and unmatched
 			// sentences also move the macro on.
-			if (m.Msg==1025)
+			if (m.Msg==UserMessage.GETSOURCE)
 			{
 				try
 				{
@@ -92,7 +92,7 @@ namespace WelraNor
 					MessageBox.Show("处理过程中发生错误，处理被中断！","提示信息",MessageBoxButtons.OK,MessageBoxIcon.Information);
 				}
 			}
-			else if (m.Msg==11023)
+			else if (m.Msg==UserMessage.SOURCEEND)
 			{
 				bool saved=false;
 				try

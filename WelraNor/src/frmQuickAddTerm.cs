@@ -395,21 +395,21 @@ namespace WelraNor
 		private void btnOk_Click(object sender, System.EventArgs e)
 		{
 
-			model.Word mydWord = new model.Word();
-			mydWord.Name = edtName.Text.Trim();
-			mydWord.Meaning = edtMeaning.Text.Trim();
-			mydWord.SourceLanguage = Global.SourceLan;
-			mydWord.TargetLanguage = Global.TargetLan;
+			model.Word word = new model.Word();
+			word.Name = edtName.Text.Trim();
+			word.Meaning = edtMeaning.Text.Trim();
+			word.SourceLanguage = Global.SourceLan;
+			word.TargetLanguage = Global.TargetLan;
 			// Relies on a domain being selected in the list.
 			if(cbxDomain.SelectedItem == null)
 			{
 				MessageBox.Show("请选择专业！","提示信息",MessageBoxButtons.OK,MessageBoxIcon.Exclamation);
 				return;
 			}
-			mydWord.Domain = ((model.Domain)cbxDomain.SelectedItem).id;
-			mydWord.Speech = 0;
-			mydWord.Remark = "";
-			mydWord.UserId = Global.UserId;
+			word.Domain = ((model.Domain)cbxDomain.SelectedItem).id;
+			word.Speech = 0;
+			word.Remark = "";
+			word.UserId = Global.UserId;
 
 			int addRes = -1;
 			if(chbxSaveToLocal.Checked)
@@ -421,7 +421,7 @@ namespace WelraNor
 					return;
 				}
 
-				addRes = GlobalEngines.termEngines.AddyWord(mydWord);
+				addRes = GlobalEngines.termEngines.AddyWord(word);
 			}
 			else
 			{
@@ -432,7 +432,7 @@ namespace WelraNor
 					return;
 				}
 
-				addRes = GlobalNetEngines.netDictEngine.AddTerm(mydWord);
+				addRes = GlobalNetEngines.netDictEngine.AddTerm(word);
 			}
 			
 			// A negative result counts as failure. On success only the meaning is cleared, so the

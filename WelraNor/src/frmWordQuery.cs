@@ -1734,12 +1734,12 @@ namespace WelraNor
         {
         	// Both the open and the close items post this same message to the main form.
         	// PostMessage returns at once, and lblNote catches up on the next timer1 tick.
-        	OsApi.PostMessage(Global.MainFormHandle,1034,0,0);
+        	OsApi.PostMessage(Global.MainFormHandle,UserMessage.SWITCHGRASP,0,0);
         }
 
         private void 关闭屏幕取词ToolStripMenuItem_Click(object sender, EventArgs e)
         {
-        	OsApi.PostMessage(Global.MainFormHandle,1034,0,0);
+        	OsApi.PostMessage(Global.MainFormHandle,UserMessage.SWITCHGRASP,0,0);
         }
 
         private void 专业筛选ToolStripMenuItem_Click(object sender, EventArgs e)
@@ -1753,7 +1753,7 @@ namespace WelraNor
         {
         	// Posted to the main form, which shows the settings. Nothing is opened from this
         	// window.
-        	OsApi.PostMessage(Global.MainFormHandle,1074,0,0);
+        	OsApi.PostMessage(Global.MainFormHandle,UserMessage.SYSSETUP,0,0);
  		}
 
         private void button1_Click(object sender, EventArgs e)

@@ -387,11 +387,11 @@ namespace WelraNor.Check
        // negative result means the add failed.
        if (!Global.IsCollectManagerNetVer)
        {
-         r = GlobalEngines.colEngine.AddySent((Sent)o);
+         r = GlobalEngines.colEngine.AddySent(o);
        }
        else
        {
-         r = GlobalNetEngines.netSentEngine.AddColSent((Sent)o);
+         r = GlobalNetEngines.netSentEngine.AddColSent(o);
        }
 			if(r<0)
 			{

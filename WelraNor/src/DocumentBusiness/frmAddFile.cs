@@ -111,12 +111,12 @@ namespace DocumentBusiness
 		}
 		public delegate void TransHandle(object sender, TransEventArgs e);
 	
-		private TransHandle ck = null;
+		private TransHandle transFinished = null;
 
 		public event TransHandle TransFinished
 		{
-			add{ck+=value;}
-			remove{ck-=value;}
+			add{transFinished+=value;}
+			remove{transFinished-=value;}
 		}
 	public class TransEventArgs:EventArgs
 		{
@@ -555,9 +555,9 @@ namespace DocumentBusiness
 						this.Visible = false;
 						// Subscribers are told only after a successful upload. They receive the
 						// local path that was shown in the dialog.
-						if (ck != null)
+						if (transFinished != null)
 						{
-							ck(this,new TransEventArgs(this.edtFileName.Text));
+							transFinished(this,new TransEventArgs(this.edtFileName.Text));
 						}
 					}
 				}

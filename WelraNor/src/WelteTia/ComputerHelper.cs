@@ -50,17 +50,17 @@ namespace WelteTia
 			if (infoName.Length<1 || propertyName.Length<1) return strInfo;
 
 			try {
-				System.Management.ManagementClass xxmc = new System.Management.ManagementClass(infoName);
-				System.Management.ManagementObjectCollection xxmo = xxmc.GetInstances();
-				string aa="";
-				foreach (System.Management.ManagementObject mo in xxmo)
+				System.Management.ManagementClass managementClass = new System.Management.ManagementClass(infoName);
+				System.Management.ManagementObjectCollection instances = managementClass.GetInstances();
+				string value="";
+				foreach (System.Management.ManagementObject mo in instances)
 				{
 					// Only the first instance is read. A missing property or a null value throws
 					// here and is caught, so the result falls back to an empty string.
-					aa=mo.Properties[propertyName].Value.ToString();
+					value=mo.Properties[propertyName].Value.ToString();
 					break;
 				}
-				strInfo = aa;
+				strInfo = value;
 			} 
 			catch {}
 			if (strInfo == null) strInfo = "";
