@@ -64,7 +64,7 @@ namespace Tests
             dicts.Init(data + "/dict");
             dicts.SelectedEngineNames = dicts.GetEngineNames(1, 2);
             dicts.DefaultEngineName = "enzh.did";
-            Assert.True(dicts.AddyWord(NewWord("Apple", "苹果")) >= 0);
+            Assert.True(dicts.AddWord(NewWord("Apple", "苹果")) >= 0);
 
             Word[] found = dicts.SearchWord("apple", 1, 2, dicts.SelectedEngineNames);
             Assert.Single(found);
@@ -87,7 +87,7 @@ namespace Tests
             string data = NewDataPath();
             var dicts = new DictEngine.DictEngines();
             dicts.Init(data + "/dict");
-            Assert.True(dicts.AddyWordToEngine(NewWord("book", "书"), "Default.did") >= 0);
+            Assert.True(dicts.AddWordToEngine(NewWord("book", "书"), "Default.did") >= 0);
 
             Word word = dicts.SearchWord("book", 1, 2, "Default.did")[0];
             word.Meaning = "书籍";
@@ -115,7 +115,7 @@ namespace Tests
             var terms = new TermEngine.TermEngines();
             terms.Init(data + "/term");
             terms.DefaultEngineName = "Default.tmd";
-            Assert.True(terms.AddyWord(NewWord("memory", "记忆库")) >= 0);
+            Assert.True(terms.AddWord(NewWord("memory", "记忆库")) >= 0);
 
             Word term = terms.SearchWord("memory", 1, 2, "Default.tmd").Single();
             Assert.Equal(2, term.Types);
@@ -144,7 +144,7 @@ namespace Tests
             mems.Init(LanguageInfos(), data + "/mem");
             mems.SelectedEngineNames = "Default.mem";
             mems.DefaultEngineName = "Default.mem";
-            Assert.True(mems.AddySent(NewSent("The weather is very nice today.", "今天天气非常好。")) >= 0);
+            Assert.True(mems.AddSent(NewSent("The weather is very nice today.", "今天天气非常好。")) >= 0);
 
             Assert.Equal(100, mems.GetMatchSents("The weather is very nice today.", 1, 2, 70, 5).Single().Similarity);
             int similarity = mems.GetMatchSents("The weather is very cold today.", 1, 2, 70, 5).Single().Similarity;
@@ -161,10 +161,10 @@ namespace Tests
             mems.Init(LanguageInfos(), data + "/mem");
             foreach (string name in new[] { "Default.mem", "second.mem" })
             {
-                mems.AddySentToEngine(NewSent("Close the new file now.", "现在关闭新文件。"), name);
-                mems.AddySentToEngine(NewSent("Open the file now.", "现在打开文件。"), name);
+                mems.AddSentToEngine(NewSent("Close the new file now.", "现在关闭新文件。"), name);
+                mems.AddSentToEngine(NewSent("Open the file now.", "现在打开文件。"), name);
             }
-            mems.AddySentToEngine(NewSent("Open the new file now.", "现在打开新文件。"), "second.mem");
+            mems.AddSentToEngine(NewSent("Open the new file now.", "现在打开新文件。"), "second.mem");
 
             Sent[] sents = mems.GetMatchSents("Open the file now.", 1, 2, 50, 10, "-1");
             Assert.Equal(3, sents.Length);
@@ -188,7 +188,7 @@ namespace Tests
             string data = NewDataPath();
             var mems = new MemEngine.MemEngines();
             mems.Init(langs, data + "/mem");
-            mems.AddySentToEngine(new Sent { Source = "我喜欢苹果。", Meaning = "I like apples.", SourceLanguage = 2, TargetLanguage = 1 }, "Default.mem");
+            mems.AddSentToEngine(new Sent { Source = "我喜欢苹果。", Meaning = "I like apples.", SourceLanguage = 2, TargetLanguage = 1 }, "Default.mem");
             Assert.Single(mems.GetIncludeSents("苹果", 2, 1, 20, "Default.mem"));
             Assert.Empty(mems.GetIncludeSents("香蕉", 2, 1, 20, "Default.mem"));
         }
@@ -202,7 +202,7 @@ namespace Tests
             var colEngines = new ColEngine.ColEngines();
             var colEngine = new ColEngine.ColEngine(langs, data + "/collect/colsent.mem", false, true);
             colEngines.AddEngine(colEngine);
-            Assert.True(colEngines.AddySent(NewSent("This sentence was collected.", "这个句子已收录。")) >= 0);
+            Assert.True(colEngines.AddSent(NewSent("This sentence was collected.", "这个句子已收录。")) >= 0);
 
             Sent sent = new ColEngine.ColEngine(langs, data + "/collect/colsent.mem", false, true).GetIncludeSents("collected", 1, 2, 5).Single();
             Assert.Equal("这个句子已收录。", sent.Meaning);
@@ -215,7 +215,7 @@ namespace Tests
             string data = NewDataPath();
             var mems = new MemEngine.MemEngines();
             mems.Init(LanguageInfos(), data + "/mem");
-            Assert.True(mems.AddySentToEngine(NewSent("Save the file.", "保存文件。"), "Default.mem") >= 0);
+            Assert.True(mems.AddSentToEngine(NewSent("Save the file.", "保存文件。"), "Default.mem") >= 0);
             Sent sent = mems.GetIncludeSents("save", 1, 2, 20, "Default.mem").Single();
 
             sent.Meaning = "请保存文件。";

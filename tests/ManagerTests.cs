@@ -187,9 +187,9 @@ namespace Tests
             string name = Unique("kept");
             string[] files = { ManagerApp.Dir + "/data/dict/" + name + ".did", ManagerApp.Dir + "/data/term/" + name + ".tmd", ManagerApp.Dir + "/data/mem/" + name + ".mem" };
             foreach (string file in files) File.Copy(ManagerApp.Dir + "/template/template" + Path.GetExtension(file), file);
-            new DictEngine.DictEngine(files[0], false).AddyWord(new Word { Name = "court", Meaning = "法院" });
-            new TermEngine.TermEngine(files[1], false).AddyWord(new Word { Name = "court", Meaning = "法院" });
-            new MemEngine.MemEngine(Global.LanguageInfoList, files[2], false).AddySent(new Sent { Source = "Keep me.", Meaning = "保留。" });
+            new DictEngine.DictEngine(files[0], false).AddWord(new Word { Name = "court", Meaning = "法院" });
+            new TermEngine.TermEngine(files[1], false).AddWord(new Word { Name = "court", Meaning = "法院" });
+            new MemEngine.MemEngine(Global.LanguageInfoList, files[2], false).AddSent(new Sent { Source = "Keep me.", Meaning = "保留。" });
             byte[][] before = files.Select(File.ReadAllBytes).ToArray();
             using (new MessageBoxes())
             {
@@ -205,7 +205,7 @@ namespace Tests
         {
             string outside = ManagerApp.NewFile("glossary.did");
             File.Copy(ManagerApp.Dir + "/template/template.did", outside);
-            new DictEngine.DictEngine(outside, false).AddyWord(new Word { Name = "court", Meaning = "法院" });
+            new DictEngine.DictEngine(outside, false).AddWord(new Word { Name = "court", Meaning = "法院" });
             var frm = new WelraNor.DictManager.frmAddExtDatabase();
             frm.SetText("edtName", outside);
             string name = Unique("ext");
@@ -230,8 +230,8 @@ namespace Tests
             // 用打不开的文件覆盖时，词典、术语库和记忆库原有的内容都保留
             Database term = NewTerm(Unique("ext"));
             Database mem = NewMem(Unique("ext"));
-            GlobalEngines.termEngines.GetEngineByName(term.name).AddyWord(new Word { Name = "court", Meaning = "法院", SourceLanguage = 1, TargetLanguage = 2 });
-            GlobalEngines.memEngines.GetEngineByName(mem.name).AddySent(new Sent { Source = "Old.", Meaning = "旧。", SourceLanguage = 1, TargetLanguage = 2 });
+            GlobalEngines.termEngines.GetEngineByName(term.name).AddWord(new Word { Name = "court", Meaning = "法院", SourceLanguage = 1, TargetLanguage = 2 });
+            GlobalEngines.memEngines.GetEngineByName(mem.name).AddSent(new Sent { Source = "Old.", Meaning = "旧。", SourceLanguage = 1, TargetLanguage = 2 });
             var replaces = new Dictionary<Form, string> { { new WelraNor.DictManager.frmAddExtDatabase(), name + ".did" }, { new WelraNor.TermManager.frmAddExtDatabase(), term.name }, { new WelraNor.MemManager.frmAddExtDatabase(), mem.name } };
             foreach (var replace in replaces)
             {
@@ -347,7 +347,7 @@ namespace Tests
         {
             Database db = NewDict(Unique("pages"));
             DictEngine.DictEngine engine = GlobalEngines.dictEngines.GetEngineByName(db.name);
-            for (int i = 0; i < 250; i++) engine.AddyWord(new Word { Name = "w" + i, Meaning = "词" + i });
+            for (int i = 0; i < 250; i++) engine.AddWord(new Word { Name = "w" + i, Meaning = "词" + i });
             var manager = new WelraNor.DictManager.frmDictManager();
             manager.SetDB(db);
             manager.Show();
@@ -379,7 +379,7 @@ namespace Tests
         {
             Database dict = NewDict(Unique("fwd"));
             DictEngine.DictEngine de = GlobalEngines.dictEngines.GetEngineByName(dict.name);
-            de.AddyWord(new Word { Name = "apple", Meaning = "苹果", SourceLanguage = 1, TargetLanguage = 2 });
+            de.AddWord(new Word { Name = "apple", Meaning = "苹果", SourceLanguage = 1, TargetLanguage = 2 });
             var fd = new WelraNor.DictManager.frmCreateDeWayBase();
             fd.Engine = de;
             string dictRev = Unique("rev");
@@ -388,7 +388,7 @@ namespace Tests
 
             Database mem = NewMem(Unique("fwd"));
             MemEngine.MemEngine me = GlobalEngines.memEngines.GetEngineByName(mem.name);
-            me.AddySent(new Sent { Source = "Good morning.", Meaning = "早上好。", SourceLanguage = 1, TargetLanguage = 2 });
+            me.AddSent(new Sent { Source = "Good morning.", Meaning = "早上好。", SourceLanguage = 1, TargetLanguage = 2 });
             var fm = new WelraNor.MemMamager.frmCreateDeWayBase();
             fm.Engine = me;
             string memRev = Unique("rev");
@@ -507,8 +507,8 @@ namespace Tests
             string source = ManagerApp.NewFile("source.did");
             File.Copy(ManagerApp.Dir + "/template/template.did", source);
             var se = new DictEngine.DictEngine(source, false);
-            se.AddyWord(new Word { Name = "judge", Meaning = "法官", SourceLanguage = 1, TargetLanguage = 2 });
-            se.AddyWord(new Word { Name = "juge", Meaning = "法官", SourceLanguage = 4, TargetLanguage = 2 });
+            se.AddWord(new Word { Name = "judge", Meaning = "法官", SourceLanguage = 1, TargetLanguage = 2 });
+            se.AddWord(new Word { Name = "juge", Meaning = "法官", SourceLanguage = 4, TargetLanguage = 2 });
             Database db = NewDict(Unique("base"));
             var frm = new WelraNor.DictManager.frmBatchImportWordForBase { FileName = source, DB = db, SourceEngine = se, SourceEngineSourceLan = 1, SourceEngineTargetLan = 2, SourceLan = 1, TargetLan = 2 };
             frm.Show();

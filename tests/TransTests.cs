@@ -77,8 +77,8 @@ namespace Tests
         {
             Assert.True(app.Started);
             if (Main != null) return;
-            GlobalEngines.memEngines.AddySent(new Sent { Source = "Save the file.", Meaning = "保存文件。", SourceLanguage = 1, TargetLanguage = 2 });
-            GlobalEngines.termEngines.AddyWord(new Word { Name = "database", Meaning = "数据库", SourceLanguage = 1, TargetLanguage = 2 });
+            GlobalEngines.memEngines.AddSent(new Sent { Source = "Save the file.", Meaning = "保存文件。", SourceLanguage = 1, TargetLanguage = 2 });
+            GlobalEngines.termEngines.AddWord(new Word { Name = "database", Meaning = "数据库", SourceLanguage = 1, TargetLanguage = 2 });
             Global.transFormStyle = -1;
             Main = new frmMain();
             Main.Show();
@@ -398,7 +398,7 @@ namespace Tests
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "template/template.tmd"), file);
             var engine = new TermEngine.TermEngine(file, true);
             foreach (string name in new[] { "data", "database", "file server", "server" })
-                engine.AddyWord(new Word { Name = name, Meaning = name + "义", SourceLanguage = 1, TargetLanguage = 2 });
+                engine.AddWord(new Word { Name = name, Meaning = name + "义", SourceLanguage = 1, TargetLanguage = 2 });
             Func<string, string> names = s => string.Join(",", engine.SearchWord(s, 1, 2).Select(w => w.Name).OrderBy(n => n));
             // 一个词只查同名的词条
             Assert.Equal("database", names("Database"));

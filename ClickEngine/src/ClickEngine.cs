@@ -528,8 +528,8 @@ namespace ClickEngine
 
 		public System.Collections.ArrayList GetEvolveWords (string name,int lanId)
 		{		
-			System.Collections.ArrayList resutlWords = new System.Collections.ArrayList();
-			string eveWord = "";
+			System.Collections.ArrayList resultWords = new System.Collections.ArrayList();
+			string evolvedWord = "";
 			if(lanId == 1)
 			{
 				// Only for language id 1. The rules are checked in order, so "ies" must come
@@ -537,36 +537,36 @@ namespace ClickEngine
 				if(name.EndsWith("ies") || name.EndsWith("ied") || name.EndsWith("ier"))
 				{
 					// Example: "tried" gives "try" and "happier" gives "happy".
-					eveWord = name.Substring(0,name.Length -3) + "y";
-					resutlWords.Add(eveWord);
-					return resutlWords;
+					evolvedWord = name.Substring(0,name.Length -3) + "y";
+					resultWords.Add(evolvedWord);
+					return resultWords;
 				}
 				else if(name.EndsWith("s"))
 				{
-					eveWord = name.Substring(0,name.Length -1);
-					resutlWords.Add(eveWord);
-					return resutlWords;
+					evolvedWord = name.Substring(0,name.Length -1);
+					resultWords.Add(evolvedWord);
+					return resultWords;
 				}
 				else if(name.EndsWith("ing"))
 				{
 					// "ing" gives two candidates, checked in order: "making" gives "mak" then
 					// "make".
-					eveWord = name.Substring(0,name.Length - 3);
-					resutlWords.Add(eveWord);
-					eveWord = name.Substring(0,name.Length - 3) + "e";
-					resutlWords.Add(eveWord);
-					return resutlWords;
+					evolvedWord = name.Substring(0,name.Length - 3);
+					resultWords.Add(evolvedWord);
+					evolvedWord = name.Substring(0,name.Length - 3) + "e";
+					resultWords.Add(evolvedWord);
+					return resultWords;
 				}
 				else if(name.EndsWith("ed"))
 				{
 					// The "ed" rule only adds "e": "hoped" gives "hope", but "walked" gives
 					// "walke".
-					eveWord = name.Substring(0,name.Length - 2) + "e";
-					resutlWords.Add(eveWord);
-					return resutlWords;
+					evolvedWord = name.Substring(0,name.Length - 2) + "e";
+					resultWords.Add(evolvedWord);
+					return resultWords;
 				}
 			}
-			return resutlWords;
+			return resultWords;
 		}
 		#endregion
 

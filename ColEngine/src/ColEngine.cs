@@ -56,7 +56,7 @@ namespace ColEngine
 			return found.ToArray();
 		}
 
-		public int AddySent(model.Sent sent)
+		public int AddSent(model.Sent sent)
 		{
 			return Insert(Columns,sent);
 		}

@@ -248,7 +248,7 @@ namespace ColEngine
             return sents;
         }
 
-		public int AddySent(model.Sent samSent)
+		public int AddSent(model.Sent sent)
 		{
 			if(this.Engines.Count<1)return -1;
 			// Writes go to the default engine; when its name is empty or unknown, the first
@@ -257,66 +257,66 @@ namespace ColEngine
 			ColEngine engine = GetEngineByName(DefaultEngineName);
 			if(engine==null)engine = GetFirstEnableEngine();
 			if(engine==null)return -1;
-			return this.AddySentToEngine(samSent,engine.Name);
+			return this.AddSentToEngine(sent,engine.Name);
 		}
 		
-		public bool ModifySent(model.Sent samSent)
+		public bool ModifySent(model.Sent sent)
 		{
 			if(this.Engines.Count<1)return false;
 			ColEngine engine = GetEngineByName(DefaultEngineName);
 			if(engine==null)engine = GetFirstEnableEngine();
 			if(engine==null)return false;
-			return this.ModifySentFromEngine(samSent,engine.Name);
+			return this.ModifySentFromEngine(sent,engine.Name);
 		}
 
-		public bool DeleteSent(model.Sent samSent)
+		public bool DeleteSent(model.Sent sent)
 		{
 			if(this.Engines.Count<1)return false;
 			ColEngine engine = GetEngineByName(DefaultEngineName);
 			if(engine==null)engine = GetFirstEnableEngine();
 			if(engine==null)return false;
-			return this.DeleteSentFromEngine(samSent,engine.Name);
+			return this.DeleteSentFromEngine(sent,engine.Name);
 		}
 
-		public int AddySentToEngine(model.Sent samSent,string engineName)
+		public int AddSentToEngine(model.Sent sent,string engineName)
 		{
 			ColEngine engine = GetEngineByName(engineName);
 			if(engine==null)return -1;
-			return engine.AddySent(samSent);
+			return engine.AddSent(sent);
 		}
 		
-		public bool ModifySentFromEngine(model.Sent samSent,string engineName)
+		public bool ModifySentFromEngine(model.Sent sent,string engineName)
 		{
 			ColEngine engine = GetEngineByName(engineName);
 			if(engine==null)return false;
-			return engine.ModifySent(samSent);
+			return engine.ModifySent(sent);
 		}
 
-		public bool DeleteSentFromEngine(model.Sent samSent,string engineName)
+		public bool DeleteSentFromEngine(model.Sent sent,string engineName)
 		{
 			ColEngine engine = GetEngineByName(engineName);
 			if(engine==null)return false;
-			return engine.DeleteSent(samSent);
+			return engine.DeleteSent(sent);
 		}
 
         private void RemoveRepeatSents(ref model.Sent[] sents)
 		{
 			if(sents.Length<=1)return;
 			ArrayList al = new ArrayList();
-			model.Sent samSent1 = new Sent();
-			model.Sent samSent2 = new Sent();
+			model.Sent curSent = new Sent();
+			model.Sent otherSent = new Sent();
 			al.Add(sents[0]);
 			for(int i=1;i<sents.Length;i++)
 			{
-				samSent1 = sents[i];
+				curSent = sents[i];
 				bool isRepeat = false;
 				for(int j=0;j<al.Count;j++)
 				{
-					samSent2 = (model.Sent)al[j]; 
+					otherSent = (model.Sent)al[j]; 
 					// Two sentences count as duplicates when both source and meaning match after
 					// trimming; the first one met is kept, so engine order in the name list
 					// decides which copy survives.
-					isRepeat = samSent1.Source.Trim()==samSent2.Source.Trim()&&samSent1.Meaning.Trim()==samSent2.Meaning.Trim();
+					isRepeat = curSent.Source.Trim()==otherSent.Source.Trim()&&curSent.Meaning.Trim()==otherSent.Meaning.Trim();
 					if(isRepeat)break;
 				}
 				if(!isRepeat)
@@ -463,7 +463,7 @@ namespace ColEngine
 			return engines;
 		}
 
-		public ColEngine GetDefaultlEngine()
+		public ColEngine GetDefaultEngine()
 		{
 			if(this.Engines.Count<1)return null;
 			ColEngine engine = this.GetEngineByName(DefaultEngineName);

@@ -36,7 +36,7 @@ namespace MTEngine
         /// <summary>
         /// 默认启用的引擎
         /// </summary>
-        public string defaultEengine = "microsoft";
+        public string defaultEngine = "microsoft";
 
         /// <summary>
         /// 是否已经被初始化
@@ -135,7 +135,7 @@ namespace MTEngine
         {
             // The shorter overloads fill user, timeout and checkstring from the fields of this
             // instance.
-            string rText = this.TranslateText(this.user, text, sLan, tLan, this.defaultEengine, this.timeout, this.checkstring);
+            string rText = this.TranslateText(this.user, text, sLan, tLan, this.defaultEngine, this.timeout, this.checkstring);
             return rText;
         }
 
@@ -185,15 +185,15 @@ namespace MTEngine
 
             if (engine == null)
             {
-                engine = this.defaultEengine;
+                engine = this.defaultEngine;
             }
 
             // Engine names ignore case and outer spaces, so " Google " selects google. Null or
-            // blank names use defaultEengine.
+            // blank names use defaultEngine.
             engine = engine.ToLower().Trim();
             if (engine == "")
             {
-                engine = this.defaultEengine;
+                engine = this.defaultEngine;
             }
 
             if (engine == "google")
@@ -210,9 +210,9 @@ namespace MTEngine
             }
             else
             {
-                // An unknown engine name retries with defaultEengine. That field must be google,
+                // An unknown engine name retries with defaultEngine. That field must be google,
                 // yahoo or microsoft, or this call recurses without end.
-                rText = this.TranslateText(user, text, sLan, tLan, this.defaultEengine, timeout, checkstring);
+                rText = this.TranslateText(user, text, sLan, tLan, this.defaultEngine, timeout, checkstring);
             }
 
             return rText;
@@ -275,7 +275,7 @@ namespace MTEngine
 
             if (engine.Length < 1)
             {
-                engine = this.defaultEengine;
+                engine = this.defaultEngine;
             }
 
             if (engine == "google")

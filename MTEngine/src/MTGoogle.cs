@@ -705,7 +705,7 @@ namespace MTEngine
             {
                 // A GET request. The text is UTF-8 URL-encoded, and the pair is joined by an
                 // encoded bar, so en and de give langpair=en%7Cde.
-                WebRequest request = (HttpWebRequest)WebRequest.Create(Share.SiteUrl("http://ajax.googleapis.com/ajax/services/language/translate?v=1.0&q=", this.siteAddress) + HttpUtility.UrlEncode(text, System.Text.Encoding.UTF8) + "&langpair=" + sLan + "%7C" + tLan);
+                WebRequest request = WebRequest.Create(Share.SiteUrl("http://ajax.googleapis.com/ajax/services/language/translate?v=1.0&q=", this.siteAddress) + HttpUtility.UrlEncode(text, System.Text.Encoding.UTF8) + "&langpair=" + sLan + "%7C" + tLan);
 
                 // Sends the current Windows user's credentials if the server asks for them.
                 request.Credentials = CredentialCache.DefaultCredentials;
@@ -801,7 +801,7 @@ namespace MTEngine
             int iRight = text.IndexOf(right);
 
             // Must stay equal to left.Length, which is 19, whenever left changes.
-            int len = 19;// left.Length;
+            int len = left.Length;
             if (iLeft < iRight && iLeft >= 0)
             {
                 try

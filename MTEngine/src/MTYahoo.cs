@@ -309,7 +309,7 @@ namespace MTEngine
             try
             {
 
-                int textStart2 = 2;
+                int skip = 2;
 
                 int textStart = rText.IndexOf("id=\"pd\"");
 
@@ -321,14 +321,14 @@ namespace MTEngine
                 // it.
                 textStart = rText.IndexOf(">", textStart + 1);
 
-                int textEnd = rText.IndexOf("</", textStart + textStart2);
+                int textEnd = rText.IndexOf("</", textStart + skip);
 
-                if ((textEnd - textStart) > textStart2 && textStart >= 0 && textEnd > 0)
+                if ((textEnd - textStart) > skip && textStart >= 0 && textEnd > 0)
                 {
                     // This takes the text from two characters after '>' up to two characters
                     // before "</". With '>' at 10 and "</" at 20 it is Substring(12, 6), which
                     // covers indexes 12 to 17.
-                    blockText = rText.Substring(textStart + textStart2, textEnd - textStart - textStart2 - 2);
+                    blockText = rText.Substring(textStart + skip, textEnd - textStart - skip - 2);
                 }
 
 
@@ -354,7 +354,7 @@ namespace MTEngine
             try
             {
 
-                int textStart2 = 1;
+                int skip = 1;
 
                 int textStart = rText.IndexOf("id=pd");
 
@@ -364,14 +364,14 @@ namespace MTEngine
 
                 textStart = rText.IndexOf(">", textStart + 1);
 
-                int textEnd = rText.IndexOf("</", textStart + textStart2);
+                int textEnd = rText.IndexOf("</", textStart + skip);
 
-                if ((textEnd - textStart) > textStart2 && textStart >= 0 && textEnd > 0)
+                if ((textEnd - textStart) > skip && textStart >= 0 && textEnd > 0)
                 {
                     // This takes the text from one character after '>' up to one character before
                     // "</". With '>' at 10 and "</" at 20 it is Substring(11, 8), which covers
                     // indexes 11 to 18.
-                    blockText = rText.Substring(textStart + textStart2, textEnd - textStart - textStart2 - 1);
+                    blockText = rText.Substring(textStart + skip, textEnd - textStart - skip - 1);
 
                 }
 
@@ -405,19 +405,19 @@ namespace MTEngine
             if (lanNum.Length <= 0)
                 return lanName;
 
-            string tLanName = "";
+            string lanEntry = "";
             string tLanNum = "";
             string tStr = "";
 
             for (int i = 0; i < LanNameCn.Length; i++)
             {
-                tLanName = LanNameCn[i];
-                tLanNum = Share.Get1String(tLanName, '|');
+                lanEntry = LanNameCn[i];
+                tLanNum = Share.Get1String(lanEntry, '|');
 
                 // Input is trimmed and lower-cased before it is compared.
                 if (tLanNum == lanNum.ToLower().Trim())
                 {
-                    tStr = Share.Get2String(tLanName, '|');
+                    tStr = Share.Get2String(lanEntry, '|');
                     lanName = Share.Get1String(tStr, '=');
                     break;
                 }

@@ -117,7 +117,7 @@ namespace MTEngine
             // PostData makes the control send a POST; the other optional arguments are passed as
             // null.
             byte[] tmp = System.Text.Encoding.UTF8.GetBytes(param);
-            object  post = (object)tmp;
+            object  post = tmp;
 
             Application.DoEvents();
             try

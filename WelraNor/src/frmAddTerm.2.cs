@@ -344,7 +344,7 @@ namespace WelraNor
                         return;
                     }
                 }
-                r = GlobalEngines.termEngines.AddyWord(upWord);
+                r = GlobalEngines.termEngines.AddWord(upWord);
             }
             else
             {

@@ -400,7 +400,7 @@ namespace WelraNor
 					MessageBox.Show("没有保存到本地权限！","提示信息",MessageBoxButtons.OK,MessageBoxIcon.Exclamation);
 					return;					
 				}
-				success = GlobalEngines.termEngines.AddyWord(word);
+				success = GlobalEngines.termEngines.AddWord(word);
 			}
 			else
 			{

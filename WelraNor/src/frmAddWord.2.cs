@@ -374,7 +374,7 @@ namespace WelraNor
 						return;
 					}
 				}
-				rst= GlobalEngines.dictEngines.AddyWord((model.Word)word);
+				rst= GlobalEngines.dictEngines.AddWord((model.Word)word);
 			}
 			else
 			{

@@ -398,7 +398,7 @@ namespace WelraNor
 						return;
 					}
 				}
-				result = GlobalEngines.dictEngines.AddyWord(word);
+				result = GlobalEngines.dictEngines.AddWord(word);
 			}
 			else
 			{

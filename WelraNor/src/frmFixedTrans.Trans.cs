@@ -249,7 +249,7 @@ namespace WelraNor
                     GlobalNetEngines.netSentEngine.AddSent(item);
                     if (!Global.IsSaveSentToLocalBase) return;
                 }
-                GlobalEngines.memEngines.AddySent(item);
+                GlobalEngines.memEngines.AddSent(item);
             }
             catch
             { }

@@ -404,7 +404,7 @@ namespace WelraNor
 						return;
 					}
 				}
-				i=GlobalEngines.memEngines.AddySent(item);
+				i=GlobalEngines.memEngines.AddSent(item);
 			}
 			else
 			{

@@ -421,7 +421,7 @@ namespace WelraNor
 					return;
 				}
 
-				addRes = GlobalEngines.termEngines.AddyWord(word);
+				addRes = GlobalEngines.termEngines.AddWord(word);
 			}
 			else
 			{

@@ -428,7 +428,7 @@ namespace WelraNor
 					}
 				}
 
-				nResult=GlobalEngines.dictEngines.AddyWord(word);
+				nResult=GlobalEngines.dictEngines.AddWord(word);
 
 			}
 			else

@@ -71,8 +71,8 @@ namespace org.quanora.helper
                 {
                     // RelativeSearchPath may be null. In that case concatenation treats it as
                     // empty, and this probe repeats the base-directory one.
-                    string cfgPath = AppDomain.CurrentDomain.RelativeSearchPath;
-                    tempFileName = AppDomain.CurrentDomain.BaseDirectory + cfgPath + fileName;
+                    string relativeSearchPath = AppDomain.CurrentDomain.RelativeSearchPath;
+                    tempFileName = AppDomain.CurrentDomain.BaseDirectory + relativeSearchPath + fileName;
                     if (!File.Exists(tempFileName))
                     {
                         tempFileName = AppDomain.CurrentDomain.BaseDirectory + "bin\\" + fileName;

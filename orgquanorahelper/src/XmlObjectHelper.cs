@@ -197,7 +197,7 @@ namespace org.quanora.helper
             //创建表达式的字段元素
             string fdName;
             string fdValue;
-            string sdTemp;
+            string elementXml;
             // Fields are written first, in GetFields() order, followed by properties.
             string[] publicFieldNames = ObjectHelper.getPublicFieldNames(obj.GetType());
             for (int i = 0; i < publicFieldNames.Length; i++)
@@ -209,13 +209,13 @@ namespace org.quanora.helper
                 if (!fdValue.Equals(""))
                 {
                     // The value is written with XML special characters escaped.
-                    sdTemp = "<" + fdName + ">" + System.Security.SecurityElement.Escape(fdValue) + "</" + fdName + ">";
+                    elementXml = "<" + fdName + ">" + System.Security.SecurityElement.Escape(fdValue) + "</" + fdName + ">";
                 }
                 else
                 {
-                    sdTemp = "<" + fdName + "/>";
+                    elementXml = "<" + fdName + "/>";
                 }
-                sb.Append(sdTemp);
+                sb.Append(elementXml);
             }
             //取得属性对应的元素
             string proName;
@@ -231,13 +231,13 @@ namespace org.quanora.helper
                     fdValue = ObjectHelper.getObjectPropertyValueWithString(obj, proName, true);
                     if (!fdValue.Equals(""))
                     {
-                        sdTemp = "<" + proName + ">" + System.Security.SecurityElement.Escape(fdValue) + "</" + proName + ">";
+                        elementXml = "<" + proName + ">" + System.Security.SecurityElement.Escape(fdValue) + "</" + proName + ">";
                     }
                     else
                     {
-                        sdTemp = "<" + proName + "/>";
+                        elementXml = "<" + proName + "/>";
                     }
-                    sb.Append(sdTemp);
+                    sb.Append(elementXml);
                 }
             }
             //关闭对象的标签

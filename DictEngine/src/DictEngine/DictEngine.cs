@@ -74,7 +74,7 @@ namespace DictEngine
 		/// <summary>
 		/// 增加词条，返回编号，失败返回 -1
 		/// </summary>
-		public int AddyWord(model.Word word)
+		public int AddWord(model.Word word)
 		{
 			return Insert(Columns,word);
 		}

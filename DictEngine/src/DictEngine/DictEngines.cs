@@ -29,7 +29,7 @@ namespace DictEngine
 		}
 
 		/// <summary>
-		/// 主库：AddyWord 写入它
+		/// 主库：AddWord 写入它
 		/// </summary>
 		public string DefaultEngineName
 		{
@@ -176,7 +176,7 @@ namespace DictEngine
 		/// <summary>
 		/// 写入主库；主库不存在时写入第一个可用的库。失败返回小于 0 的值
 		/// </summary>
-		public int AddyWord(model.Word word)
+		public int AddWord(model.Word word)
 		{
 			DictEngine engine = this.GetEngineByName(this.DefaultEngineName);
 			if(engine==null)
@@ -191,14 +191,14 @@ namespace DictEngine
 				}
 			}
 			if(engine==null)return -1;
-			return engine.AddyWord(word);
+			return engine.AddWord(word);
 		}
 
-		public int AddyWordToEngine(model.Word word, string engineName)
+		public int AddWordToEngine(model.Word word, string engineName)
 		{
 			DictEngine engine = this.GetEngineByName(engineName);
 			if(engine==null)return -1;
-			return engine.AddyWord(word);
+			return engine.AddWord(word);
 		}
 
 		public bool ModifyWordFromEngine(model.Word word, string engineName)

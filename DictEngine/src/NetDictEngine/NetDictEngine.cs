@@ -1104,12 +1104,12 @@ namespace NetDictEngine
         /// <summary>
         /// 根据分割的词名搜索系统词，使用缺省的词典数据库集
         /// </summary>
-        /// <param name="spiltNames">分割的词名</param>
+        /// <param name="splitNames">分割的词名</param>
         /// <param name="splitChar">分割符</param>
         /// <param name="sourceLan">源语言，参照国际标准化组织制定的ISO 639语言名称表</param>
         /// <param name="targetlan">译语言，参照国际标准化组织制定的ISO 639语言名称表</param>
         /// <returns>单词数组</returns>
-        public Word[] SearchSysWordsBySplitNames(string spiltNames, string splitChar, int sourceLan, int targetlan)
+        public Word[] SearchSysWordsBySplitNames(string splitNames, string splitChar, int sourceLan, int targetlan)
         {
             Word[] result = new Word[0];
             if (!IsInited)
@@ -1122,7 +1122,7 @@ namespace NetDictEngine
             }
             try
             {
-                result = NetService.SearchSysWordsBySplitNames(UserId, spiltNames, splitChar, sourceLan, targetlan, this.CheckString);
+                result = NetService.SearchSysWordsBySplitNames(UserId, splitNames, splitChar, sourceLan, targetlan, this.CheckString);
             }
             catch
             {
@@ -1455,18 +1455,18 @@ namespace NetDictEngine
             for (int i = 1; i < words.Length; i++)
             {
                 curWord = words[i];
-                bool isLargeZero = false;
+                bool isRepeat = false;
                 for (int j = 0; j < wordsList.Count; j++)
                 {
                     otherWord = (Word)wordsList[j];
-                    isLargeZero = ((curWord.Name.Trim() == otherWord.Name.Trim()) &&
+                    isRepeat = ((curWord.Name.Trim() == otherWord.Name.Trim()) &&
                                     (curWord.Meaning.Trim() == otherWord.Meaning.Trim()));
-                    if (isLargeZero)
+                    if (isRepeat)
                     {
                         break;
                     }
                 }
-                if (!isLargeZero)
+                if (!isRepeat)
                 {
                     wordsList.Add(words[i]);
                 }
@@ -1527,17 +1527,17 @@ namespace NetDictEngine
             for (int i = 1; i < strings.Length; i++)
             {
                 curString = strings[i];
-                bool isLargeZero = false;
+                bool isRepeat = false;
                 for (int j = 0; j < stringsList.Count; j++)
                 {
                     otherString = (string)stringsList[j];
-                    isLargeZero = (curString.Trim().ToLower() == otherString.Trim().ToLower());
-                    if (isLargeZero)
+                    isRepeat = (curString.Trim().ToLower() == otherString.Trim().ToLower());
+                    if (isRepeat)
                     {
                         break;
                     }
                 }
-                if (!isLargeZero)
+                if (!isRepeat)
                 {
                     stringsList.Add(strings[i]);
                 }

@@ -271,7 +271,7 @@ namespace com
 		{
 			int index = ((Label)sender).TabIndex;
 			// 按住Ctrl时累加选择，否则只选中当前词汇
-			if (OsApi.IsKeyDown(17))
+			if (OsApi.IsKeyDown(OsApi.VK_CONTROL))
 			{
 				if (selected.Contains(index)) selected.Remove(index);
 				else selected.Add(index);

@@ -387,7 +387,7 @@ namespace WelraNor.Check
        // negative result means the add failed.
        if (!Global.IsCollectManagerNetVer)
        {
-         r = GlobalEngines.colEngine.AddySent(o);
+         r = GlobalEngines.colEngine.AddSent(o);
        }
        else
        {

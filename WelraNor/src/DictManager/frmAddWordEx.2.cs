@@ -432,7 +432,7 @@ namespace WelraNor.DictManager
                 if (Global.IsDBmanagerNetVer)
                     result = GlobalNetEngines.netDictEngine.AddWord(newWord, DB.name);
                 else
-                    result = GlobalEngines.dictEngines.AddyWordToEngine(newWord, DB.name);
+                    result = GlobalEngines.dictEngines.AddWordToEngine(newWord, DB.name);
                 // The dialog stays open after both failure and success.
                 if(result < 0)
                 {

@@ -433,7 +433,7 @@ namespace WelraNor.DictManager
 			}
 			else
 			{
-				rrt=GlobalEngines.dictEngines.AddyWordToEngine(word,DB.name);
+				rrt=GlobalEngines.dictEngines.AddWordToEngine(word,DB.name);
 			}
 			
 			// A negative result from either engine means the add failed.

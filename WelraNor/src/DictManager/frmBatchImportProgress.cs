@@ -264,7 +264,7 @@ namespace WelraNor.DictManager
 					w.UserId=Global.UserId;
 					if(!Global.IsDBmanagerNetVer)
 					{
-						dictEngine.AddyWord((model.Word)w);
+						dictEngine.AddWord((model.Word)w);
 					}
 					else
 					{

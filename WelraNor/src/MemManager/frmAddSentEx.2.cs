@@ -354,7 +354,7 @@ namespace WelraNor.MemManager
 			}
 			else
 			{
-				ret = GlobalEngines.memEngines.AddySentToEngine(sent, DB.name);
+				ret = GlobalEngines.memEngines.AddSentToEngine(sent, DB.name);
 			}
 			
 			// A negative result from either engine means failure, and listeners are not told.

@@ -342,7 +342,7 @@ namespace WelraNor.MemManager
                 newId = GlobalNetEngines.netSentEngine.AddSent(sent, DB.name);
             }
             else {
-                newId = GlobalEngines.memEngines.AddySentToEngine(sent, DB.name);
+                newId = GlobalEngines.memEngines.AddSentToEngine(sent, DB.name);
             }
 			
 			// Both engines report failure as a negative id.

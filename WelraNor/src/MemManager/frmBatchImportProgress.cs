@@ -304,7 +304,7 @@ namespace WelraNor.MemManager
 					sent.UserId=Global.UserId;
 					if(!Global.IsDBmanagerNetVer)
 					{
-                        engine.AddySent((model.Sent)sent);
+                        engine.AddSent((model.Sent)sent);
 					}
 					else
 					{

@@ -425,7 +425,7 @@ namespace WelraNor.TermManager
             }
             else
             {
-                re = GlobalEngines.termEngines.AddyWordToEngine(word, DB.name);
+                re = GlobalEngines.termEngines.AddWordToEngine(word, DB.name);
             }
 
             // A negative result from either engine means failure; listeners are told nothing then.

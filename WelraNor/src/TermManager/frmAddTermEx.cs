@@ -459,7 +459,7 @@ namespace WelraNor.TermManager
             else
             {
               
-                iRet = GlobalEngines.termEngines.AddyWordToEngine(newWord, this.DB.name);
+                iRet = GlobalEngines.termEngines.AddWordToEngine(newWord, this.DB.name);
             }
 
             // Both engines report failure with a negative value.

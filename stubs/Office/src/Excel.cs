@@ -136,8 +136,7 @@ namespace Microsoft.Office.Interop.Excel
 					foreach (ICell cell in row)
 					{
 						if (cell.CellType != CellType.String || cell.StringCellValue.Trim().Length < 1) continue;
-						ICell c = cell;
-						list.Add(new TransSegment { Text = c.StringCellValue, SetText = s => { c.SetBlank(); c.SetCellValue(s); } });
+						list.Add(new TransSegment { Text = cell.StringCellValue, SetText = s => { cell.SetBlank(); cell.SetCellValue(s); } });
 					}
 				}
 			}
