@@ -354,7 +354,7 @@ namespace WelraNor.DictManager
 			db.TargetLanguage = GetSelectLanId(cbxTargetLan);
 			db.Description = edtDesc.Text.Trim();
 			db.createUser = Global.UserName;
-			db.createDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+			db.createDate = DateTime.Now.ToString(Global.DateTimeFormat);
 
             //创建库
             bool bDictExist = false;
@@ -417,7 +417,7 @@ namespace WelraNor.DictManager
                     //记录选词记录
                     try
                     {
-                        const string DictKeyPreName_ = "Dict";
+                        const string dictKey = "Dict";
                         // The new dictionary joins the remembered selection only if its pair
                         // matches the current direction or its reverse. The list is saved under a
                         // key built from the language ids; for example, SourceLan 1 and TargetLan
@@ -430,7 +430,7 @@ namespace WelraNor.DictManager
                             Global.SelectedDictEngineNames = Global.SelectedDictEngineNames + ";" + de.Name;
                             GlobalEngines.dictEngines.SelectedEngineNames = Global.SelectedDictEngineNames;
                             string prefix = Global.SourceLan.ToString() + "-" + Global.TargetLan.ToString() + "_";
-                            string key_name = prefix + DictKeyPreName_;
+                            string key_name = prefix + dictKey;
                             Global.appEngine.SetSettingValue(key_name, Global.SelectedDictEngineNames);
                         }
                         else if (de.SourceLanguage == Global.TargetLan && de.TargetLanguage == Global.SourceLan)
@@ -439,7 +439,7 @@ namespace WelraNor.DictManager
                             // SelectedEngineNames is left unchanged.
                             Global.DeWaySelectedDictEngineNames = Global.DeWaySelectedDictEngineNames + ";" + de.Name;
                             string prefix = Global.TargetLan.ToString() + "-" + Global.SourceLan.ToString() + "_";
-                            string key_name = prefix + DictKeyPreName_;
+                            string key_name = prefix + dictKey;
                             Global.appEngine.SetSettingValue(key_name, Global.DeWaySelectedDictEngineNames);
                         }
                     }

@@ -33,19 +33,19 @@ namespace WelraNor.DictManager
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				ah += value;
+				addFinishedHandler += value;
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				ah -= value;
+				addFinishedHandler -= value;
 			}
 		}
 		private System.ComponentModel.Container components = null;
 		public model.Database DB = null;
 		public model.Language[] Languages = Global.Languages;
 		public model.Domain[] Domains = Global.Domains;
-		AddHandle ah = null;
+		AddHandle addFinishedHandler = null;
 
 		public class AddEventArgs : System.EventArgs
 		{
@@ -356,18 +356,18 @@ namespace WelraNor.DictManager
 		{
 			if(Global.IsDBmanagerNetVer)
 			{
-				bool bRrt=false;
+				bool hasRight=false;
 				if(Global.UserName.ToLower()=="admin")
 				{
-					bRrt=true;
+					hasRight=true;
 				}
 				else
 				{
-					bRrt=GlobalNetEngines.netUserEngine.IsUserHasRight(Global.UserId,"2001");
+					hasRight=GlobalNetEngines.netUserEngine.IsUserHasRight(Global.UserId,"2001");
 				}
 				
 				
-				if(bRrt==false)
+				if(hasRight==false)
 				{
 					System.Windows.Forms.MessageBox.Show("没有权限！","提示信息",
 						MessageBoxButtons.OK,MessageBoxIcon.Warning);
@@ -426,18 +426,18 @@ namespace WelraNor.DictManager
 			}
 			
 
-			int rrt=-1;
+			int newId=-1;
 			if(Global.IsDBmanagerNetVer)
 			{
-				rrt=GlobalNetEngines.netDictEngine.AddWord(word,DB.name);
+				newId=GlobalNetEngines.netDictEngine.AddWord(word,DB.name);
 			}
 			else
 			{
-				rrt=GlobalEngines.dictEngines.AddWordToEngine(word,DB.name);
+				newId=GlobalEngines.dictEngines.AddWordToEngine(word,DB.name);
 			}
 			
 			// A negative result from either engine means the add failed.
-			if(rrt<0)
+			if(newId<0)
 			{
                 System.Windows.Forms.MessageBox.Show("增加失败！");
 			}
@@ -445,9 +445,9 @@ namespace WelraNor.DictManager
 			{
 				// Listeners get the word before the success message, so they see it even if the
 				// user then closes the dialog.
-				if(ah!=null)
+				if(addFinishedHandler!=null)
 				{
-					ah(this,new AddEventArgs(word));
+					addFinishedHandler(this,new AddEventArgs(word));
 				}
 				
 				
@@ -505,7 +505,7 @@ namespace WelraNor.DictManager
 
 		public int GetSelectDomainId(System.Windows.Forms.ComboBox cbx)
 		{
-			int rrt=-1;
+			int id=-1;
 			if(cbx.Items.Count>0)
 			{
 				model.Domain domain=null;
@@ -516,11 +516,11 @@ namespace WelraNor.DictManager
 				catch{}
 				if(domain!=null)
 				{
-					rrt=domain.id;
+					id=domain.id;
 				}
 			}
 
-			return rrt;
+			return id;
 		}
 
 
@@ -564,7 +564,7 @@ namespace WelraNor.DictManager
 
 		public int GetSelectLanId(System.Windows.Forms.ComboBox cbx)
 		{
-			int rrt=-1;
+			int id=-1;
 			if(cbx.Items.Count>0)
 			{
 				model.Language lan=null;
@@ -575,11 +575,11 @@ namespace WelraNor.DictManager
 				catch{}
 				if(lan!=null)
 				{
-					rrt=lan.id;
+					id=lan.id;
 				}
 			}
 
-			return rrt;
+			return id;
 		}
 
 		private void frmAddWordEx_Load(object sender, System.EventArgs e)

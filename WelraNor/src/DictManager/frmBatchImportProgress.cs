@@ -264,11 +264,11 @@ namespace WelraNor.DictManager
 					w.UserId=Global.UserId;
 					if(!Global.IsDBmanagerNetVer)
 					{
-						dictEngine.AddWord((model.Word)w);
+						dictEngine.AddWord(w);
 					}
 					else
 					{
-						this.AddNetWord((model.Word)w,DB.name);
+						this.AddNetWord(w,DB.name);
 					}
 				}
 				Refresh();

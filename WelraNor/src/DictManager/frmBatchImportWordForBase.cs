@@ -64,19 +64,19 @@ namespace WelraNor.DictManager
 		public int Domain = -1;
 		public string FileName = "";
 		//========================
-		private ImportHandle bb = null;
+		private ImportHandle importFinishedHandler = null;
 		private System.Windows.Forms.GroupBox gbxFileOptions;
 		private System.Windows.Forms.GroupBox gbxDataView;
 		private System.Windows.Forms.Label lblRecord;
 
 		/// <summary>
-		/// Subscribers are combined into bb by hand; DoImportFinishedHandle is the only place that
+		/// Subscribers are combined into importFinishedHandler by hand; DoImportFinishedHandle is the only place that
 		/// invokes it.
 		/// </summary>
 		public event ImportHandle ImportFinished
 		{
-			add {this.bb = (ImportHandle)Delegate.Combine(bb, value);}
-			remove {this.bb = (ImportHandle)Delegate.Remove(bb, value);}
+			add {this.importFinishedHandler = (ImportHandle)Delegate.Combine(importFinishedHandler, value);}
+			remove {this.importFinishedHandler = (ImportHandle)Delegate.Remove(importFinishedHandler, value);}
 		}
 		//===========================
 		private System.Windows.Forms.GroupBox gbxExportAs;
@@ -633,9 +633,9 @@ namespace WelraNor.DictManager
 		/// </summary>
 		private void DoImportFinishedHandle()
 		{
-			if(this.bb!=null)
+			if(this.importFinishedHandler!=null)
 			{
-				this.bb(this ,  EventArgs.Empty);
+				this.importFinishedHandler(this ,  EventArgs.Empty);
 			}
 		}
 
@@ -667,11 +667,11 @@ namespace WelraNor.DictManager
 			{
 				System.IO.FileInfo fInfo = new System.IO.FileInfo(fileName);				
 				System.IO.FileAttributes fAttribute = fInfo.Attributes;
-				// The read-only flag is cleared only when it is set, so subtracting its value of 1
+				// The read-only flag is cleared only when it is set, so subtracting it
 				// removes just that bit and leaves the other attributes as they were.
 				if((fAttribute & System.IO.FileAttributes.ReadOnly ) == System.IO.FileAttributes.ReadOnly)
 				{
-					fAttribute = fAttribute - 1;
+					fAttribute -= System.IO.FileAttributes.ReadOnly;
 					System.IO.File.SetAttributes(fileName , fAttribute);
 				}
 			}

@@ -442,7 +442,7 @@ namespace WelraNor.DictManager
 			Encoding aEncoding = Encoding.Default;
 			StreamReader aStr=new StreamReader(fileName,aEncoding);
 			char splitChar=GetSplitChar();
-			char c2=(char)124;
+			char c2='|';
 			string[] a2=null;
 
 			string s,s0,s1,s2;
@@ -669,7 +669,7 @@ namespace WelraNor.DictManager
 				// they are.
 				if ((a & FileAttributes.ReadOnly)  == FileAttributes.ReadOnly)
 				{
-					a=(FileAttributes)((int)a-(int)FileAttributes.ReadOnly);
+					a-=FileAttributes.ReadOnly;
 					File.SetAttributes(fileName,a);
 				}
 			}

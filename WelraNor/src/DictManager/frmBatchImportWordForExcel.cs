@@ -88,16 +88,16 @@ namespace WelraNor.DictManager
 		/// Backing delegate for the hand-written ImportFinished accessors; DoImportFinishedHandle
 		/// invokes it with this form as sender.
 		/// </summary>
-		private ImportHandle co = null;
+		private ImportHandle importFinishedHandler = null;
 		public event ImportHandle ImportFinished
 		{
 			add
 			{
-				co += value;
+				importFinishedHandler += value;
 			}
 			remove
 			{
-				co -= value;
+				importFinishedHandler -= value;
 			}
 		}
 
@@ -661,12 +661,12 @@ namespace WelraNor.DictManager
 			}
 
 			//返回WORD
-			model.Word[] wordss = new model.Word[arrayList.Count];
+			model.Word[] result = new model.Word[arrayList.Count];
 			for (int i = 0; i < arrayList.Count; i++)
 			{
-				wordss[i] = (model.Word)arrayList[i];
+				result[i] = (model.Word)arrayList[i];
 			}
-			return wordss;
+			return result;
 		}
 
 		//从解释获得其中所有单词(如果有多义,则进行拆分)
@@ -789,12 +789,12 @@ namespace WelraNor.DictManager
 			}
 
 			//返回WORD
-			model.Word[] wordss = new model.Word[arrayList.Count];
+			model.Word[] result = new model.Word[arrayList.Count];
 			for (int i = 0; i < arrayList.Count; i++)
 			{
-				wordss[i] = (model.Word)arrayList[i];
+				result[i] = (model.Word)arrayList[i];
 			}
-			return wordss;
+			return result;
 		}
 
 		//从解释获得其中所有单词(如果有多义,则进行拆分)
@@ -875,7 +875,7 @@ namespace WelraNor.DictManager
 			ListViewItem lvItem = null;
 			for (int i = 0; i < words.Length; i++)
 			{
-				word = (model.Word)words[i];
+				word = words[i];
 				lvItem = lv.Items.Add((i + 1).ToString());
 				lvItem.Tag = word;
 				lvItem.SubItems.Add(word.Name); 
@@ -976,9 +976,9 @@ namespace WelraNor.DictManager
 
 		private void DoImportFinishedHandle()
 		{
-			if (co != null)
+			if (importFinishedHandler != null)
 			{
-				co(this, System.EventArgs.Empty);
+				importFinishedHandler(this, System.EventArgs.Empty);
 			}
 		}
 

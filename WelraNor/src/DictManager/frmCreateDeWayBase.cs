@@ -15,15 +15,15 @@ namespace WelraNor.DictManager
 		public DictEngine.DictEngine Engine=null;
 		private System.ComponentModel.Container components = null;
 		public delegate void AddHandle(object sender,AddEventArgs e);
-		private AddHandle ar =null;
+		private AddHandle addFinishedHandler =null;
 		public event AddHandle AddFinished
 		{
 			add
 			{
-				ar += value;
+				addFinishedHandler += value;
 			}remove
 			{
-				ar -= value;
+				addFinishedHandler -= value;
 			}
 		}
 
@@ -208,7 +208,7 @@ namespace WelraNor.DictManager
 			// The added tempcol column is scratch space for swapping name and meaning; without it
 			// the second update would overwrite one side before it was copied.
 			string sql = "alter table data add column tempcol TEXT";
-			bool Ret = engine.ExecuteSQL(sql);
+			engine.ExecuteSQL(sql);
 			System.Windows.Forms.Cursor.Current=  Cursors.WaitCursor;
 			try {
 				// Order matters: meaning goes to tempcol, then name to meaning, then tempcol to
@@ -226,7 +226,7 @@ namespace WelraNor.DictManager
 				sql = "update data set targetlanguage = " + Engine.SourceLanguage.ToString();
 				bool Ret5 = engine.ExecuteSQL(sql);
 				sql = string.Format("update data set tempcol = '{0}'"," " );
-				bool Ret6 = engine.ExecuteSQL(sql);
+				engine.ExecuteSQL(sql);
 				if(Ret1==false || Ret2==false || Ret3==false || Ret4==false || Ret5==false)
 				{ 
 					Cursor.Current=  Cursors.Default;
@@ -265,9 +265,9 @@ namespace WelraNor.DictManager
 			
 			// Subscribers receive the new engine only after it is registered, reloaded and
 			// indexed.
-			if(ar!=null)
+			if(addFinishedHandler!=null)
 			{
-				ar(this,new AddEventArgs(engine));
+				addFinishedHandler(this,new AddEventArgs(engine));
 			}
 			DialogResult = DialogResult.OK;
 			this.Close();

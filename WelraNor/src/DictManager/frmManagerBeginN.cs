@@ -32,7 +32,7 @@ namespace WelraNor.DictManager
 			}
 		}
 		public delegate void SelectHandle(object sender, SelectEventArgs e);
-		SelectHandle bt = null;
+		SelectHandle selectFinishedHandler = null;
 		/// <summary>
 		/// Raised only from btnOk_Click, with the database stored in the chosen row's Tag.
 		/// </summary>
@@ -40,18 +40,18 @@ namespace WelraNor.DictManager
 		{
 			add 
 			{
-				bt += value;
+				selectFinishedHandler += value;
 			}
 			remove 
 			{
-				bt -= value;
+				selectFinishedHandler -= value;
 			}
 		}
 		/// <summary>
 		/// The type codes are 1 for dictionary, 2 for terminology and 3 for memory. Set this before
 		/// the form loads, because the title, the list and every server call depend on it.
 		/// </summary>
-		private int _fileType = 1;
+		private int _fileType = (int)DataFileType.DictFile;
 		public int FileType 
 		{
 			get
@@ -370,9 +370,9 @@ namespace WelraNor.DictManager
 			ListViewItem tempItem=this.CheckSelect(this.lvBase);
 			if (tempItem==null) return;
 			model.Database db=(model.Database)tempItem.Tag;
-			if (this.bt != null)
+			if (this.selectFinishedHandler != null)
 			{
-				this.bt(this,new SelectEventArgs(db));
+				this.selectFinishedHandler(this,new SelectEventArgs(db));
 			}
 			this.DialogResult=DialogResult.OK;
 			this.Close();
@@ -393,15 +393,15 @@ namespace WelraNor.DictManager
 				lv.Items.Clear();
 				//读取库信息
 				model.Database[] dbTagList=new model.Database[0];
-				if (this.FileType == 1)//dict
+				if (this.FileType == (int)DataFileType.DictFile)//dict
 				{
 					dbTagList=GlobalNetEngines.netDBEngine.GetAllEnabledDictDatabasesNoExInfo();
 				}
-				else if (this.FileType == 2) //term
+				else if (this.FileType == (int)DataFileType.TermFile) //term
 				{
 					dbTagList=GlobalNetEngines.netDBEngine.GetAllEnabledTermDatabasesNoExInfo();
 				}
-				else if (this.FileType == 3)//mem
+				else if (this.FileType == (int)DataFileType.MemFile)//mem
 				{
 					dbTagList=GlobalNetEngines.netDBEngine.GetAllEnabledMemDatabasesNoExInfo();
 				}
@@ -523,15 +523,15 @@ namespace WelraNor.DictManager
 		{
 			if (!Global.IsEnableMaintainDBContent)
 			{
-				if (this.FileType == 1)
+				if (this.FileType == (int)DataFileType.DictFile)
 				{
 					this.Text="管理词库";
 				}
-				else if (this.FileType == 2)
+				else if (this.FileType == (int)DataFileType.TermFile)
 				{
 					this.Text="管理术语库";
 				}
-				else if (this.FileType == 3)
+				else if (this.FileType == (int)DataFileType.MemFile)
 				{
 					this.Text="管理记忆库";
 				}
@@ -629,39 +629,39 @@ namespace WelraNor.DictManager
 			ListViewItem selectedItem=CheckSelect(lvBase);
 			if (selectedItem==null) return;
 			string selectedName=selectedItem.Text;
-			string DefautDbName="";
-			if (this.FileType == 1)
+			string defaultDbName="";
+			if (this.FileType == (int)DataFileType.DictFile)
 			{
-				DefautDbName="Default.did";
+				defaultDbName="Default.did";
 			}
-			else if (this.FileType == 2)
+			else if (this.FileType == (int)DataFileType.TermFile)
 			{
-				DefautDbName="Default.tmd";
+				defaultDbName="Default.tmd";
 			}
-			else if (this.FileType == 3)
+			else if (this.FileType == (int)DataFileType.MemFile)
 			{
-				DefautDbName="Default.mem";
+				defaultDbName="Default.mem";
 			}
 			// The default database of each type cannot be deleted. The name comparison ignores
 			// case.
-			if (selectedName.ToLower() == DefautDbName.ToLower())
+			if (selectedName.ToLower() == defaultDbName.ToLower())
 			{
-				MessageBox.Show("不能删除缺省库"+DefautDbName+"！","提示信息",MessageBoxButtons.OK,MessageBoxIcon.Information);
+				MessageBox.Show("不能删除缺省库"+defaultDbName+"！","提示信息",MessageBoxButtons.OK,MessageBoxIcon.Information);
 				return;
 			}
 
 			if (MessageBox.Show("删除是不可恢复的，确定要删除吗？","提示信息",MessageBoxButtons.YesNo,MessageBoxIcon.Question)==DialogResult.Yes)
 			{
 				bool flag=false;
-				if (this.FileType == 1)
+				if (this.FileType == (int)DataFileType.DictFile)
 				{
 					flag=GlobalNetEngines.netDictEngine.DeleteDictDB(selectedName);
 				}
-				else if (this.FileType == 2)
+				else if (this.FileType == (int)DataFileType.TermFile)
 				{
 					flag=GlobalNetEngines.netDictEngine.DeleteTermDB(selectedName);
 				}
-				else if (this.FileType == 3)
+				else if (this.FileType == (int)DataFileType.MemFile)
 				{
 					flag=GlobalNetEngines.netSentEngine.DeleteMemDB(selectedName);
 				}
@@ -686,14 +686,14 @@ namespace WelraNor.DictManager
 			if (selectedItem==null) return;
 			string selectedName=selectedItem.Text;
 			
-			model.TransFile engine=new model.TransFile();
-			engine.name=selectedName;
-			engine.types=this.FileType;
+			model.TransFile getFile=new model.TransFile();
+			getFile.name=selectedName;
+			getFile.types=this.FileType;
 						
 			//get remote的Engine
 			WelraNor.DataTransFile.frmGetFile tempFrmGetFile=new WelraNor.DataTransFile.frmGetFile();
-			tempFrmGetFile.FileType=engine.types;
-			tempFrmGetFile.SetGetFile(engine);
+			tempFrmGetFile.FileType=getFile.types;
+			tempFrmGetFile.SetGetFile(getFile);
 			tempFrmGetFile.TopMost=true;
 			tempFrmGetFile.ShowDialog();
 		}
@@ -704,11 +704,11 @@ namespace WelraNor.DictManager
 			// Upload is refused unless the DictDBSource type is ACCESS. If the lookup throws or
 			// returns an empty type, the upload is allowed. This check runs before the rights
 			// check.
-			string str_NlpDbSource="DictDBSource";
+			string dbSourceName="DictDBSource";
 			string str_DbType="";
 			try
 			{
-				str_DbType=GlobalNetEngines.netEngine.GetDBType(str_NlpDbSource).Trim().ToUpper();
+				str_DbType=GlobalNetEngines.netEngine.GetDBType(dbSourceName).Trim().ToUpper();
 				if (str_DbType == "ACCESS") str_DbType="";
 			}
 			catch{}
@@ -767,15 +767,15 @@ namespace WelraNor.DictManager
 			// message.
 			try
 			{
-				if (this.FileType == 1)//词库
+				if (this.FileType == (int)DataFileType.DictFile)//词库
 				{
 					flag=GlobalNetEngines.netDictEngine.MakeDictIndex(selectedName);
 				}
-				else if (this.FileType == 2)//术语库
+				else if (this.FileType == (int)DataFileType.TermFile)//术语库
 				{
 					flag=GlobalNetEngines.netDictEngine.MakeTermIndex(selectedName);
 				}
-				else if (this.FileType == 3) //记忆库
+				else if (this.FileType == (int)DataFileType.MemFile) //记忆库
 				{
 					flag=GlobalNetEngines.netSentEngine.MakeMemIndex(selectedName);
 				}

@@ -89,16 +89,16 @@ namespace WelraNor.DictManager
         /// <summary>
         /// Backing delegate for ModifyFinished, raised once per successful save.
         /// </summary>
-        private ModifyHandle cw = null;
+        private ModifyHandle modifyFinishedHandler = null;
         public event ModifyHandle ModifyFinished
         {
             add
             {
-                cw += value;
+                modifyFinishedHandler += value;
             }
             remove
             {
-                cw -= value;
+                modifyFinishedHandler -= value;
             }
         }
 
@@ -681,9 +681,9 @@ namespace WelraNor.DictManager
                     // Listeners are notified before the form closes, so they see the saved word
                     // while the dialog still exists. A failed save raises no event and keeps the
                     // form open.
-                    if (cw != null)
+                    if (modifyFinishedHandler != null)
                     {
-                        cw(this, new ModifyEventArgs(word));
+                        modifyFinishedHandler(this, new ModifyEventArgs(word));
                     }
                     this.DialogResult = DialogResult.OK;
                     this.Close();

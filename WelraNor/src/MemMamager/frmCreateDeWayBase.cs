@@ -225,7 +225,7 @@ namespace WelraNor.MemMamager
 			}
 			//开始更新库结构
 			string sql = "alter table data add column tempcol MEMO";
-			bool result = engine.ExecuteSQL(sql);
+			engine.ExecuteSQL(sql);
 			Cursor.Current = Cursors.WaitCursor;
 			try
 			{
@@ -244,7 +244,7 @@ namespace WelraNor.MemMamager
 				sql = "update data set targetlanguage = " + this.Engine.SourceLanguage.ToString();
 				bool result5 = engine.ExecuteSQL(sql);
 				sql = string.Format("update data set tempcol = '{0}'"," ");
-				bool result6 = engine.ExecuteSQL(sql);
+				engine.ExecuteSQL(sql);
 				// Only the swap and language updates decide whether the operation failed.
 				if (!result1||!result2||!result3||!result4||!result5)
 				{

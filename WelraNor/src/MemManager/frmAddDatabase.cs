@@ -295,20 +295,20 @@ namespace WelraNor.MemManager
 				MessageBox.Show("库名称不能为空！请检查。","提示信息",MessageBoxButtons.OK,MessageBoxIcon.Warning);
 				return;
 			}
-			string DBEnd=".mem";
+			string ext=".mem";
 			// The extension rule is case-insensitive: "law" becomes "law.mem", "law.MEM" is kept
 			// as typed, and "law.txt" is rejected.
 			if(dbName.IndexOf(".")>-1)
 			{
-				if(!dbName.ToLower().EndsWith(DBEnd))
+				if(!dbName.ToLower().EndsWith(ext))
 				{
-					MessageBox.Show("库文件名称后缀必须为\""+DBEnd+"\",请检查！","提示信息",MessageBoxButtons.OK,MessageBoxIcon.Warning);
+					MessageBox.Show("库文件名称后缀必须为\""+ext+"\",请检查！","提示信息",MessageBoxButtons.OK,MessageBoxIcon.Warning);
 					return;
 				}
 			}
 			else
 			{
-				dbName=dbName+DBEnd;
+				dbName=dbName+ext;
 			}
             
 			Database db=new Database();
@@ -318,7 +318,7 @@ namespace WelraNor.MemManager
 			db.TargetLanguage=this.GetSelectLanId(cbxTargetLan);
 			db.Description=this.edtDesc.Text.Trim();
 			db.createUser=Global.UserName;
-			db.createDate=DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+			db.createDate=DateTime.Now.ToString(Global.DateTimeFormat);
 
 			bool bExist=false;
 			if(!Global.IsDBmanagerNetVer)
@@ -341,7 +341,7 @@ namespace WelraNor.MemManager
 			{
 			
 				string sourceDir=Global.CurrentAppPath+"/template/";
-				string sourceName="template"+DBEnd;
+				string sourceName="template"+ext;
 				string destDir=Global.CurrentAppPath+"/data/mem/";
 				try
 				{

@@ -224,8 +224,8 @@ namespace WelraNor.MemManager
 		{
 			if (this.openFileDialog1.ShowDialog() == DialogResult.OK)
 			{
-				string ext=openFileDialog1.FileName;
-				this.edtName.Text = ext;
+				
+				this.edtName.Text = openFileDialog1.FileName;
 				string filename=openFileDialog1.FileName;
 				// With no backslash pos is -1, and the whole string becomes the default name.
 				int pos=filename.LastIndexOfAny(new char[] { '\\', '/' });
@@ -371,7 +371,7 @@ namespace WelraNor.MemManager
 			try
 			{	
 				#region 更新当前选择的引擎
-				string ss;
+				string memKey;
 				string keyPre;
 				string keyfull;
 				// A matching direction is appended to the forward selection under
@@ -383,10 +383,10 @@ namespace WelraNor.MemManager
 						Global.SelectedMemEngineNames =Global.SelectedMemEngineNames + ";" +engine.Name;
 					GlobalEngines.memEngines.SelectedEngineNames = Global.SelectedMemEngineNames ;
 
-					ss="Mem" ;
+					memKey="Mem" ;
 					keyPre= Global.SourceLan.ToString()+"-"+Global.TargetLan.ToString()+
 						"_";
-					keyfull=keyPre + ss ;
+					keyfull=keyPre + memKey ;
 					Global.appEngine.SetSettingValue(keyfull,Global.SelectedMemEngineNames);
 				}
 				else if(engine.SourceLanguage==Global.TargetLan && engine.TargetLanguage==Global.SourceLan)
@@ -394,10 +394,10 @@ namespace WelraNor.MemManager
 					if ((";" + Global.DeWaySelectedMemEngineNames + ";").IndexOf(";" + engine.Name + ";") < 0)
 						Global.DeWaySelectedMemEngineNames = Global.DeWaySelectedMemEngineNames + ";" +engine.Name;
 
-					ss="Mem" ;
+					memKey="Mem" ;
 					keyPre= Global.TargetLan.ToString()+"-"+Global.SourceLan.ToString()+
 						"_";
-					keyfull=keyPre + ss ;
+					keyfull=keyPre + memKey ;
 					Global.appEngine.SetSettingValue(keyfull,Global.DeWaySelectedMemEngineNames);				
 				}
 

@@ -440,7 +440,7 @@ namespace WelraNor.MemManager
 					enc = System.Text.Encoding.Default;
 				}
 				// With append set, existing lines are kept and new ones are added after them.
-				StreamWriter sr = new StreamWriter(fileName,isAppend,enc);
+				StreamWriter sw = new StreamWriter(fileName,isAppend,enc);
 
 				string s = "";
 				try
@@ -451,7 +451,7 @@ namespace WelraNor.MemManager
 						// "b" becomes "a|b".
 						s = sents[i].Source + splitChar.ToString() 
 							+ sents[i].Meaning;
-						sr.WriteLine(s);
+						sw.WriteLine(s);
 					}
 				}
 				catch(Exception e)
@@ -462,10 +462,10 @@ namespace WelraNor.MemManager
 				}
 				finally
 				{
-					if(sr!=null)
+					if(sw!=null)
 					{
-						sr.Flush();
-						sr.Close();
+						sw.Flush();
+						sw.Close();
 						result = true;	
 					}
 				}
@@ -611,22 +611,22 @@ namespace WelraNor.MemManager
 				// The whole document is rebuilt in memory and rewritten, so append mode still
 				// opens the file for overwrite. The file is UTF-16, and the XML declaration names
 				// no encoding.
-				StreamWriter sr = new StreamWriter(toFileName,false,Encoding.Unicode);
+				StreamWriter sw = new StreamWriter(toFileName,false,Encoding.Unicode);
 				try
 				{
-					sr.WriteLine(s1);
+					sw.WriteLine(s1);
 				}
-				catch(Exception e)
+				catch
 				{
-					string s12 = e.Message; 
+					
 					throw;
 				}
 				finally
 				{
-					if(sr!=null)
+					if(sw!=null)
 					{
-						sr.Flush();
-						sr.Close();
+						sw.Flush();
+						sw.Close();
 					}
 				}
 

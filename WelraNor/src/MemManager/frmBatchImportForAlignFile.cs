@@ -890,17 +890,17 @@ namespace WelraNor.MemManager
         /// 从源文和译文两个对齐文件得到例句组，两个文件按行对应
         /// </summary>
         /// <param name="fileNameSource">源文件名</param>
-        /// <param name="fileCodeIndexSouece">源文件编码格式</param>
+        /// <param name="fileCodeIndexSource">源文件编码格式</param>
         /// <param name="fileNameTarget">译文件名</param>
         /// <param name="fileCodeIndexTarget">译文件编码格式</param>
         /// <returns>例句组对象</returns>
-        private model.Sent[] GetSentsFromAlignFile(string fileNameSource, int fileCodeIndexSouece, string fileNameTarget, int fileCodeIndexTarget)
+        private model.Sent[] GetSentsFromAlignFile(string fileNameSource, int fileCodeIndexSource, string fileNameTarget, int fileCodeIndexTarget)
         {
             if (!IsFileExists(fileNameSource)) return new model.Sent[0];
 
             if (!IsFileExists(fileNameTarget)) return new model.Sent[0];
 
-            ArrayList sourceTextArray = GetTextArrayFromTextFile(fileNameSource, fileCodeIndexSouece);
+            ArrayList sourceTextArray = GetTextArrayFromTextFile(fileNameSource, fileCodeIndexSource);
             ArrayList targetTextArray = GetTextArrayFromTextFile(fileNameTarget, fileCodeIndexTarget);
 
             return GetSentsFromAlignArray(sourceTextArray, targetTextArray);
@@ -1458,17 +1458,17 @@ namespace WelraNor.MemManager
             int id = -1;
             if (cbx.Items.Count > 0)
             {
-                model.Domain lan = null;
+                model.Domain domain = null;
                 try
                 {
-                    lan = (model.Domain)cbx.SelectedItem;
+                    domain = (model.Domain)cbx.SelectedItem;
                 }
                 catch
                 {
                 }
-                if (lan != null)
+                if (domain != null)
                 {
-                    id = lan.id;
+                    id = domain.id;
                 }
             }
             return id;

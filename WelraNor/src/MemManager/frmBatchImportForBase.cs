@@ -455,7 +455,7 @@ namespace WelraNor.MemManager
 			// The old engine is destroyed before a new one opens the file, so repeated previews do
 			// not leave several engines on it.
 			if(SourceEngine != null) SourceEngine.Destroy();
-			SourceEngine = new MemEngine.MemEngine((ArrayList)Global.LanguageInfoList,fileName,false);
+			SourceEngine = new MemEngine.MemEngine(Global.LanguageInfoList,fileName,false);
 			model.Sent[] ss = new model.Sent[0];
 			string sqlStr = "1=1";
 			// With sourceCondition false, the filter is built from the combo boxes and saved.

@@ -90,16 +90,16 @@ namespace WelraNor.MemManager
         /// The explicit add/remove accessors keep this delegate private, so only
         /// DoImportFinishedHandle invokes it.
         /// </summary>
-        private ImportHandle FSSSImport = null; //该事件仅用来触发完成该动作的执行
+        private ImportHandle importFinishedHandler = null; //该事件仅用来触发完成该动作的执行
         public event ImportHandle ImportFinished //外部可以接收该事件
         {
             add
             {
-                FSSSImport += value;
+                importFinishedHandler += value;
             }
             remove
             {
-                FSSSImport -= value;
+                importFinishedHandler -= value;
             }
         } 
 
@@ -532,7 +532,7 @@ namespace WelraNor.MemManager
             ListViewItem lvItem = null;
             for (int i = 0; i < sents.Length; i++)
             {
-                S = (model.Sent)sents[i];
+                S = sents[i];
                 lvItem = lv.Items.Add((i + 1).ToString());
                 lvItem.Tag = S;
 
@@ -647,9 +647,9 @@ namespace WelraNor.MemManager
         /// </summary>
         private void DoImportFinishedHandle()
         {
-            if (FSSSImport != null)
+            if (importFinishedHandler != null)
             {
-                FSSSImport(this, System.EventArgs.Empty); 
+                importFinishedHandler(this, System.EventArgs.Empty); 
             }
         }
 
@@ -661,18 +661,18 @@ namespace WelraNor.MemManager
         /// </summary>
         public bool IsFileExists(string fileName)
         {
-            bool rnt = false;
+            bool result = false;
             if (fileName == null) return false;
             if (fileName.Length < 1) return false;
             try
             {
-                rnt = File.Exists(fileName);
+                result = File.Exists(fileName);
             }
             catch
             {
-                rnt = false;
+                result = false;
             }
-            return rnt;
+            return result;
         }
 
         /// <summary>
@@ -703,20 +703,20 @@ namespace WelraNor.MemManager
         /// </summary>
         public long GetFileSize(string fileName)
         {
-            long rnt = 0;
+            long result = 0;
             if (fileName == null) return 0;
             if (fileName.Length < 1) return 0;
             try
             {
                 FileInfo fi = new FileInfo(fileName);
                 if (!fi.Exists) return 0;
-                rnt = fi.Length;
+                result = fi.Length;
             }
             catch
             {
-                rnt = 0;
+                result = 0;
             }
-            return rnt;
+            return result;
         }
 
         /// <summary>
@@ -725,13 +725,13 @@ namespace WelraNor.MemManager
         /// </summary>
         public string Get1String(string value, char split)
         {
-            string rnt = value;
+            string result = value;
             if (value == null) return "";
             if (value.Length < 1) return "";
             int i = value.IndexOf(split);
             if (i < 0) return "";
-            rnt = value.Substring(0, i);
-            return rnt;
+            result = value.Substring(0, i);
+            return result;
         }
 
         /// <summary>
@@ -740,13 +740,13 @@ namespace WelraNor.MemManager
         /// </summary>
         public string Get2String(string value, char split)
         {
-            string rnt = value;
+            string result = value;
             if (value == null) return "";
             if (value.Length < 1) return "";
             int i = value.IndexOf(split);
             if (i < 0) return "";
-            rnt = value.Substring(i + 1);
-            return rnt;
+            result = value.Substring(i + 1);
+            return result;
         }
 
 
@@ -793,7 +793,7 @@ namespace WelraNor.MemManager
         /// </summary>
         public int GetSelectDomainId(ComboBox cbx)
         {
-            int rnt = -1;
+            int result = -1;
             if (cbx.Items.Count > 0)
             {
                 model.Domain d = null;
@@ -801,10 +801,10 @@ namespace WelraNor.MemManager
                 catch { }
                 if (d != null)
                 {
-                    rnt = d.id;
+                    result = d.id;
                 }
             }
-            return rnt;
+            return result;
         }
 
 
@@ -865,7 +865,7 @@ namespace WelraNor.MemManager
         /// </summary>
         public int GetSelectLanId(ComboBox cbx)
         {
-            int rnt = -1;
+            int result = -1;
             if (cbx.Items.Count > 0)
             {
                 model.Language L = null;
@@ -873,10 +873,10 @@ namespace WelraNor.MemManager
                 catch { }
                 if (L != null)
                 {
-                    rnt = L.id;
+                    result = L.id;
                 }
             }
-            return rnt;
+            return result;
         }
 
         private void btnCancel_Click(object sender, System.EventArgs e)

@@ -482,25 +482,25 @@ namespace WelraNor.MemManager
 			// whatever code page the system uses.
 			System.Text.Encoding dEnc = System.Text.Encoding.Default;//这样取默认编码以确保中文不错忆
 
-			System.IO.StreamReader so = new System.IO.StreamReader(fileName, dEnc);
+			System.IO.StreamReader reader = new System.IO.StreamReader(fileName, dEnc);
 			char splitChar = this.GetSplitChar();
 			// Any exception while reading is swallowed, so a read error ends parsing early and the
 			// sentences collected so far are still returned; the finally block always closes the
 			// reader.
 			try
 			{
-				string areadedline = "";
+				string line = "";
 				string value="",meaning="";
 				int allCharCount = 0;
-				while((areadedline = so.ReadLine()) != null) 
+				while((line = reader.ReadLine()) != null) 
 				{
-					areadedline = areadedline.Trim();
-					allCharCount = areadedline.Length;
+					line = line.Trim();
+					allCharCount = line.Length;
 					if(allCharCount>0)
 					{
-						value = Get1String(areadedline, splitChar).Trim();
+						value = Get1String(line, splitChar).Trim();
 						value = Get2String(value, ' ');
-						meaning = Get2String(areadedline, splitChar).Trim();
+						meaning = Get2String(line, splitChar).Trim();
 						if(value.Length>0 && meaning.Length>0)
 						{
 							sent = new model.Sent();
@@ -516,9 +516,9 @@ namespace WelraNor.MemManager
 			}
 			finally 
 			{
-				if(so!=null) 
+				if(reader!=null) 
 				{
-					so.Close();
+					reader.Close();
 				}
 			}
 
@@ -541,15 +541,15 @@ namespace WelraNor.MemManager
 			lv.Items.Clear();
 			if(sents==null || lv==null)
 				return;
-			model.Sent ds= null;
+			model.Sent sent= null;
 			ListViewItem lvi = null;
 			for(int i=0;i<sents.Length;i++)
 			{
-				ds = sents[i] as model.Sent;
+				sent = sents[i];
 				lvi = lv.Items.Add((i+1).ToString());
-				lvi.Tag = ds;
-				lvi.SubItems.Add(ds.Source);
-				lvi.SubItems.Add(ds.Meaning);
+				lvi.Tag = sent;
+				lvi.SubItems.Add(sent.Source);
+				lvi.SubItems.Add(sent.Meaning);
 				lvi.SubItems.Add("");
 				if(i>=top-1)
 					break;

@@ -53,18 +53,18 @@ namespace WelraNor.MemManager
 		public delegate void ImportHandle(object sender, EventArgs e);
 
 		/// <summary>
-		/// Handlers are kept in the private ad delegate. The event fires on success, on error and
+		/// Handlers are kept in the private importFinishedHandler delegate. The event fires on success, on error and
 		/// on cancel alike, so subscribers cannot tell these outcomes apart.
 		/// </summary>
 		public event ImportHandle ImportFinished
 		{
 			add
 			{
-				ad += value;
+				importFinishedHandler += value;
 			}
 			remove
 			{
-				ad -= value;
+				importFinishedHandler -= value;
 			}
 		}
 
@@ -437,7 +437,7 @@ namespace WelraNor.MemManager
         /// </summary>
         public string FileName = "";
 
-        ImportHandle ad = null;
+        ImportHandle importFinishedHandler = null;
         #endregion
 
         #region 方法
@@ -573,9 +573,9 @@ namespace WelraNor.MemManager
 
         private void DoImportFinishedHandle()
         {
-            if (this.ad != null)
+            if (this.importFinishedHandler != null)
             {
-                this.ad(this, EventArgs.Empty);
+                this.importFinishedHandler(this, EventArgs.Empty);
             }
 
             try
@@ -615,15 +615,15 @@ namespace WelraNor.MemManager
             try
             {
                 FileInfo file = new FileInfo(fileName);
-                FileAttributes attabute = file.Attributes;
-                if ((attabute & FileAttributes.ReadOnly) ==
+                FileAttributes attributes = file.Attributes;
+                if ((attributes & FileAttributes.ReadOnly) ==
                     FileAttributes.ReadOnly)//将只读属性去掉。
                 {
-                    // Subtracting 1 clears just the read-only bit because ReadOnly is 1 and the
-                    // check above proved it set; for example ReadOnly|Archive (33) becomes Archive
+                    // Subtracting ReadOnly clears just the read-only bit because the check above
+                    // proved it set; for example ReadOnly|Archive (33) becomes Archive
                     // (32).
-                    attabute = attabute - 1;
-                    File.SetAttributes(fileName, attabute);
+                    attributes -= FileAttributes.ReadOnly;
+                    File.SetAttributes(fileName, attributes);
                 }
             }
             catch

@@ -72,7 +72,7 @@ namespace WelraNor.MemManager
 		/// Backing delegate for ImportFinished; handlers are chained with Delegate.Combine and
 		/// dropped with Delegate.Remove, and it is null while none are attached.
 		/// </summary>
-		private ImportHandle ce = null;
+		private ImportHandle importFinishedHandler = null;
 
 
 		public delegate void ImportHandle(object sender, EventArgs e);
@@ -81,12 +81,12 @@ namespace WelraNor.MemManager
 		{
 			add	    
 			{
-				ce = (ImportHandle) System.Delegate.Combine(ce, value);
+				importFinishedHandler = (ImportHandle) System.Delegate.Combine(importFinishedHandler, value);
 			}
 
 			remove	
 			{
-				ce = (ImportHandle) System.Delegate.Remove(ce, value);
+				importFinishedHandler = (ImportHandle) System.Delegate.Remove(importFinishedHandler, value);
 			}
 		}
 
@@ -720,9 +720,9 @@ namespace WelraNor.MemManager
 		/// </summary>
 		private void DoImportFinishedHandle()
 		{
-			if( ce != null)
+			if( importFinishedHandler != null)
 			{
-				ce( this, EventArgs.Empty);
+				importFinishedHandler( this, EventArgs.Empty);
 			}
 
 			try

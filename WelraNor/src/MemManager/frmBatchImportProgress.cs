@@ -304,11 +304,11 @@ namespace WelraNor.MemManager
 					sent.UserId=Global.UserId;
 					if(!Global.IsDBmanagerNetVer)
 					{
-                        engine.AddSent((model.Sent)sent);
+                        engine.AddSent(sent);
 					}
 					else
 					{
-                        GlobalNetEngines.netSentEngine.AddSent((model.Sent)sent, DB.name);
+                        GlobalNetEngines.netSentEngine.AddSent(sent, DB.name);
 					}
 				}
 				this.Refresh();

@@ -53,7 +53,7 @@ namespace WelraNor.MemManager
 		}
 		public delegate void SelectHandle(object sender, SelectEventArgs e);
 
-		private int _fileType = 3;
+		private int _fileType = (int)DataFileType.MemFile;
 
 		public frmManagerBeginN()
 		{
@@ -371,15 +371,15 @@ namespace WelraNor.MemManager
 			{
 				lv.Items.Clear();
 				model.Database[] dbs = new model.Database[0];
-				if(FileType == 1)
+				if(FileType == (int)DataFileType.DictFile)
 				{
 					dbs = GlobalNetEngines.netDBEngine.GetAllEnabledDictDatabasesNoExInfo();
 				}
-				else if(FileType == 2)
+				else if(FileType == (int)DataFileType.TermFile)
 				{
 					dbs = GlobalNetEngines.netDBEngine.GetAllEnabledTermDatabasesNoExInfo();
 				}
-				else if(FileType == 3)
+				else if(FileType == (int)DataFileType.MemFile)
 				{
 					dbs = GlobalNetEngines.netDBEngine.GetAllEnabledMemDatabasesNoExInfo();
 				}
@@ -506,15 +506,15 @@ namespace WelraNor.MemManager
             // Otherwise the designer title "打开库" stays.
             if (!Global.IsEnableMaintainDBContent)
             {
-                if (FileType == 1)
+                if (FileType == (int)DataFileType.DictFile)
                 {
                     this.Text = "管理词库";
                 }
-                else if (FileType == 2)
+                else if (FileType == (int)DataFileType.TermFile)
                 {
                     this.Text = "管理术语库";
                 }
-                else if (FileType == 3)
+                else if (FileType == (int)DataFileType.MemFile)
                 {
                     this.Text = "管理记忆库";
                 }
@@ -617,15 +617,15 @@ namespace WelraNor.MemManager
 			string engineName = item.Text;
 
 			string defDb = "";
-			if(FileType == 1)
+			if(FileType == (int)DataFileType.DictFile)
 			{
 				defDb = "Default.did";
 			}
-			else if(FileType == 2)
+			else if(FileType == (int)DataFileType.TermFile)
 			{
 				defDb = "Default.tmd";
 			}
-			else if(FileType == 3)
+			else if(FileType == (int)DataFileType.MemFile)
 			{
 				defDb = "Default.mem";
 			}
@@ -645,11 +645,11 @@ namespace WelraNor.MemManager
 			}
 
 			bool ok = false;
-			if(FileType == 1)
+			if(FileType == (int)DataFileType.DictFile)
 				ok = GlobalNetEngines.netDictEngine.DeleteDictDB(engineName);
-			else if(FileType == 2)
+			else if(FileType == (int)DataFileType.TermFile)
 				ok = GlobalNetEngines.netDictEngine.DeleteTermDB(engineName);
-			else if(FileType == 3)
+			else if(FileType == (int)DataFileType.MemFile)
 				ok = GlobalNetEngines.netSentEngine.DeleteMemDB(engineName);
 
 			// The row is removed only when the server reports success, so a failed delete leaves
@@ -751,11 +751,11 @@ namespace WelraNor.MemManager
 			// An exception is reported the same as a failed build, because ok stays false.
 			try
 			{
-				if(FileType == 1)
+				if(FileType == (int)DataFileType.DictFile)
 					ok = GlobalNetEngines.netDictEngine.MakeDictIndex(engineName);
-				else if(FileType == 2)
+				else if(FileType == (int)DataFileType.TermFile)
 					ok = GlobalNetEngines.netDictEngine.MakeTermIndex(engineName);
-				else if(FileType == 3)
+				else if(FileType == (int)DataFileType.MemFile)
 					ok = GlobalNetEngines.netSentEngine.MakeMemIndex(engineName);
 			}
 			catch

@@ -52,7 +52,7 @@ namespace WelraNor.MemManager
 
 		public frmMemViewerBeginN()
 		{
-			this._fileType = 3;
+			this._fileType = (int)DataFileType.MemFile;
 			this.InitializeComponent();
 		}
 
@@ -77,15 +77,15 @@ namespace WelraNor.MemManager
 				// duplicating items.
 				lv.Items.Clear();
 				Database[] objs1 = new Database[0];
-				if (this.FileType == 1)
+				if (this.FileType == (int)DataFileType.DictFile)
 				{
 					objs1 = GlobalNetEngines.netDBEngine.GetAllEnabledDictDatabasesNoExInfo();
 				}
-				else if (this.FileType == 2)
+				else if (this.FileType == (int)DataFileType.TermFile)
 				{
 					objs1 = GlobalNetEngines.netDBEngine.GetAllEnabledTermDatabasesNoExInfo();
 				}
-				else if (this.FileType == 3)
+				else if (this.FileType == (int)DataFileType.MemFile)
 				{
 					objs1 = GlobalNetEngines.netDBEngine.GetAllEnabledMemDatabasesNoExInfo();
 				}
@@ -180,11 +180,11 @@ namespace WelraNor.MemManager
 				}
 				else
 				{
-					frmTransFile file1 = new frmTransFile();
-					file1.FileType = this.FileType;
-					file1.TransFinished += new frmTransFile.TransHandle(this.DoAddExtFinished);
-					file1.TopMost = true;
-					file1.ShowDialog();
+					frmTransFile frm = new frmTransFile();
+					frm.FileType = this.FileType;
+					frm.TransFinished += new frmTransFile.TransHandle(this.DoAddExtFinished);
+					frm.TopMost = true;
+					frm.ShowDialog();
 				}
 			}
 		}
@@ -201,14 +201,14 @@ namespace WelraNor.MemManager
 			if (item1 != null)
 			{
 				string text1 = item1.Text;
-				TransFile file1 = new TransFile();
-				file1.name = text1;
-				file1.types = this.FileType;
-				frmGetFile file2 = new frmGetFile();
-				file2.FileType = file1.types;
-				file2.SetGetFile(file1);
-				file2.TopMost = true;
-				file2.ShowDialog();
+				TransFile getFile = new TransFile();
+				getFile.name = text1;
+				getFile.types = this.FileType;
+				frmGetFile frm = new frmGetFile();
+				frm.FileType = getFile.types;
+				frm.SetGetFile(getFile);
+				frm.TopMost = true;
+				frm.ShowDialog();
 			}
 		}
 
@@ -234,15 +234,15 @@ namespace WelraNor.MemManager
 				{
 					string text1 = item1.Text;
 					string text2 = "";
-					if (this.FileType == 1)
+					if (this.FileType == (int)DataFileType.DictFile)
 					{
 						text2 = "Default.did";
 					}
-					else if (this.FileType == 2)
+					else if (this.FileType == (int)DataFileType.TermFile)
 					{
 						text2 = "Default.tmd";
 					}
-					else if (this.FileType == 3)
+					else if (this.FileType == (int)DataFileType.MemFile)
 					{
 						text2 = "Default.mem";
 					}
@@ -280,10 +280,10 @@ namespace WelraNor.MemManager
 			if (item1 != null)
 			{
 				string text1 = item1.Text;
-				frmModifyDatabase database1 = new frmModifyDatabase();
-				database1.ModifyFinished += new frmModifyDatabase.ModifyHandle(this.DoModifyFinished);
-				database1.SetLanguages(Global.Languages);
-				database1.ShowDialog();
+				frmModifyDatabase frm = new frmModifyDatabase();
+				frm.ModifyFinished += new frmModifyDatabase.ModifyHandle(this.DoModifyFinished);
+				frm.SetLanguages(Global.Languages);
+				frm.ShowDialog();
 			}
 		}
 
@@ -304,11 +304,11 @@ namespace WelraNor.MemManager
 			}
 			else
 			{
-				frmAddDatabase database1 = new frmAddDatabase();
-				database1.AddFinished += new frmAddDatabase.AddHandle(this.DoAddFinished);
-				database1.SetLanguages(Global.Languages);
-				database1.TopMost = true;
-				database1.ShowDialog();
+				frmAddDatabase frm = new frmAddDatabase();
+				frm.AddFinished += new frmAddDatabase.AddHandle(this.DoAddFinished);
+				frm.SetLanguages(Global.Languages);
+				frm.TopMost = true;
+				frm.ShowDialog();
 			}
 		}
 
@@ -367,15 +367,15 @@ namespace WelraNor.MemManager
 		{
 			if (!Global.IsEnableMaintainDBContent)
 			{
-				if (this.FileType == 1)
+				if (this.FileType == (int)DataFileType.DictFile)
 				{
 					this.Text = "管理词库";
 				}
-				else if (this.FileType == 2)
+				else if (this.FileType == (int)DataFileType.TermFile)
 				{
 					this.Text = "管理术语库";
 				}
-				else if (this.FileType == 3)
+				else if (this.FileType == (int)DataFileType.MemFile)
 				{
 					this.Text = "管理记忆库";
 				}
@@ -657,13 +657,13 @@ namespace WelraNor.MemManager
 			ListViewItem item1 = this.CheckSelect(this.lvBase);
 			if (item1 != null)
 			{
-				frmModifyDatabase database1 = new frmModifyDatabase();
-				database1.Text = "库属性";
-				Database database2 = (Database) item1.Tag;
-				database1.ModifyFinished += new frmModifyDatabase.ModifyHandle(this.DoModifyFinished);
-				database1.SetDB(database2);
-				database1.SetLanguages(Global.Languages);
-				database1.ShowDialog();
+				frmModifyDatabase frm = new frmModifyDatabase();
+				frm.Text = "库属性";
+				Database db = (Database) item1.Tag;
+				frm.ModifyFinished += new frmModifyDatabase.ModifyHandle(this.DoModifyFinished);
+				frm.SetDB(db);
+				frm.SetLanguages(Global.Languages);
+				frm.ShowDialog();
 			}
 		}
 

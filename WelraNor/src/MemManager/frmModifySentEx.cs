@@ -57,19 +57,19 @@ namespace WelraNor.MemManager
 
         /// <summary>
         /// The accessors are synchronized on the instance, so concurrent subscribe and unsubscribe
-        /// calls cannot lose a handler from cc.
+        /// calls cannot lose a handler from modifyFinishedHandler.
         /// </summary>
         public event ModifyHandle ModifyFinished
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                cc += value;
+                modifyFinishedHandler += value;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                cc -= value;
+                modifyFinishedHandler -= value;
             }
         }
         public model.Sent Sent = null;
@@ -78,7 +78,7 @@ namespace WelraNor.MemManager
         /// Backing delegate for ModifyFinished. It is null while nobody listens, so it is checked
         /// before being invoked.
         /// </summary>
-        private ModifyHandle cc = null;
+        private ModifyHandle modifyFinishedHandler = null;
 
         /// <summary>
         /// Carries the sentence that was just saved to ModifyFinished listeners.
@@ -591,9 +591,9 @@ namespace WelraNor.MemManager
                 {
                     // Listeners run before DialogResult is set and the form closes, so they see
                     // the dialog still open.
-                    if (cc != null)
+                    if (modifyFinishedHandler != null)
                     {
-                        cc(this, new ModifyEventArgs(sent));
+                        modifyFinishedHandler(this, new ModifyEventArgs(sent));
                     }
                     this.DialogResult = DialogResult.OK;
                     this.Close();

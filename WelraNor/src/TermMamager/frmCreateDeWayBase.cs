@@ -191,11 +191,11 @@ namespace WelraNor.TermMamager
 				MessageBox.Show(ex.Message,"提示信息", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return ;
 			}
-			TermEngine.TermEngine Extenal = null;
+			TermEngine.TermEngine engine = null;
 			Cursor.Current = Cursors.WaitCursor;
 			try
 			{
-				Extenal = new TermEngine.TermEngine(NewPath+NewName,false);
+				engine = new TermEngine.TermEngine(NewPath+NewName,false);
 			}
 			finally
 			{
@@ -205,7 +205,7 @@ namespace WelraNor.TermMamager
 
 
 			// A copy that fails to open is deleted, so no unregistered file remains.
-			if (!Extenal.IsInited)//如果没有初始化成功
+			if (!engine.IsInited)//如果没有初始化成功
 			{
 				MessageBox.Show("生成反向库失败！","提示信息", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				System.IO.File.Delete(NewPath+NewName);
@@ -214,9 +214,9 @@ namespace WelraNor.TermMamager
 
 
 			string TempSQL = "alter table data add column tempcol TEXT";
-			bool r;
+			
 			// The swap below needs tempcol to hold meaning while meaning is overwritten.
-			r = Extenal.ExecuteSQL(TempSQL);
+			engine.ExecuteSQL(TempSQL);
 
 			Cursor.Current = Cursors.WaitCursor;
 			try
@@ -224,25 +224,25 @@ namespace WelraNor.TermMamager
 				// This is a three-step swap through tempcol. A row with name "apple" and meaning
 				// "苹果" ends with name "苹果" and meaning "apple".
 				TempSQL = @"update data set tempcol = meaning";//新添加的字段中添加数据
-				bool r2 = Extenal.ExecuteSQL(TempSQL);
+				bool r2 = engine.ExecuteSQL(TempSQL);
 
 				TempSQL = @"update data set meaning = data.name";//源文件名称字段替换成目标词条
-				bool r3 = Extenal.ExecuteSQL(TempSQL);
+				bool r3 = engine.ExecuteSQL(TempSQL);
 
 				TempSQL = @"update data set data.name = tempcol";//目标词条替换成原文件名称
-				bool r4 = Extenal.ExecuteSQL(TempSQL);
+				bool r4 = engine.ExecuteSQL(TempSQL);
 
 				// Language ids are swapped in every row, so the old target becomes the source and
 				// the old source becomes the target.
 				TempSQL = @"update data set sourcelanguage = " + this.Engine.TargetLanguage.ToString();//源词条语言Id
-				bool r5 = Extenal.ExecuteSQL(TempSQL);
+				bool r5 = engine.ExecuteSQL(TempSQL);
 
 				TempSQL = @"update data set targetlanguage = " + this.Engine.SourceLanguage.ToString();//目标词条语言Id
-				bool r6 = Extenal.ExecuteSQL(TempSQL);
+				bool r6 = engine.ExecuteSQL(TempSQL);
 
                 // tempcol stays in the table and is reset to a single space.
                 TempSQL = string.Format("update data set tempcol = '{0}'"," ");//清除字段数据
-                bool r7 = Extenal.ExecuteSQL(TempSQL);
+                engine.ExecuteSQL(TempSQL);
 
 				// Any failed swap step removes the copied file before returning.
 				if (!r2 || !r3 || !r4 || !r5 || !r6)
@@ -258,14 +258,14 @@ namespace WelraNor.TermMamager
 				Cursor.Current = Cursors.Default;
 			}
 			// The engine's own language settings are swapped too, to match the rows.
-			Extenal.SetSourceLanguage(this.Engine.TargetLanguage);
-			Extenal.SetTargetLanguage(this.Engine.SourceLanguage);
+			engine.SetSourceLanguage(this.Engine.TargetLanguage);
+			engine.SetTargetLanguage(this.Engine.SourceLanguage);
 
 			Cursor.Current=Cursors.WaitCursor ;
 			try
 			{
-				Extenal.ReLoadEngine();//加载反向库
-                Extenal.MakeIndex();//生成索引
+				engine.ReLoadEngine();//加载反向库
+                engine.MakeIndex();//生成索引
 			}
 			catch (Exception err)
 			{
@@ -279,13 +279,13 @@ namespace WelraNor.TermMamager
 				Cursor.Current =Cursors.Default ;
 			}
             //将反向库Engine加入数据管理对象中
-			GlobalEngines.termEngines.AddEngine(Extenal);
+			GlobalEngines.termEngines.AddEngine(engine);
 			MessageBox.Show("生成完毕！","提示信息",MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
 			#region Event fired
 			if (this.AddFinished != null)
 			{
-				this.AddFinished(this,new AddEventArgs(Extenal));
+				this.AddFinished(this,new AddEventArgs(engine));
 			}
 			#endregion
 

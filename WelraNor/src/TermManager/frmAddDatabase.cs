@@ -294,21 +294,21 @@ namespace WelraNor.TermManager
 				MessageBox.Show("库名称不能为空！请检查。","提示信息",MessageBoxButtons.OK,MessageBoxIcon.Warning);
 				return;
 			}
-			string dictNewEx = ".tmd";
+			string ext = ".tmd";
 			// Any name containing a dot must end in ".tmd" in any case, and its case is kept;
 			// otherwise the suffix is appended. Examples: "glossary" becomes "glossary.tmd",
 			// "a.TMD" stays as is, and "a.txt" or "v1.2" is rejected.
 			if (dictName.IndexOf(".") > -1)//只允许一个名称，规定的名称为dictName.tmd
 			{
-				if (!dictName.ToLower().EndsWith(dictNewEx))
+				if (!dictName.ToLower().EndsWith(ext))
 				{
-					MessageBox.Show("库文件名称后缀必须为\"" + dictNewEx + "\",请检查！","提示信息",MessageBoxButtons.OK,MessageBoxIcon.Warning);
+					MessageBox.Show("库文件名称后缀必须为\"" + ext + "\",请检查！","提示信息",MessageBoxButtons.OK,MessageBoxIcon.Warning);
 					return;
 				}
 			}
 			else
 			{
-				dictName = dictName + dictNewEx;
+				dictName = dictName + ext;
 			}
 			model.Database db = new model.Database();
 			db.name = dictName;
@@ -319,7 +319,7 @@ namespace WelraNor.TermManager
             db.createUser = WelraNor.Global.UserName;
             // This string is also written into the file's info as CreateDate, so both places hold
             // the same timestamp.
-            db.createDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+            db.createDate = DateTime.Now.ToString(Global.DateTimeFormat);
 
             bool IsExists = false;
 			//1.看库是否已经存在
@@ -342,7 +342,7 @@ namespace WelraNor.TermManager
 			if (!WelraNor.Global.IsDBmanagerNetVer)
 			{
 				string sourceDir = WelraNor.Global.CurrentAppPath + "/template/";
-				string sourceDictName = "template" + dictNewEx;
+				string sourceDictName = "template" + ext;
 				string destDir = WelraNor.Global.CurrentAppPath + "/data/term/";
 				
 				try

@@ -240,17 +240,17 @@ namespace WelraNor.TermManager
 				MessageBox.Show("库文件不存在,请检查！。","提示信息",MessageBoxButtons.OK,MessageBoxIcon.Warning);
 				return;
 			}
-			string strSheetName=this.edtNewName.Text.Trim();
-			if(strSheetName.Length<1)
+			string newName=this.edtNewName.Text.Trim();
+			if(newName.Length<1)
 			{
 				MessageBox.Show("库名称不能为空,请检查！","提示信息",MessageBoxButtons.OK,MessageBoxIcon.Warning);
 				return;
 			}
 			// A name with a dot must end in ".tmd"; a name without one gets it appended. For
 			// example "abc" becomes "abc.tmd" and "a.b" is refused.
-			if(strSheetName.IndexOf(".")>-1)
+			if(newName.IndexOf(".")>-1)
 			{
-				if(!strSheetName.ToLower().EndsWith(".tmd"))
+				if(!newName.ToLower().EndsWith(".tmd"))
 				{
 					MessageBox.Show("库文件名称后缀必须为\".tmd\",请检查！","提示信息",MessageBoxButtons.OK,MessageBoxIcon.Warning);
 					return;
@@ -258,37 +258,37 @@ namespace WelraNor.TermManager
 			}
 			else
 			{
-				strSheetName+=".tmd";
+				newName+=".tmd";
 			}
-			string sToFile = Global.CurrentAppPath+"/data/term/";
+			string basePath = Global.CurrentAppPath+"/data/term/";
 			// A file already in the term folder is refused, because copying it there would target
 			// itself or another base's file. Paths are compared case-insensitively.
 			string orgPath = sFile.Substring(0,sFile.LastIndexOfAny(new char[] { '\\', '/' })+1);
-			if(orgPath.ToLower() == sToFile.ToLower())
+			if(orgPath.ToLower() == basePath.ToLower())
 			{
 				MessageBox.Show("不能选择该路径下的库文件！","提示信息",MessageBoxButtons.OK,MessageBoxIcon.Warning);
 				return;
 			}
-			bool bIsDel = false;
-			if(GlobalEngines.termEngines.GetEngineByName(strSheetName)!=null)
+			bool overwrite = false;
+			if(GlobalEngines.termEngines.GetEngineByName(newName)!=null)
 			{
 				if(MessageBox.Show("已存在一个相同名称的库,是否将其覆盖？","提示信息",MessageBoxButtons.YesNo,MessageBoxIcon.Question)!=DialogResult.Yes)
 				{
 					return;
 				}
-				bIsDel = true;
+				overwrite = true;
 			}
-			string sBackFile = null;
+			string backup = null;
 			try
 			{
-				if(bIsDel && File.Exists(sToFile+strSheetName))
+				if(overwrite && File.Exists(basePath+newName))
 				{
-					sBackFile = Path.GetTempFileName();
-					File.Copy(sToFile+strSheetName,sBackFile,true);
+					backup = Path.GetTempFileName();
+					File.Copy(basePath+newName,backup,true);
 				}
 				// Overwrite is allowed here because a same-named base was either absent or
 				// confirmed for replacement above.
-				File.Copy(sFile,sToFile+strSheetName,true);
+				File.Copy(sFile,basePath+newName,true);
 			}
 			catch(System.Exception e1)
 			{
@@ -299,7 +299,7 @@ namespace WelraNor.TermManager
 			Cursor.Current = Cursors.WaitCursor;
 			try
 			{
-				engine = new TermEngine.TermEngine(sToFile+strSheetName, false);
+				engine = new TermEngine.TermEngine(basePath+newName, false);
 			}
 			finally
 			{
@@ -308,12 +308,12 @@ namespace WelraNor.TermManager
 			// A base that failed to initialise is not registered.
 			if(!engine.IsInited)
 			{
-				if(sBackFile!=null)
+				if(backup!=null)
 				{
 					try
 					{
-						File.Copy(sBackFile,sToFile+strSheetName,true);
-						File.Delete(sBackFile);
+						File.Copy(backup,basePath+newName,true);
+						File.Delete(backup);
 					}
 					catch
 					{}
@@ -321,23 +321,23 @@ namespace WelraNor.TermManager
 				MessageBox.Show("增加库失败！","提示信息",MessageBoxButtons.OK,MessageBoxIcon.Warning);
 				return;
 			}
-			if(sBackFile!=null)
+			if(backup!=null)
 			{
 				try
 				{
-					File.Delete(sBackFile);
+					File.Delete(backup);
 				}
 				catch
 				{}
 			}
 			// The old engine is removed before the new one is added, so the list keeps one engine
 			// per name.
-			if(bIsDel)
+			if(overwrite)
 			{
-				GlobalEngines.termEngines.RemoveEngineByName(strSheetName);
+				GlobalEngines.termEngines.RemoveEngineByName(newName);
 			}
 			GlobalEngines.termEngines.AddEngine(engine);
-			if(bIsDel)
+			if(overwrite)
 			{
 				Cursor.Current = Cursors.WaitCursor;
 				try

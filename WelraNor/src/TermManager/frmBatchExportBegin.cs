@@ -961,7 +961,7 @@ namespace WelraNor.TermManager
             bool isOk = false;
             // Set for the termbase target so that export runs after the wait cursor is restored,
             // since it shows its own message boxes and a modal progress form.
-            bool notFromNow = false;
+            bool isBase = false;
             try
             {
                 Cursor.Current = Cursors.WaitCursor;
@@ -1000,7 +1000,7 @@ namespace WelraNor.TermManager
                 }
                 else if (rbtnBaseFile.Checked)
                 {
-                    notFromNow = true;
+                    isBase = true;
                 }
             }
             finally
@@ -1009,7 +1009,7 @@ namespace WelraNor.TermManager
             }
             // Only the text and Excel exports get a finish or error message here; the termbase
             // path reports through its own dialogs.
-            if (!notFromNow)
+            if (!isBase)
             {
                 if (isOk)
                 {
@@ -1020,7 +1020,7 @@ namespace WelraNor.TermManager
                     System.Windows.Forms.MessageBox.Show("导出过程中发生了错误。", "提示信息", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
                 }
             }
-            else if (notFromNow)
+            else if (isBase)
             {
                 isOk = ExportWordsToDict(aWords, aFileName, isAppend);
             }

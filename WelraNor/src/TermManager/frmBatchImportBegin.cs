@@ -65,7 +65,7 @@ namespace WelraNor.TermManager
         /// <summary> 
         /// 导入结束时向外发送事件
         /// </summary>
-        private ImportHandle bl = null;
+        private ImportHandle importFinishedHandler = null;
         /// <summary>
         /// Add and remove are marked Synchronized, which locks on this form instance, so concurrent
         /// subscriptions cannot drop each other's handler.
@@ -75,12 +75,12 @@ namespace WelraNor.TermManager
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                bl = (ImportHandle)System.Delegate.Combine(bl, value);
+                importFinishedHandler = (ImportHandle)System.Delegate.Combine(importFinishedHandler, value);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                bl = (ImportHandle)System.Delegate.Remove(bl, value);
+                importFinishedHandler = (ImportHandle)System.Delegate.Remove(importFinishedHandler, value);
             }
         }
         public delegate void ImportHandle(object sender, System.EventArgs e);
@@ -99,9 +99,9 @@ namespace WelraNor.TermManager
             {
             }
 
-            if (bl != null)
+            if (importFinishedHandler != null)
             {
-                bl(this, System.EventArgs.Empty);
+                importFinishedHandler(this, System.EventArgs.Empty);
             }
         }
 
@@ -236,26 +236,25 @@ namespace WelraNor.TermManager
         private void Act_BatchImport(int fileTypeIndex)
         {
             string fileName = "";
-            int i = fileTypeIndex;
             // The index comes from GetSelectFileType: 0 text, 1 Excel, 2 term base, 3 Cyraren 2.5, 4
             // Cyraren 3.5. Each branch replaces the filter set in InitializeComponent.
-            if (i == 0)
+            if (fileTypeIndex == 0)
             {
                 dlgImport.Filter = "Text文件(*.txt)|*.txt|所有文件(*.*)|*.*";
             }
-            else if (i == 1)
+            else if (fileTypeIndex == 1)
             {
                 dlgImport.Filter = "Excel文档(*.xls,*.xlsx)|*.xls;*.xlsx|所有文件(*.*)|*.*";
             }
-            else if (i == 2)
+            else if (fileTypeIndex == 2)
             {
                 dlgImport.Filter = "记忆库文件(*.tmd)|*.tmd|所有文件(*.*)|*.*";
             }
-            else if (i == 3)
+            else if (fileTypeIndex == 3)
             {
                 dlgImport.Filter = "Cyraren2.5库文件(*.saw)|*.saw|所有文件(*.*)|*.*";
             }
-            else if (i == 4)
+            else if (fileTypeIndex == 4)
             {
                 dlgImport.Filter = "Cyraren3.5库文件(*.yxd,*.yxa)|*.yxd;*.yxa|所有文件(*.*)|*.*";
             }
@@ -273,7 +272,7 @@ namespace WelraNor.TermManager
                 return;
             }
 
-            if (i == 0)
+            if (fileTypeIndex == 0)
             {
                 frmBatchImportForText fImport = new frmBatchImportForText();
                 fImport.ImportFinished += new frmBatchImportForText.ImportHandle(this.DoImportFinished);
@@ -285,7 +284,7 @@ namespace WelraNor.TermManager
                 fImport.ShowDialog();
                 fImport.Dispose();
             }
-            else if (i == 1)
+            else if (fileTypeIndex == 1)
             {
                 frmBatchImportForExcel fImport = new frmBatchImportForExcel();
                 fImport.FileName = fileName;
@@ -313,7 +312,7 @@ namespace WelraNor.TermManager
                 fImport.ShowDialog();
                 fImport.Dispose();
             }
-            else if (i == 2)
+            else if (fileTypeIndex == 2)
             {
                 frmBatchImportForBase fImport = new frmBatchImportForBase();
                 fImport.FileName = fileName;
@@ -332,7 +331,7 @@ namespace WelraNor.TermManager
                 fImport.ShowDialog();
                 fImport.Dispose();
             }
-            else if (i == 3)
+            else if (fileTypeIndex == 3)
             {
                 frmBatchImportForCyraren25 fImport = new frmBatchImportForCyraren25();
                 fImport.FileName = fileName;
@@ -344,7 +343,7 @@ namespace WelraNor.TermManager
                 fImport.ShowDialog();
                 fImport.Dispose();
             }
-            else if (i == 4)
+            else if (fileTypeIndex == 4)
             {
                 frmBatchImportForCyraren fImport = new frmBatchImportForCyraren();
                 fImport.FileName = fileName;

@@ -668,19 +668,19 @@ namespace WelraNor.TermManager
 		{
 			// Null or empty names return false before the file system is touched, and any
 			// exception from the check also gives false.
-			bool bExsits = false;
+			bool exists = false;
 			if (fileName == null) return false;
 			if (fileName.Length < 1) return false;
 			try
 			{
-				bExsits = System.IO.File.Exists(fileName);
+				exists = System.IO.File.Exists(fileName);
 			}
 			catch 
 			{
-				bExsits = false;
+				exists = false;
 			}
 
-			return bExsits;
+			return exists;
 		}
 
 		/// <summary>

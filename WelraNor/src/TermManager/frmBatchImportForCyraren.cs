@@ -454,49 +454,49 @@ namespace WelraNor.TermManager
 			ArrayList al = new ArrayList();
 			model.Word word = null;
 
-			string words = "";
-			string trans = "";
+			string source = "";
+			string target = "";
 
 			//导入所有数据
 			for (int i=0; i<=count; i++)
 			{
 				try
 				{
-					words = ds.Tables[0].Rows[i]["source"].ToString();
+					source = ds.Tables[0].Rows[i]["source"].ToString();
 				}
 				catch
 				{
-					words = "";
+					source = "";
 				}
 
 				try
 				{
-					trans = ds.Tables[0].Rows[i]["target"].ToString();
+					target = ds.Tables[0].Rows[i]["target"].ToString();
 				}
 				catch
 				{
-					trans = "";
+					target = "";
 				}
 
 				// Pairs with an empty source or an empty target are dropped, so the result can be
 				// shorter than the record count.
-				if (words.Length < 1 || trans.Length < 1) continue;
+				if (source.Length < 1 || target.Length < 1) continue;
 
 				word = new model.Word();
 
-				word.Name = words;
-				word.Meaning = trans;
+				word.Name = source;
+				word.Meaning = target;
 
 				al.Add(word);
 			}
 
-			model.Word[] words1 = new model.Word[al.Count];
+			model.Word[] result = new model.Word[al.Count];
 			for (int i=0; i<al.Count; i++)
 			{
-				words1[i] = (model.Word)(al[i]);
+				result[i] = (model.Word)(al[i]);
 			}
 
-			return words1;
+			return result;
 		}
 
 		//在listview上显示所有数据
@@ -512,7 +512,7 @@ namespace WelraNor.TermManager
 			
 			for (int i=0; i<words.Length; i++)
 			{
-				word = (model.Word)(words[i]);
+				word = words[i];
 				lvi = lv.Items.Add((i+1).ToString());
 				lvi.Tag = word;
 

@@ -1467,7 +1467,7 @@ namespace WelraNor.TermManager
 			this.Refresh();
 			// Only the sheet names are needed from ExcelObj; later reads go through the static
 			// ExcelHelper methods.
-			string[] shts = ExcelObj.GetWorkSheetNames();
+			string[] sheetNames = ExcelObj.GetWorkSheetNames();
 			this.Refresh();
 			//关闭excel应用程序释放内存
 			ExcelObj.Dispose();
@@ -1475,7 +1475,7 @@ namespace WelraNor.TermManager
 			ExcelObj=null;
 
 			this.cbxWorkSheet.Items.Clear();
-			this.cbxWorkSheet.Items.AddRange(shts);
+			this.cbxWorkSheet.Items.AddRange(sheetNames);
 			// Requires at least one sheet name.
 			this.cbxWorkSheet.SelectedIndex=0;
 			

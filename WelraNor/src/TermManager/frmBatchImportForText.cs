@@ -1108,7 +1108,7 @@ namespace WelraNor.TermManager
 				if ((FileAttributes.ReadOnly == (fileAttr & FileAttributes.ReadOnly)))
 				{
 					// The bit is known to be set, so subtracting it only clears ReadOnly.
-					fileAttr -= (int)FileAttributes.ReadOnly;
+					fileAttr -= FileAttributes.ReadOnly;
 					File.SetAttributes(fileName, fileAttr);
 				}
 			}

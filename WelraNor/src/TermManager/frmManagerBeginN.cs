@@ -29,7 +29,7 @@ namespace WelraNor.TermManager
 		private System.Windows.Forms.MenuItem pmiMakeIndex;
 		private System.Windows.Forms.Timer timerInit;
 		private System.Windows.Forms.ListView lvBase;
-		private int _fileType=2;
+		private int _fileType=(int)DataFileType.TermFile;
 
         /// <summary>
         /// Carries the Database taken from the selected item's Tag.
@@ -370,26 +370,26 @@ namespace WelraNor.TermManager
 				// that Open and Properties read back.
 				if(dbs.Length>0)
 				{
-					string strSeparator="";
+					string lanWay="";
 					for(int i=0;i<dbs.Length;i++)
 					{
 						db=dbs[i];
 						lv.Items.Add(db.name);
 						lv.Items[i].StateImageIndex=0;
-						string strBackup = (db.Description==null) ? "" : db.Description.Trim();
-						if(strBackup.Length<1)
-							strBackup="无说明";
-						lv.Items[i].SubItems.Add(strBackup);
+						string desc = (db.Description==null) ? "" : db.Description.Trim();
+						if(desc.Length<1)
+							desc="无说明";
+						lv.Items[i].SubItems.Add(desc);
                         // A SourceLanguage of zero or less leaves the third column blank.
                         if (db.SourceLanguage > 0)
                         {
-								strSeparator=Global.GetLanWayString(db.SourceLanguage,db.TargetLanguage,true);
+								lanWay=Global.GetLanWayString(db.SourceLanguage,db.TargetLanguage,true);
 							}
                         else
                         {
-								strSeparator="";
+								lanWay="";
 							}
-						lv.Items[i].SubItems.Add(strSeparator);
+						lv.Items[i].SubItems.Add(lanWay);
 						lv.Items[i].Tag=db;
 					}
             	}
@@ -412,18 +412,18 @@ namespace WelraNor.TermManager
 			if(lv.Items.Count<1)
 				return null;			
 			ListViewItem item=null;
-			ListViewItem Selitem=null;
+			ListViewItem selectedItem=null;
 
 			for(int i=0;i<lv.Items.Count;i++)
 			{
 				item=lv.Items[i];
 				if(item.Selected)
 				{
-					Selitem=item;
+					selectedItem=item;
 					break;
 				}
 			}
-			return Selitem;
+			return selectedItem;
 		}
 		/// <summary>
 		/// Returns the first item whose trimmed text matches without regard to case. A null or
@@ -439,18 +439,18 @@ namespace WelraNor.TermManager
 			if(engineName.Length<1)
 				return null;
 			ListViewItem item=null;
-			ListViewItem Selitem=null;
+			ListViewItem selectedItem=null;
 
 			for(int i=0;i<lv.Items.Count;i++)
 			{
 				item=lv.Items[i];
 				if(item.Text.Trim().ToLower()==engineName.ToLower())
 				{
-					Selitem=item;
+					selectedItem=item;
 					break;
 				}
 			}
-			return Selitem;
+			return selectedItem;
 		}
 		/// <summary>
 		/// Warns the user and returns null when nothing is selected; callers just return.
@@ -576,26 +576,26 @@ namespace WelraNor.TermManager
 			if(item==null) return;			
 			string strEngineName = item.Text;		
 			
-			string strOverView="";
+			string defaultDbName="";
 			if(FileType==(int)(DataFileType.DictFile))
 			{
-				strOverView="Default.did";
+				defaultDbName="Default.did";
 			}
 			else if(FileType==(int)(DataFileType.TermFile))
 			{
-				strOverView="Default.tmd";
+				defaultDbName="Default.tmd";
 			}
 			else if(FileType==(int)(DataFileType.MemFile))
 			{
-				strOverView="Default.mem";
+				defaultDbName="Default.mem";
 			}
 
 			// The default database for the current type cannot be deleted. The name comparison
 			// ignores case.
-			if(strEngineName.ToLower()==strOverView.ToLower())
+			if(strEngineName.ToLower()==defaultDbName.ToLower())
 			{
 				
-				MessageBox.Show("不能删除缺省库"+strOverView+"！","提示信息",MessageBoxButtons.OK,MessageBoxIcon.Information);
+				MessageBox.Show("不能删除缺省库"+defaultDbName+"！","提示信息",MessageBoxButtons.OK,MessageBoxIcon.Information);
 				return;
 			}
 

@@ -509,16 +509,16 @@ namespace WelraNor.TermManager
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                bs += value;
+                modifyFinishedHandler += value;
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                bs -= value;
+                modifyFinishedHandler -= value;
             }
         }
 
-        private ModifyHandle bs = null;
+        private ModifyHandle modifyFinishedHandler = null;
 
         private void btnOk_Click(object sender, System.EventArgs e)
         {
@@ -601,9 +601,9 @@ namespace WelraNor.TermManager
                 }
                 // Listeners are told only after the engine reports success, and before the dialog
                 // closes.
-                if (bs != null)
+                if (modifyFinishedHandler != null)
                 {
-                    bs(this, new ModifyEventArgs(word));
+                    modifyFinishedHandler(this, new ModifyEventArgs(word));
                 }
                 // OK is set only on a successful save. Cancel, or closing by any other path,
                 // leaves the caller with a non-OK result.

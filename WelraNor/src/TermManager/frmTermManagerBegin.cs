@@ -480,12 +480,12 @@ namespace WelraNor.TermManager
             else
             {
                 string name = li.Text;
-                TermEngine.TermEngine db = GlobalEngines.termEngines.GetEngineByName(name);
-                string wholeName = db.WholeName;
+                TermEngine.TermEngine engine = GlobalEngines.termEngines.GetEngineByName(name);
+                string wholeName = engine.WholeName;
                 // Assumes the engine name ends in a four-character extension, so "abc.tmd" gives
                 // the index file "abc.dix" in the same folder. A name shorter than four characters
                 // makes Substring throw.
-                string indexPath = db.Path + "/" + db.Name.Substring(0, db.Name.Length - 4) + ".dix";
+                string indexPath = engine.Path + "/" + engine.Name.Substring(0, engine.Name.Length - 4) + ".dix";
 
                 #region 删除库文件和索引文件
                 // The files are deleted before the engine is unregistered and its row removed. If
@@ -494,7 +494,7 @@ namespace WelraNor.TermManager
                 if (File.Exists(indexPath)) File.Delete(indexPath);
                 #endregion
 
-                GlobalEngines.termEngines.RemoveEngineByName(db.Name);
+                GlobalEngines.termEngines.RemoveEngineByName(engine.Name);
                 li.Remove();
             }
         }
