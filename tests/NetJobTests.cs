@@ -551,6 +551,20 @@ namespace Tests
 				ManageLibrary<WelraNor.DictManager.frmManagerBeginN, WelraNor.DictManager.frmAddDatabase, WelraNor.DictManager.frmModifyDatabase>(1, ".did", true);
 				ManageLibrary<WelraNor.TermManager.frmManagerBeginN, WelraNor.TermManager.frmAddDatabase, WelraNor.TermManager.frmModifyDatabase>(2, ".tmd", true);
 				ManageLibrary<WelraNor.MemManager.frmManagerBeginN, WelraNor.MemManager.frmAddDatabase, WelraNor.MemManager.frmModifyDatabase>(3, ".mem", false);
+				// 术语库管理窗体也能管理记忆库：建索引、删除
+				WelraNor.TermManager.frmManagerBeginN mems = new WelraNor.TermManager.frmManagerBeginN();
+				mems.FileType = 3;
+				mems.Show();
+				Ui.Call(mems, "timerInit_Tick");
+				Item(Ui.Get<ListView>(mems, "lvBase"), "UpfrmManagerBeginN3.mem").Selected = true;
+				using (User user = new User())
+				{
+					Ui.Call(mems, "pmiMakeIndex_Click");
+					Ui.Call(mems, "btnDelete_Click");
+					Assert.Equal(new[] { "创建索引完毕！", "删除是不可恢复的，确定要删除吗？" }, user.Messages);
+				}
+				Assert.DoesNotContain(Databases(3), d => d.name == "UpfrmManagerBeginN3.mem");
+				mems.Close();
 				ManageLibrary<WelraNor.MemManager.frmMemViewerBeginN, WelraNor.MemManager.frmAddDatabase, WelraNor.MemManager.frmModifyDatabase>(3, ".mem", false);
 
 				f = new WelraNor.DictManager.frmManagerBeginN();

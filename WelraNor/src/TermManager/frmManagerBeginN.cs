@@ -610,6 +610,10 @@ namespace WelraNor.TermManager
 			{
 				blnRet=GlobalNetEngines.netDictEngine.DeleteTermDB(strEngineName);
 			}
+			else if(FileType==(int)(DataFileType.MemFile))
+			{
+				blnRet=GlobalNetEngines.netSentEngine.DeleteMemDB(strEngineName);
+			}
 			
 			
 			// The row is removed only when the server reports success, so the list never drops a
@@ -728,6 +732,10 @@ namespace WelraNor.TermManager
 				else if(FileType==(int)(DataFileType.TermFile))
 				{
 					blnRet=GlobalNetEngines.netDictEngine.MakeTermIndex(strEngineName);
+				}
+				else if(FileType==(int)(DataFileType.MemFile))
+				{
+					blnRet=GlobalNetEngines.netSentEngine.MakeMemIndex(strEngineName);
 				}
 				
 			}
