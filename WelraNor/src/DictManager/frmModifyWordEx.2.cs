@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace WelraNor.DictManager
@@ -512,16 +514,17 @@ namespace WelraNor.DictManager
 			}
 			if(Word!=null)
 			{
-				// Edits the caller's Word object in place, so fields set before an early return
-				// below (meaning, languages, domain, remark, sub-area) stay changed on it even
-				// when the save never happens.
+				// Edits the caller's Word object in place, so its fields are saved first and put
+				// back on an early return below or when the save fails.
 				model.Word word = this.Word;
+				Dictionary<FieldInfo, object> savedFields = SaveWordFields(word);
 				word.Meaning = edtMeaning.Text.Trim();
 				// Meaning is trimmed first, so a meaning of only spaces counts as empty and blocks
 				// the save.
 				if(word.Meaning.Length<1)
 				{
 					MessageBox.Show("词解释不能为空，请填写！","提示信息",MessageBoxButtons.OK,MessageBoxIcon.Warning);
+					RestoreWordFields(word, savedFields);
 					return;
 				}
 				// Each of these yields -1 when its combo box is empty or has no selection; that -1
@@ -539,6 +542,7 @@ namespace WelraNor.DictManager
 				// save stops here with no message from this method.
 				if(!Share.CheckSubDomain(word.ExString, true))
 				{
+					RestoreWordFields(word, savedFields);
 					return;
 				}
 
@@ -570,6 +574,7 @@ namespace WelraNor.DictManager
 
 				if(!hasRight)
 				{
+					RestoreWordFields(word, savedFields);
 					MessageBox.Show("修改失败!");
 				}
 				else
@@ -584,6 +589,20 @@ namespace WelraNor.DictManager
 					this.Close();
 				}
 			}
+		}
+
+		private static Dictionary<FieldInfo, object> SaveWordFields(model.Word w)
+		{
+			Dictionary<FieldInfo, object> saved = new Dictionary<FieldInfo, object>();
+			foreach (FieldInfo f in typeof(model.Word).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+				saved[f] = f.GetValue(w);
+			return saved;
+		}
+
+		private static void RestoreWordFields(model.Word w, Dictionary<FieldInfo, object> saved)
+		{
+			foreach (KeyValuePair<FieldInfo, object> p in saved)
+				p.Key.SetValue(w, p.Value);
 		}
 
 		private void cbhxSaveAsAcronym_CheckedChanged(object sender, System.EventArgs e)

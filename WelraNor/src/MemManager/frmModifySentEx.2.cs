@@ -481,9 +481,16 @@ namespace WelraNor.MemManager
 			}
 			if(this.Sent!=null)
 			{  
-				// tmpSent is the same object as Sent, so these assignments change the caller's
-				// Sent even when the check or the save below fails.
+				// tmpSent is the same object as Sent, so the previous values are kept and put back
+				// if the check or the save below fails.
 				model.Sent tmpSent = Sent;
+				string oldMeaning = tmpSent.Meaning;
+				int oldSourceLanguage = tmpSent.SourceLanguage;
+				int oldTargetLanguage = tmpSent.TargetLanguage;
+				int oldDomain = tmpSent.Domain;
+				string oldRemark = tmpSent.Remark;
+				var oldModifyUser = tmpSent.ModifyUser;
+				string oldExString = tmpSent.ExString;
 				
 				tmpSent.Meaning = this.edtMeaning.Text.Trim();
 				tmpSent.SourceLanguage = this.GetSelectLanId(cbxSourceLan);
@@ -495,9 +502,16 @@ namespace WelraNor.MemManager
 
 				bool result = false;
 				// The sub-domain check runs only after Sent has been changed; returning here
-				// leaves the dialog open with those changes already applied.
+				// leaves the dialog open with the previous values put back.
 				if(!Share.CheckSubDomain(tmpSent.ExString,true ))
 				{
+					tmpSent.Meaning = oldMeaning;
+					tmpSent.SourceLanguage = oldSourceLanguage;
+					tmpSent.TargetLanguage = oldTargetLanguage;
+					tmpSent.Domain = oldDomain;
+					tmpSent.Remark = oldRemark;
+					tmpSent.ModifyUser = oldModifyUser;
+					tmpSent.ExString = oldExString;
 					return;
 				}
 				
@@ -513,6 +527,13 @@ namespace WelraNor.MemManager
 				}
 				if(!result)
 				{
+					tmpSent.Meaning = oldMeaning;
+					tmpSent.SourceLanguage = oldSourceLanguage;
+					tmpSent.TargetLanguage = oldTargetLanguage;
+					tmpSent.Domain = oldDomain;
+					tmpSent.Remark = oldRemark;
+					tmpSent.ModifyUser = oldModifyUser;
+					tmpSent.ExString = oldExString;
 					MessageBox.Show("修改失败!");
 					return;																
 				}

@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.ComponentModel;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace WelraNor.TermManager
@@ -478,13 +480,15 @@ namespace WelraNor.TermManager
 			}
 
 			if(this.Word == null)return;
-			// word is the same object as Word, so fields set below stay changed even if a later
-			// check returns early.
+			// word is the same object as Word, so its fields are saved first and put back when a
+			// later check or the save fails.
 			model.Word word=this.Word;
+			Dictionary<FieldInfo, object> savedFields = SaveWordFields(word);
 			word.Meaning=edtMeaning.Text.Trim();
 			if(word.Meaning.Length<1)
 			{
 				MessageBox.Show("术语解释不能为空，请填写！","提示信息",MessageBoxButtons.OK,MessageBoxIcon.Exclamation);
+				RestoreWordFields(word, savedFields);
 				return;
 			}
 			
@@ -501,6 +505,7 @@ namespace WelraNor.TermManager
 			// When the check fails, the dialog stays open.
 			if( !Share.CheckSubDomain(word.ExString ,true))
 			{
+				RestoreWordFields(word, savedFields);
 				return ;
 			}
 
@@ -525,6 +530,7 @@ namespace WelraNor.TermManager
 			if(!result)
 			{
 				MessageBox.Show("修改失败!");
+				RestoreWordFields(word, savedFields);
 				return ;
 			}
             // Listeners hear only about a successful save, and before the dialog closes.
@@ -555,6 +561,20 @@ namespace WelraNor.TermManager
 			}
 		}
 		public event ModifyHandle ModifyFinished;
+
+		private static Dictionary<FieldInfo, object> SaveWordFields(model.Word w)
+		{
+			Dictionary<FieldInfo, object> saved = new Dictionary<FieldInfo, object>();
+			foreach (FieldInfo f in typeof(model.Word).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+				saved[f] = f.GetValue(w);
+			return saved;
+		}
+
+		private static void RestoreWordFields(model.Word w, Dictionary<FieldInfo, object> saved)
+		{
+			foreach (KeyValuePair<FieldInfo, object> p in saved)
+				p.Key.SetValue(w, p.Value);
+		}
 
 		private void cbhxSaveAsAcronym_CheckedChanged(object sender, System.EventArgs e)
 		{
