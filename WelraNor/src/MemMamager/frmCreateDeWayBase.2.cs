@@ -224,9 +224,9 @@ namespace WelraNor.MemMamager
 
 			try
 			{
-				// The copy overwrites any file of that name in the data folder, since only
-				// registered memories are checked above.
-				File.Copy(oldname, newpath + newname, true);
+				// The copy does not overwrite, so an unregistered file of that name in the data
+				// folder is kept and the copy fails.
+				File.Copy(oldname, newpath + newname, false);
 			}
 			catch (Exception ex)
 			{
@@ -298,21 +298,26 @@ namespace WelraNor.MemMamager
 			// The in-memory engine gets the swapped languages too, matching the rows just updated.
 			engine.SetSourceLanguage(this.Engine.TargetLanguage);
 			engine.SetTargetLanguage(this.Engine.SourceLanguage);
-			// The engine is registered before it is reloaded and indexed.
-			GlobalEngines.memEngines.AddEngine(engine);
 			Cursor.Current = Cursors.WaitCursor;
 			try
 			{
 				engine.ReLoadEngine();
 				engine.MakeIndex();
 			}
+			catch (Exception ex)
+			{
+				Cursor.Current = Cursors.Default;
+				MessageBox.Show(ex.Message, "提示信息",  MessageBoxButtons.OK, MessageBoxIcon.Error);
+				File.Delete(newpath + newname);
+				return;
+			}
 			finally
 			{
 				Cursor.Current = Cursors.Default;
-				// Shown from finally, so the completion message appears even if reloading or
-				// indexing throws.
-				MessageBox.Show("生成完毕！", "提示信息",  MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 			}
+			// The engine is registered only after it has been reloaded and indexed.
+			GlobalEngines.memEngines.AddEngine(engine);
+			MessageBox.Show("生成完毕！", "提示信息",  MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 			// Listeners are told only after registration and indexing, and get the new engine, not
 			// the original.
 			if(ad!=null)

@@ -187,8 +187,8 @@ namespace WelraNor.TermMamager
 				//要创建新库的相对库名
 				string srcPath = Global.CurrentAppPath + "\\data\\term\\";
 						
-				// This check runs before the copy because File.Copy is called with overwrite true
-				// and would replace the file of a base with that name.
+				// This check runs before the copy; File.Copy is called with overwrite false, so an
+				// unregistered file of that name is kept and the copy fails.
 				if( GlobalEngines.termEngines.GetEngineByName( newTermName ) != null )
 				{
 					MessageBox.Show("已存在一个相同名称的库,请重新定义名称！","提示信息",MessageBoxButtons.OK, MessageBoxIcon.Information );
@@ -197,7 +197,7 @@ namespace WelraNor.TermMamager
 				//复制数据库文件
 				try
 				{
-					System.IO.File.Copy( dstPath, srcPath+newTermName, true  );
+					System.IO.File.Copy( dstPath, srcPath+newTermName, false  );
 				}
 				catch(System.Exception Err)
 				{
@@ -276,19 +276,26 @@ namespace WelraNor.TermMamager
 				engine.SetSourceLanguage( Engine.TargetLanguage );
 				engine.SetTargetLanguage( Engine.SourceLanguage );
 
-				GlobalEngines.termEngines.AddEngine( engine );
 				System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
 				try
 				{
 					engine.ReLoadEngine();
 					engine.MakeIndex();
 				}
+				catch(System.Exception Err)
+				{
+					System.Windows.Forms.Cursor.Current = Cursors.Default;
+					MessageBox.Show(Err.Message,"提示信息",MessageBoxButtons.OK, MessageBoxIcon.Error );
+					System.IO.File.Delete( srcPath+newTermName );
+					return;
+				}
 				finally
 				{
 					System.Windows.Forms.Cursor.Current = Cursors.Default;
-					MessageBox.Show( "生成完毕！", "提示信息",MessageBoxButtons.OK, 
-						MessageBoxIcon.Information );
 				}
+				GlobalEngines.termEngines.AddEngine( engine );
+				MessageBox.Show( "生成完毕！", "提示信息",MessageBoxButtons.OK, 
+					MessageBoxIcon.Information );
 
 				//通知客户库被更改
 				if( AddFinished != null )
